@@ -1,0 +1,10 @@
+namespace PriraFen
+{
+  /// <summary>
+  /// ZoomMoveTool is the only member, so it is also the default value, 0.
+  /// </summary>
+  public enum Werkzeuge
+  {
+    ZoomMoveTool
+  }
+}

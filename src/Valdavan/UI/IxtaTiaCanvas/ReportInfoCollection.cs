@@ -1,0 +1,5 @@
+ 
+
+namespace Valdavan.UI.IxtaTiaCanvas
+{
+}

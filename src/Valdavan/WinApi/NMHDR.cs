@@ -1,0 +1,17 @@
+using System;
+ 
+using System.Runtime.InteropServices;
+
+namespace Valdavan.WinApi
+{
+    /// <summary>
+    /// code identifies the notification, and hwndFrom and idFrom identify the sending control.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    struct NMHDR
+    {
+        public IntPtr hwndFrom;
+        public int idFrom;
+        public int code;
+    }
+}
