@@ -201,7 +201,11 @@ namespace PelraRo
 				// correction before rendering starts.
 				if (Object.ReferenceEquals(_fractal, value))
 					return;
+				if (_fractal != null)
+					_fractal.FractalChanged -= _fractal_FractalChanged;
 				_fractal = value;
+				if (_fractal != null)
+					_fractal.FractalChanged += _fractal_FractalChanged;
 				UpdateZoomCoeff();
 				this.InitFractal();
 			}
@@ -327,10 +331,11 @@ namespace PelraRo
 
 		public Bitmap GetBitmap()
 		{
-			using (Graphics graphics = this.CreateGraphics())
-			{
-				return CreateBitmapFromGraphics(graphics);
-			}
+			// Copies the shown picture from the screen; gdi32 (CreateBitmapFromGraphics) is Windows only.
+			Bitmap res = new Bitmap(ClientSize.Width, ClientSize.Height);
+			using (Graphics graphics = Graphics.FromImage(res))
+				graphics.CopyFromScreen(PointToScreen(Point.Empty), Point.Empty, ClientSize);
+			return res;
 		}
 		public static Bitmap CreateBitmapFromGraphics(Graphics graphics)
 		{

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using PriraFen;
 using Exocortex.DSP;
 
 namespace PelraRo
