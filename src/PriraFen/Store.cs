@@ -131,9 +131,9 @@ namespace PriraFen
             get
             {
                 String path = Application.ExecutablePath;
-                // Keeps everything up to and including the last backslash, so "\dir\app.exe" gives
-                // "\dir\".
-                return path.Substring(0, path.LastIndexOf("\\")) + "\\";
+                // Keeps everything up to and including the last directory separator, so
+                // "\dir\app.exe" gives "\dir\" (on Linux "/dir/app.exe" gives "/dir/").
+                return path.Substring(0, path.LastIndexOf(System.IO.Path.DirectorySeparatorChar)) + System.IO.Path.DirectorySeparatorChar;
             }
         }
 
