@@ -1,5 +1,5 @@
 using System.Drawing;
-using System.Runtime.InteropServices;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace PriraFen
@@ -9,16 +9,13 @@ namespace PriraFen
     /// </summary>
     internal class ControlMessageFilter : IMessageFilter  
     {
-        [DllImport("user32.dll")]
-        private static extern bool GetCursorPos(ref Point lpPoint);
-
         //Define the Windows messahe for mouse wheel.
         private int WM_MOUSEWHEEL = 0x020A;
 
         //Each method returns bool. If the return is true, the message will be dropped. If false, the message will be passed on to the Windows or .NET message handing functions.
 
-        [DllImport("user32.dll")]
-        private static extern int SendMessage(int hWnd, int Msg, int wParam, int lParam);
+        // The control's OnMouseWheel, called directly: user32's SendMessage does not exist under Mono.
+        private static readonly MethodInfo OnMouseWheel = typeof(Control).GetMethod("OnMouseWheel", BindingFlags.NonPublic | BindingFlags.Instance);
 
         //Define the form control that this message filter will apply to
         private Control _control;
@@ -75,16 +72,14 @@ namespace PriraFen
             if (m.Msg == WM_MOUSEWHEEL)
             {
                 Rectangle myControlRectangle = _control.RectangleToScreen(_control.ClientRectangle);
-                Point p = new Point();
-
-                GetCursorPos(ref p);
+                Point p = Control.MousePosition;
                 // Bounds are strict, so a cursor sitting exactly on the control's edge is not
                 // counted as inside.
                 if (((p.X > myControlRectangle.X) && (p.X < (myControlRectangle.X + myControlRectangle.Width))) && ((p.Y > myControlRectangle.Y) && (p.Y < (myControlRectangle.Y + myControlRectangle.Height))))
                 {
-                    // Re-sends the wheel message to the control under the cursor, even when it
-                    // lacks focus.
-                    SendMessage((int)_control.Handle, m.Msg, (int)m.WParam, (int)m.LParam);
+                    // Hands the wheel to the control under the cursor, even when it lacks focus.
+                    Point client = _control.PointToClient(p);
+                    OnMouseWheel.Invoke(_control, new object[] { new MouseEventArgs(MouseButtons.None, 0, client.X, client.Y, (short)((long)m.WParam >> 16)) });
                     // Returning true drops the original message so it does not also scroll the
                     // focused control.
                     return true;
