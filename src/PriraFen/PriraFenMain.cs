@@ -108,8 +108,8 @@ namespace PriraFen
 			Deactivate += 
 				new EventHandler( Form1_Deactivate );
 
-			this.fractalCollection1.FractalList.Add( new MandelbrotSet() );
-			this.fractalCollection1.FractalList.Add( new JuliaSet() );
+			this.fractalCollection1.FractalList.Add( new Fractals.MandelbrotSet() );
+			this.fractalCollection1.FractalList.Add( new Fractals.JuliaSet() );
 			this.fractalCollection1.FractalList.Add( new CustomFractal() );
 			this.fractalCollection1.FractalList.Add( new MandelbrotSetEx() );
 			this.fractalCollection1.FractalList.Add( new Manowarj() );
@@ -268,6 +268,7 @@ namespace PriraFen
 			this.xpToolBarHome1.Controls.Add( this.xpToolBox );
 			this.xpToolBarHome1.Controls.Add( this.xpToolBarStd );
 			this.xpToolBarHome1.Controls.Add( this.xpToolBar21 );
+			this.xpToolBarHome1.ContextMenu = this.ctx;
 			this.xpToolBarHome1.Dock = System.Windows.Forms.DockStyle.Top;
 			this.xpToolBarHome1.DockManager = this.xpToolBarDockManager1;
 			this.xpToolBarHome1.Location = new System.Drawing.Point(0, 0);
@@ -1029,6 +1030,7 @@ namespace PriraFen
 			this._btnExport.Enabled = true;
 			this._btnSave.Enabled = true;
 			this._btnCenter.Enabled = true;
+			this.gradientSelect.Inner.Enabled = true;
 
 			this.fractalDisplay1.Fractal.View.ViewChanged +=
 				new EventHandler( View_ViewChanged );
