@@ -1,0 +1,42 @@
+using System.Drawing;
+using Valdavan.Shared.Drawing;
+using Xunit;
+
+namespace PriraFen.Tests
+{
+    public class ValdavanTests
+    {
+        private static Bitmap Pixels(params Color[] colors)
+        {
+            var bitmap = new Bitmap(colors.Length, 1);
+            for (int x = 0; x < colors.Length; x++)
+                bitmap.SetPixel(x, 0, colors[x]);
+            return bitmap;
+        }
+
+        [Fact]
+        public void GrayscaleAveragesTheChannelsAndKeepsAlphaAndSource()
+        {
+            using (var source = Pixels(Color.FromArgb(200, 100, 0), Color.FromArgb(128, 30, 60, 90)))
+            using (var gray = IxtaTiaControlPaint.GetGrayscaleBitmap(source))
+            {
+                Assert.Equal(Color.FromArgb(100, 100, 100).ToArgb(), gray.GetPixel(0, 0).ToArgb());
+                Assert.Equal(128, gray.GetPixel(1, 0).A);
+                Assert.Equal(gray.GetPixel(1, 0).R, gray.GetPixel(1, 0).B);
+                Assert.Equal(Color.FromArgb(200, 100, 0).ToArgb(), source.GetPixel(0, 0).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void MonochromeTurnsAveragesFrom128White()
+        {
+            using (var source = Pixels(Color.FromArgb(127, 127, 127), Color.FromArgb(128, 128, 128), Color.FromArgb(255, 0, 200)))
+            using (var mono = IxtaTiaControlPaint.GetMonochromeBitmap(source))
+            {
+                Assert.Equal(Color.Black.ToArgb(), mono.GetPixel(0, 0).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), mono.GetPixel(1, 0).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), mono.GetPixel(2, 0).ToArgb());
+            }
+        }
+    }
+}
