@@ -5,6 +5,7 @@ namespace PriraFen
     using System.Drawing;
     using System.Drawing.Design;
     using System.Windows.Forms;
+    using Valdavan.UI.IxtaTiaUIControls.API;
 
     /// <summary>
     /// Horizontal spin bar with a 16 px button at each end, a track between them, and a thumb br px

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Valdavan.UI.IxtaTiaUIControls.API;
 
 namespace Valdavan.UI.IxtaTiaUIControls {
+    using ButtonState = System.Windows.Forms.ButtonState;
     [DefaultProperty("Value"),DefaultEvent("Scroll")]
     class IxtaTiaValueScrollBar : Control {
         public IxtaTiaValueScrollBar() {
