@@ -387,7 +387,7 @@ namespace Valdavan.UI
     // Return value of type 'IEnumerator'
     // </returns>
     System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() {
-      return GetEnumerator();
+      return (System.Collections.IEnumerator)GetEnumerator();
     }
 
     // <summary>
