@@ -1,0 +1,22 @@
+namespace PriraFen
+{
+    /// <summary>
+    /// Divisionsrest
+    /// </summary>
+    public class VFRemainderElement : VFVal2Element
+    {
+        public VFRemainderElement(VFFormelElement el1, VFFormelElement el2) : base(el1, el2) { }
+
+        #region Eigenschaften
+
+        public override double Value
+        {
+            get
+            {
+                return _el1.Value % _el2.Value;
+            }
+        }
+
+        #endregion
+    }
+}
