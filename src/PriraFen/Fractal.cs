@@ -1,5 +1,6 @@
 using System;
 using Valdavan.UI.IxtaTiaToolBars;
+using PelraRo;
 
 using System.CodeDom;
 using System.CodeDom.Compiler;

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Xunit;
 
 namespace PriraFen.Tests
@@ -41,5 +42,54 @@ namespace PriraFen.Tests
                 Assert.True(Interpreter2.Error, bad);
             }
         }
+
+        // Fractal.cs (the legacy sets) stays out of the build until the toolbar library that its
+        // XPToolBarGradientSelect derives from compiles: drop this #if then.
+#if FRACTAL_CS
+        [Fact]
+        public void FormelSetWritesAndReadsTheThreeKindsAndRefusesABadFile()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                Fractal[] written = { new MandelbrotSet(), new JuliaSet(0.25, -0.5), new Dynamic("r*r-i*i+x", "2*r*i+y") };
+                Assert.True(FormelSet.ToFile(file, written));
+                Fractal[] read;
+                Assert.True(FormelSet.FromFile(file, out read));
+                Assert.Equal(3, read.Length);
+                Assert.IsType<MandelbrotSet>(read[0]);
+                JuliaSet julia = Assert.IsType<JuliaSet>(read[1]);
+                Assert.Equal(0.25, julia.CReal);
+                Assert.Equal(-0.5, julia.CImag);
+                Dynamic dynamic = Assert.IsType<Dynamic>(read[2]);
+                Assert.Equal("r*r-i*i+x", dynamic.SReal);
+                Assert.Equal("2*r*i+y", dynamic.SImag);
+
+                File.WriteAllBytes(file, new byte[] { 1, 0, 0, 0, 7, 0, 0, 0 });
+                Assert.False(FormelSet.FromFile(file, out read));
+                Assert.Null(read);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void DynamicAndNativeSetsGiveTheEscapeValues()
+        {
+            // Inside, z = z*z - 0.5 settles on (1 - sqrt 3)/2; outside, (1, 1) leaves after two
+            // steps at |z|^2 = 10.
+            double inside = 100 - Math.Log(1 - Math.Sqrt(3) / 2) / Math.Log(4);
+            double outside = 2 - Math.Log(10) / Math.Log(4);
+            Fractal[] sets = { new Dynamic("r*r-i*i+x", "2*r*i+y"), new MandelbrotSet() };
+            foreach (Fractal set in sets)
+            {
+                Assert.Equal(inside, set.Do(100, -0.5, 0), 6);
+                Assert.Equal(outside, set.Do(100, 1, 1), 6);
+            }
+            Assert.Equal(outside, new JuliaSet(1, 1).Do(100, 1, 1), 6);
+        }
+#endif
     }
 }
