@@ -64,8 +64,8 @@ namespace PriraFen.Fractals
                 // zz holds the previous z, so the step adds the preceding value rather than a
                 // fixed constant.
                 z = z * z + zz + _c;
-                // Saved for the next step, after z has been updated.
-                zz = z;
+                // h still holds the z before this step: the previous value for the next step.
+                zz = h;
                 h = z - h;
                 iteration++;
             }
