@@ -2,6 +2,7 @@ namespace Valdavan.UI.IxtaTiaToolBars
 {
 	using System.Drawing;
 	using System.Windows.Forms;
+	using ButtonState = Valdavan.UI.ButtonState;
 	using System.Drawing.Drawing2D;
 	
 	
