@@ -54,6 +54,14 @@ namespace PriraFen.Tests
             Mouse(bar, "OnMouseUp", MouseButtons.Left, pt);
         }
 
+        // Drags the bar by its grip to a point of the form, where the home starts at 0,0.
+        private static void Drag(IxtaTiaToolBar bar, Form form, Point to)
+        {
+            Mouse(bar, "OnMouseDown", MouseButtons.Left, new Point(4, 12));
+            Mouse(bar, "OnMouseMove", MouseButtons.Left, bar.PointToClient(form.PointToScreen(to)));
+            Mouse(bar, "OnMouseUp", MouseButtons.Left, bar.PointToClient(form.PointToScreen(to)));
+        }
+
         [Fact]
         public void ButtonClickComesFromTheEnabledButtonUnderTheMouse()
         {
@@ -70,6 +78,43 @@ namespace PriraFen.Tests
                 Click(bar, disabled);
             }
             Assert.Equal(new IxtaTiaToolBarButtonBase[] { second }, clicked);
+        }
+
+        [Fact]
+        public void DraggedOutOfItsHomeItFloatsAndDraggedBackItDocks()
+        {
+            var bar = new IxtaTiaToolBar();
+            bar.Buttons.Add(Button());
+            using (var form = new Form())
+            {
+                IxtaTiaToolBarHome home = Home(form, bar);
+                Drag(bar, form, new Point(100, 200));
+                Assert.True(bar.WindowAppearance);
+                Assert.NotSame(form, bar.FindForm());
+
+                Drag(bar, form, new Point(100, 10));
+                Assert.False(bar.WindowAppearance);
+                Assert.Same(home, bar.Parent);
+                Assert.Equal(new Point(96, 2), bar.Location);
+            }
+        }
+
+        [Fact]
+        public void DraggedBelowItsRowItOpensANewRow()
+        {
+            IxtaTiaToolBar left = new IxtaTiaToolBar(), right = new IxtaTiaToolBar();
+            left.Buttons.Add(Button());
+            right.Buttons.Add(Button());
+            right.PreferredDockLocation = new Point(200, 0);
+            using (var form = new Form())
+            {
+                IxtaTiaToolBarHome home = Home(form, left, right);
+                Assert.Equal(left.Top, right.Top);
+                Drag(right, form, new Point(54, home.Height + 8));
+                Assert.Equal(left.Bottom + 1, right.Top);
+                Assert.Equal(50, right.Left);
+                Assert.Equal(right.Bottom, home.Height);
+            }
         }
 
         [Fact]
@@ -90,6 +135,51 @@ namespace PriraFen.Tests
             ((ISupportInitialize)bar).EndInit();
             Assert.Equal(new Point(79, 2), bar.Controls[0].Location);
             Assert.Equal(new Size(367, 25), bar.Size);
+        }
+
+        [Fact]
+        public void ItemsPastTheHomesEdgeGoBehindTheExtensionButton()
+        {
+            var bar = new IxtaTiaToolBar();
+            IxtaTiaToolBarButton first = Button(), last = Button();
+            var box = new IxtaTiaToolBarTextBox();
+            bar.Buttons.AddRange(new IxtaTiaToolBarControl[] { first, box, last });
+            using (var form = new Form())
+            {
+                IxtaTiaToolBarHome home = Home(form, bar);
+                Assert.Equal(2, bar.FindButtonIndex(bar.ControlToBar(last.ClientRectangle).Location));
+
+                form.ClientSize = new Size(100, 300);
+                Application.DoEvents();
+                Assert.True(bar.Right <= home.Width - 2);
+                Assert.True(bar.Controls[0].Left >= bar.Width);
+                Assert.Equal(-1, bar.FindButtonIndex(bar.ControlToBar(last.ClientRectangle).Location));
+                Assert.Equal(0, bar.FindButtonIndex(bar.ControlToBar(first.ClientRectangle).Location));
+
+                form.ClientSize = new Size(600, 300);
+                Application.DoEvents();
+                Assert.Equal(2, bar.FindButtonIndex(bar.ControlToBar(last.ClientRectangle).Location));
+            }
+        }
+
+        [Fact]
+        public void TheCloseButtonOfAFloatingBarHidesItUntilItIsShownAgain()
+        {
+            var bar = new IxtaTiaToolBar();
+            bar.Buttons.Add(Button());
+            using (var form = new Form())
+            {
+                Home(form, bar);
+                Drag(bar, form, new Point(100, 200));
+                Form window = bar.FindForm();
+
+                Mouse(bar, "OnMouseUp", MouseButtons.Left, new Point(bar.Width - 10, 10));
+                Assert.False(window.Visible);
+                Assert.False(bar.Visible);
+                bar.Visible = true;
+                Assert.True(window.Visible);
+                window.Dispose();
+            }
         }
     }
 }
