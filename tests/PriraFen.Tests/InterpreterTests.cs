@@ -45,7 +45,6 @@ namespace PriraFen.Tests
 
         // Fractal.cs (the legacy sets) stays out of the build until the toolbar library that its
         // XPToolBarGradientSelect derives from compiles: drop this #if then.
-#if FRACTAL_CS
         [Fact]
         public void FormelSetWritesAndReadsTheThreeKindsAndRefusesABadFile()
         {
@@ -90,6 +89,5 @@ namespace PriraFen.Tests
             }
             Assert.Equal(outside, new JuliaSet(1, 1).Do(100, 1, 1), 6);
         }
-#endif
     }
 }
