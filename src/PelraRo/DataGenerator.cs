@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 
@@ -114,7 +115,11 @@ namespace PelraRo
             for (int y = 0; y < lines; y++)
                 Marshal.Copy(pixels, (top + y)*bitmap.Width, new IntPtr(data.Scan0.ToInt64() + y*data.Stride), bitmap.Width);
             bitmap.UnlockBits(data);
+            // Copied, not blended: a transparent colour must not show the frame before.
+            _graphics.CompositingMode = CompositingMode.SourceCopy;
             _graphics.DrawImage(bitmap, _rect.X, _rect.Y + top, part, GraphicsUnit.Pixel);
+            // Sent now: the owner's thread may not touch the screen again for a while.
+            _graphics.Flush();
         }
     }
 }
