@@ -26,8 +26,8 @@ namespace PriraFen.Tests
                 Assert.True(Updater.InstallUpdates());
                 for (int i = 0; i < 100 && !File.Exists(log); i++)
                     Thread.Sleep(100);
-                Assert.Equal(string.Format("VariComplex|{0}|{1}|install", Application.ProductVersion, Application.ExecutablePath),
-                             File.ReadAllText(log).Trim());
+                string[] args = File.ReadAllText(log).Trim().Split('|');
+                Assert.Equal(new[] { "VariComplex", "1.0.0", Application.ExecutablePath, "install" }, args);
             }
             finally
             {

@@ -40,8 +40,8 @@ namespace Valdavan.UI.IxtaTiaCanvas
             browse.Bounds = new Rectangle(484, 7, 28, 22);
             browse.Click += new EventHandler(this.browse_Click);
 
-            this._formats = CreateChoice(typeof(IxtaTiaImageFileFormat), IxtaTiaImageFileFormat.Png, "File formats", new Rectangle(216, 36, 296, 96));
-            this._types = CreateChoice(typeof(IxtaTiaImageType), IxtaTiaImageType.Color, "Image types", new Rectangle(216, 140, 296, 68));
+            this._formats = CreateChoice(typeof(IxtaTiaImageFileFormat), IxtaTiaImageFileFormat.Png, "File formats", new Rectangle(216, 36, 296, 104));
+            this._types = CreateChoice(typeof(IxtaTiaImageType), IxtaTiaImageType.Color, "Image types", new Rectangle(216, 148, 296, 60));
 
             Button ok = new Button();
             ok.Text = "OK";
@@ -95,7 +95,7 @@ namespace Valdavan.UI.IxtaTiaCanvas
                 CheckBox box = new CheckBox();
                 box.Text = flag.ToString();
                 box.Tag = Convert.ToInt32(flag);
-                box.Width = 90;
+                box.AutoSize = true;
                 box.Checked = flag.Equals(preset);
                 panel.Controls.Add(box);
             }

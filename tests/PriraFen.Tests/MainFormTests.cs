@@ -1,0 +1,261 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
+using System.Windows.Forms;
+using Exocortex.DSP;
+using PelraRo;
+using PriraFen.Fractals;
+using Valdavan.UI.IxtaTiaCanvas;
+using Valdavan.UI.IxtaTiaToolBars;
+using Xunit;
+
+namespace PriraFen.Tests
+{
+    using FractalCollection = PriraFen.Controls.FractalCollection;
+    using View = PelraRo.View;
+
+    /// <summary>
+    /// The jobs of the main window, driven through PriraFenMain as the program starts it.
+    /// </summary>
+    public class MainFormTests
+    {
+        private const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+        internal static T Get<T>(object owner, string field)
+        {
+            return (T) owner.GetType().GetField(field, Any).GetValue(owner);
+        }
+
+        internal static object Call(object owner, string method, params object[] args)
+        {
+            return owner.GetType().GetMethod(method, Any).Invoke(owner, args);
+        }
+
+        // Pumps the window messages until the condition holds, at most ten seconds.
+        internal static void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 1000 && !condition(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(condition());
+        }
+
+        // Runs the action on the first open form of the type, from inside its modal loop.
+        internal static void WhenOpen<T>(Action<T> action) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                timer.Stop();
+                action(form);
+            };
+            timer.Start();
+        }
+
+        private static PriraFenMain Start(string file = "")
+        {
+            var main = new PriraFenMain(file);
+            main.StartPosition = FormStartPosition.Manual;
+            main.Location = new Point(0, 0);
+            main.Show();
+            Application.DoEvents();
+            return main;
+        }
+
+        private static void Close(PriraFenMain main)
+        {
+            main.Close();
+            main.Dispose();
+        }
+
+        private static FractalDisplay Display(PriraFenMain main)
+        {
+            return Get<FractalDisplay>(main, "fractalDisplay1");
+        }
+
+        // Chooses the fractal in the list as a click on its name does.
+        private static AbstractFractal Choose(PriraFenMain main, int index)
+        {
+            var collection = Get<FractalCollection>(main, "fractalCollection1");
+            Get<ListBox>(collection, "_list").SelectedIndex = index;
+            return collection.GetFractal();
+        }
+
+        private static void Press(PriraFenMain main, string toolbar, string button)
+        {
+            Get<IxtaTiaToolBar>(main, toolbar).RaiseButtonClick(Get<IxtaTiaToolBarButton>(main, button));
+        }
+
+        // The shown picture once the render settled: two grabs a moment apart agree.
+        private static Bitmap Picture(PriraFenMain main)
+        {
+            Bitmap last = null;
+            for (int i = 0; i < 50; i++)
+            {
+                WaitFor(() => true);
+                Thread.Sleep(200);
+                Application.DoEvents();
+                Bitmap now = Display(main).GetBitmap();
+                if (last != null && Same(last, now))
+                    return now;
+                last = now;
+            }
+            return last;
+        }
+
+        private static bool Same(Bitmap a, Bitmap b)
+        {
+            for (int y = 0; y < a.Height; y += 7)
+                for (int x = 0; x < a.Width; x += 7)
+                    if (a.GetPixel(x, y) != b.GetPixel(x, y))
+                        return false;
+            return true;
+        }
+
+        private static int Colours(Bitmap bitmap)
+        {
+            var colours = new System.Collections.Generic.HashSet<int>();
+            for (int y = 0; y < bitmap.Height; y += 5)
+                for (int x = 0; x < bitmap.Width; x += 5)
+                    colours.Add(bitmap.GetPixel(x, y).ToArgb());
+            return colours.Count;
+        }
+
+        [Fact]
+        public void StartShowsTheToolbarsAndTheListAndOpensTheNamedFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "start.ncx");
+            var julia = new Fractals.JuliaSet { C = new Complex(-0.8, 0.156) };
+            julia.View.Move(0.25, 0, 2, 2);
+            using (var stream = File.Create(file))
+                new BinaryFormatter().Serialize(stream, julia);
+
+            PriraFenMain main = Start(file);
+            try
+            {
+                var collection = Get<FractalCollection>(main, "fractalCollection1");
+                Assert.Equal(48, collection.FractalList.Count);
+                Assert.True(Get<IxtaTiaToolBar>(main, "xpToolBarStd").Visible);
+                Assert.True(Get<IxtaTiaToolBar>(main, "xpToolBar21").Visible);
+                Assert.False(Get<IxtaTiaToolBar>(main, "xpToolBox").Visible);
+                var opened = (Fractals.JuliaSet) Display(main).Fractal;
+                Assert.Same(opened, collection.GetFractal());
+                Assert.Equal(new Complex(-0.8, 0.156), opened.C);
+                Assert.Equal(0.25, opened.View.Xpos);
+                Assert.Equal("X: 0.25", Get<ToolStripStatusLabel>(main, "toolStripStatusLabelX").Text);
+            }
+            finally
+            {
+                Close(main);
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ChoosingAFractalRendersItAndEnablesItsButtons()
+        {
+            PriraFenMain main = Start();
+            try
+            {
+                Assert.False(Get<IxtaTiaToolBarButton>(main, "_btnSave").Enabled);
+                AbstractFractal mandelbrot = Choose(main, 0);
+                Assert.Same(mandelbrot, Display(main).Fractal);
+                foreach (string button in new[] { "_btnSave", "_btnExport", "_btnExportHiRes", "_btnCenter" })
+                    Assert.True(Get<IxtaTiaToolBarButton>(main, button).Enabled);
+                Assert.StartsWith("zoomX: 0.", Get<ToolStripStatusLabel>(main, "toolStripStatusLabelZoomX").Text);
+                using (Bitmap picture = Picture(main))
+                    Assert.True(Colours(picture) > 2);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void AnEditInThePropertyGridRendersThePictureAgain()
+        {
+            PriraFenMain main = Start();
+            try
+            {
+                var julia = (Fractals.JuliaSet) Choose(main, 1);
+                Bitmap before = Picture(main);
+                var grid = Get<PropertyGrid>(Get<FractalCollection>(main, "fractalCollection1"), "_grid");
+                Assert.Same(julia, grid.SelectedObject);
+
+                // What the grid does when a value is typed in: set the property, then tell.
+                GridItem item = grid.SelectedGridItem.Parent.GridItems["C"];
+                object old = item.Value;
+                item.PropertyDescriptor.SetValue(julia, new Complex(-0.8, 0.156));
+                Call(grid, "OnPropertyValueChanged", new PropertyValueChangedEventArgs(item, old));
+
+                using (Bitmap after = Picture(main))
+                    Assert.False(Same(before, after));
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void PanWheelAndRotationMoveTheViewAndCenterBringsItBack()
+        {
+            PriraFenMain main = Start();
+            try
+            {
+                FractalDisplay display = Display(main);
+                View view = Choose(main, 0).View;
+                Point centre = display.PointToScreen(new Point(display.Width / 2, display.Height / 2));
+                Func<string, MouseButtons, MouseEventArgs> mouse = (name, button) =>
+                {
+                    var args = new MouseEventArgs(button, 1, 0, 0, 0);
+                    typeof(Control).GetMethod(name, Any).Invoke(display, new object[] { args });
+                    return args;
+                };
+
+                Cursor.Position = centre;
+                mouse("OnMouseDown", MouseButtons.Left);
+                Cursor.Position = new Point(centre.X + 40, centre.Y);
+                mouse("OnMouseMove", MouseButtons.Left);
+                mouse("OnMouseUp", MouseButtons.Left);
+                WaitFor(() => view.Xpos < 0);
+
+                // The window system hands the wheel to the focused list: the filter passes it on.
+                Call(main, "OnActivated", EventArgs.Empty);
+                double zoom = view.Yzoom;
+                Message wheel = Message.Create(main.Handle, 0x020A, new IntPtr(120 << 16), IntPtr.Zero);
+                Assert.True(Get<IMessageFilter>(main, "_filter").PreFilterMessage(ref wheel));
+                WaitFor(() => view.Yzoom > zoom);
+                Assert.Equal("zoomY: " + view.Yzoom, Get<ToolStripStatusLabel>(main, "toolStripStatusLabelZoomY").Text);
+
+                Cursor.Position = new Point(centre.X + 100, centre.Y);
+                mouse("OnMouseDown", MouseButtons.Right);
+                Cursor.Position = new Point(centre.X, centre.Y + 100);
+                mouse("OnMouseMove", MouseButtons.Right);
+                mouse("OnMouseUp", MouseButtons.Right);
+                WaitFor(() => !view.Rotating);
+                Assert.Equal(90, view.CurrentAngle, 0);
+
+                Press(main, "xpToolBarStd", "_btnCenter");
+                Assert.Equal(0, view.Xpos);
+                Assert.Equal(0, view.Ypos);
+                Assert.Equal(1, view.Xzoom);
+                Assert.Equal(1, view.Yzoom);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+    }
+}
