@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using PelraRo;
 using PriraFen.Fractals;
 using Xunit;
@@ -9,22 +10,12 @@ namespace PriraFen.Tests
 {
     public class FractalTests
     {
-        // The fractal list of PriraFenMain, in its order.
+        // The fractal list as PriraFenMain fills it.
         private static AbstractFractal[] MainList()
         {
-            return new AbstractFractal[]
-            {
-                new Fractals.MandelbrotSet(), new Fractals.JuliaSet(), new CustomFractal(), new MandelbrotSetEx(),
-                new Manowarj(), new Newton(), new Spider(), new FourthPowerJuliaSet(), new MandelzPower(),
-                new Manowar(), new Marks_Mandel(), new Magnet2m(), new Magnet1j(), new Magnet1m(), new Magnet2j(),
-                new Barnsleyj1(), new Barnsleyj2(), new Barnsleyj3(), new Barnsleym1(), new Barnsleym2(),
-                new Barnsleym3(), new Escher_Julia(), new Unity(), new Lambda_fn_fn1(), new Cmplx_Marks_Jul(),
-                new Cmplx_Marks_Mand(), new Mandelbrot_Equivalent(), new Forthy_Basin(), new Julfn_Exp(),
-                new Julfn_zslqsrd(), new Julia_fn_and_fn1(), new Jul_Z_zpwr(), new Lambda_fn(), new Lambda(),
-                new Mandel_fn_fn1(), new Mandel_fn(), new Man_fn_exp(), new Manzz_Pwr(), new Marks_Mandel_Pwr(),
-                new fn_z_fn_pix(), new Fn_z_z(), new Fn1_Fn2(), new FnZ_Z(), new sqr_1_fn(), new sqr_fn(),
-                new Tetrate(), new Tims_Error()
-            };
+            using (var main = new PriraFenMain(""))
+                return MainFormTests.Get<Controls.FractalCollection>(main, "fractalCollection1").FractalList
+                    .Cast<AbstractFractal>().ToArray();
         }
 
         [Fact]

@@ -17,13 +17,30 @@ namespace PriraFen.Tests
 {
     using FractalCollection = PriraFen.Controls.FractalCollection;
     using View = PelraRo.View;
+    using GradientSelect = PriraFen.Controls.GradientSelect;
+    using ColorPosition = PriraFen.Controls.ColorPosition;
 
     /// <summary>
     /// The jobs of the main window, driven through PriraFenMain as the program starts it.
     /// </summary>
-    public class MainFormTests
+    public class MainFormTests : IDisposable
     {
         private const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+        private static readonly string Ini = Store.ProgramDirectory + "Ini.xml";
+        private static readonly string Grd = Store.ProgramDirectory + "Gradient.grd";
+
+        // Each test starts and ends without the settings and gradient that a closed window leaves.
+        public MainFormTests()
+        {
+            Dispose();
+        }
+
+        public void Dispose()
+        {
+            File.Delete(Ini);
+            File.Delete(Grd);
+        }
 
         internal static T Get<T>(object owner, string field)
         {
@@ -46,13 +63,13 @@ namespace PriraFen.Tests
             Assert.True(condition());
         }
 
-        // Runs the action on the first open form of the type, from inside its modal loop.
+        // Runs the action on the open dialog of the type, from inside its modal loop.
         internal static void WhenOpen<T>(Action<T> action) where T : Form
         {
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
                 if (form == null)
                     return;
                 timer.Stop();
@@ -256,6 +273,232 @@ namespace PriraFen.Tests
             {
                 Close(main);
             }
+        }
+
+        [Fact]
+        public void CustomFormulasCompileAndABadOneIsRefusedWithTheCompilersMessage()
+        {
+            var custom = new CustomFractal();
+            custom.ColorMap = new[] { Color.Black, Color.White };
+            Assert.Equal(1u, custom.GetColorIndex(0, 0));
+            custom.X = "x0 + 10";
+            Assert.Equal(0u, custom.GetColorIndex(0, 0));
+            Exception refused = Assert.ThrowsAny<Exception>(() => custom.X = "x*");
+            Assert.Contains("error", refused.Message);
+            Assert.Equal("x0 + 10", custom.X);
+        }
+
+        [Fact]
+        public void TheGradientRecoloursAndTheColourButtonEditsTheSelectedStop()
+        {
+            PriraFenMain main = Start();
+            try
+            {
+                AbstractFractal fractal = Choose(main, 0);
+                GradientSelect gradient = Get<XPToolBarGradientSelect>(main, "gradientSelect").Inner;
+                Assert.True(gradient.Enabled);
+                Color[] before = fractal.ColorMap;
+                gradient.Items.Add(new ColorPosition(0.5f, Color.Blue));
+                Assert.NotSame(before, fractal.ColorMap);
+                Assert.True(fractal.ColorMap[500].B > 250 && fractal.ColorMap[500].R < 5);
+
+                gradient.SelectedIndex = 2;
+                Color asked = Color.Empty;
+                WhenOpen<Form>(dialog =>
+                {
+                    asked = Get<Valdavan.UI.IxtaTiaUIControls.Colors.IxtaTiaColorDialogExtend>(main, "cd").Color;
+                    dialog.Close();
+                });
+                Press(main, "xpToolBar21", "_btnColor");
+                Assert.Equal(Color.Blue.ToArgb(), asked.ToArgb());
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void SaveWritesTheShownFractalThatOpenReadsBack()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "saved.ncx");
+            File.Delete(file);
+            PriraFenMain main = Start();
+            try
+            {
+                var julia = (Fractals.JuliaSet) Choose(main, 1);
+                julia.C = new Complex(0.3, -0.5);
+                julia.View.Move(1, 2, 3, 4);
+                Get<SaveFileDialog>(main, "sd").FileName = file;
+                WhenOpen<Form>(dialog => dialog.AcceptButton.PerformClick());
+                Press(main, "xpToolBarStd", "_btnSave");
+                Assert.True(File.Exists(file));
+
+                Call(main, "Open", file);
+                var opened = (Fractals.JuliaSet) Get<FractalCollection>(main, "fractalCollection1").GetFractal();
+                Assert.NotSame(julia, opened);
+                Assert.Same(opened, Display(main).Fractal);
+                Assert.Equal(new Complex(0.3, -0.5), opened.C);
+                Assert.Equal(1, opened.View.Xpos);
+                Assert.Equal(2, opened.View.Ypos);
+            }
+            finally
+            {
+                Close(main);
+                File.Delete(file);
+            }
+        }
+
+        private static void ChooseExport(IxtaTiaExportForm dialog, string folder, params string[] choices)
+        {
+            Get<TextBox>(dialog, "_path").Text = folder;
+            foreach (var panel in new[] { Get<FlowLayoutPanel>(dialog, "_formats"), Get<FlowLayoutPanel>(dialog, "_types") })
+                foreach (CheckBox box in panel.Controls)
+                    box.Checked = choices.Contains(box.Text);
+            dialog.AcceptButton.PerformClick();
+        }
+
+        [Fact]
+        public void ExportWritesTheChosenFormatsAndTypesUnderUniqueNames()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "export-" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            PriraFenMain main = Start();
+            try
+            {
+                Choose(main, 0);
+                Picture(main).Dispose();
+                for (int i = 0; i < 2; i++)
+                {
+                    WhenOpen<IxtaTiaExportForm>(dialog => ChooseExport(dialog, folder, "Bmp", "Png", "Color", "Monochrome"));
+                    Press(main, "xpToolBarStd", "_btnExport");
+                }
+                string[] files = Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f).ToArray();
+                Assert.Equal(new[]
+                {
+                    "Mandelbrot Set_Color_.bmp", "Mandelbrot Set_Color_.png", "Mandelbrot Set_Color__1.bmp", "Mandelbrot Set_Color__1.png",
+                    "Mandelbrot Set_Monochrome_.bmp", "Mandelbrot Set_Monochrome_.png", "Mandelbrot Set_Monochrome__1.bmp", "Mandelbrot Set_Monochrome__1.png"
+                }, files);
+                using (var shown = new Bitmap(Path.Combine(folder, "Mandelbrot Set_Color_.png")))
+                {
+                    Assert.Equal(Display(main).ClientSize, shown.Size);
+                    Assert.True(Colours(shown) > 2);
+                }
+                using (var mono = new Bitmap(Path.Combine(folder, "Mandelbrot Set_Monochrome_.bmp")))
+                    Assert.Equal(2, Colours(mono));
+            }
+            finally
+            {
+                Close(main);
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void ExportForACustomResolutionRendersTheAskedSize()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "hires-" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            PriraFenMain main = Start();
+            try
+            {
+                Choose(main, 1);
+                Size preview = Size.Empty;
+                WhenOpen<HiResExportForm>(asked =>
+                {
+                    Assert.Equal(Display(main).ClientSize, new Size((int) asked.numWidth.Value, (int) asked.numHeight.Value));
+                    asked.numWidth.Value = 320;
+                    asked.numHeight.Value = 100;
+                    WhenOpen<IxtaTiaExportForm>(dialog =>
+                    {
+                        preview = dialog.pictureBox.Image.Size;
+                        ChooseExport(dialog, folder, "Png", "Color");
+                    });
+                    asked.btnOK.PerformClick();
+                });
+                Call(main, "ExportImageHiRes");
+                Assert.Equal(new Size(320, 100), preview);
+                using (var written = new Bitmap(Path.Combine(folder, "Julia Set_Color_.png")))
+                {
+                    Assert.Equal(new Size(320, 100), written.Size);
+                    Assert.True(Colours(written) > 2);
+                }
+            }
+            finally
+            {
+                Close(main);
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void AboutShowsTheSplashWithItsCloseButton()
+        {
+            PriraFenMain main = Start();
+            try
+            {
+                bool closable = false;
+                WhenOpen<Splashfrm>(splash =>
+                {
+                    closable = splash.button1.Visible;
+                    splash.button1.PerformClick();
+                });
+                Press(main, "xpToolBarStd", "_btnHelp");
+                Assert.True(closable);
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is Splashfrm && f.Visible);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void TheToolbarsMenuOnTheToolbarAreaShowsAndHidesTheToolbars()
+        {
+            PriraFenMain main = Start();
+            try
+            {
+                var ctx = Get<ContextMenu>(main, "ctx");
+                Assert.Same(ctx, Get<IxtaTiaToolBarHome>(main, "xpToolBarHome1").ContextMenu);
+                MenuItem toolbars = ctx.MenuItems[0];
+                typeof(MenuItem).GetMethod("OnPopup", Any).Invoke(toolbars, new object[] { EventArgs.Empty });
+                Assert.True(toolbars.MenuItems[0].Checked);
+                Assert.False(toolbars.MenuItems[1].Checked);
+
+                toolbars.MenuItems[0].PerformClick();
+                toolbars.MenuItems[1].PerformClick();
+                Assert.False(Get<IxtaTiaToolBar>(main, "xpToolBarStd").Visible);
+                Assert.True(Get<IxtaTiaToolBar>(main, "xpToolBox").Visible);
+            }
+            finally
+            {
+                Close(main);
+            }
+        }
+
+        [Fact]
+        public void SettingsAndGradientAreWrittenAtExitAndReadAtStart()
+        {
+            File.WriteAllText(Ini, "no settings");
+            PriraFenMain main = Start();
+            var store = Get<Store>(main, "_store");
+            Assert.Equal(1, store[Store.Integer.FactorSelection]);
+            Assert.True(store[Store.Flag.Buffer]);
+            store[Store.Integer.FactorSelection] = 3;
+            store[Store.Flag.Grid] = true;
+            Get<XPToolBarGradientSelect>(main, "gradientSelect").Inner.Items.Add(new ColorPosition(0.5f, Color.Red));
+            Close(main);
+            Assert.True(File.Exists(Grd));
+
+            main = Start();
+            store = Get<Store>(main, "_store");
+            Assert.Equal(3, store[Store.Integer.FactorSelection]);
+            Assert.True(store[Store.Flag.Grid]);
+            ColorPosition[] stops = Get<XPToolBarGradientSelect>(main, "gradientSelect").Inner.Items.ToArray();
+            Assert.Equal(3, stops.Length);
+            Assert.Equal(Color.Red.ToArgb(), stops[2]._color.ToArgb());
+            Close(main);
         }
     }
 }

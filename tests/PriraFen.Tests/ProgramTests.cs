@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
+using System.Linq;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -34,6 +36,33 @@ namespace PriraFen.Tests
                 File.Delete(zip);
                 File.Delete(updater);
                 File.Delete(log);
+            }
+        }
+
+        [Fact]
+        public void ImageEncoderGivesAFileDialogFilterAndSavesByExtension()
+        {
+            using (var dialog = new SaveFileDialog())
+            {
+                dialog.Filter = ImageEncoder.GetEncoders();
+                Assert.Contains("*.png", dialog.Filter);
+            }
+            string folder = Path.Combine(Path.GetTempPath(), "encoder-" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                using (var bitmap = new Bitmap(8, 8))
+                {
+                    Assert.True(ImageEncoder.SaveImage(bitmap, Path.Combine(folder, "a.png")));
+                    Assert.True(ImageEncoder.SaveImage(bitmap, Path.Combine(folder, "a.jpg")));
+                    Assert.False(ImageEncoder.SaveImage(bitmap, Path.Combine(folder, "noextension")));
+                }
+                Assert.Equal(new byte[] { 0x89, 0x50 }, File.ReadAllBytes(Path.Combine(folder, "a.png")).Take(2));
+                Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(Path.Combine(folder, "a.jpg")).Take(2));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
             }
         }
     }
