@@ -6,6 +6,7 @@ using System.ComponentModel;
 using Microsoft.Win32.SafeHandles;
 using System.Runtime.CompilerServices;
 using Valdavan.UI.IxtaTiaUIControls.Colors;
+using GDIWrapper = Valdavan.WinApi.Gdi32;
 
 namespace PelraRo
 {
