@@ -23,7 +23,7 @@ namespace Valdavan.UI.IxtaTiaToolBars
 		private IxtaTiaToolBarRenderer _rend = new IxtaTiaToolBarOffice2003Renderer();
 		private IxtaTiaToolBarDockManager _dockman;
 		private IxtaTiaToolBarHome _home;
-		private Form _float;
+		private Form _float, _ghost;
 		private ToolTip _tip = new ToolTip();
 		private string _exttext, _title;
 		private bool _closebtn = true, _vertical, _window, _init, _drag;
@@ -239,14 +239,18 @@ namespace Valdavan.UI.IxtaTiaToolBars
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
 			base.OnMouseMove(e);
-			if (_drag) DragTo(PointToScreen(e.Location));
+			if (_drag) DragTo(PointToScreen(e.Location), false);
 			else MouseAction(e, UpdateActions.mousemove);
 		}
 
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			base.OnMouseUp(e);
-			if (_drag) _drag = false;
+			if (_drag)
+			{
+				_drag = false;
+				DragTo(PointToScreen(e.Location), true);
+			}
 			else if (_window && _closebtn && CloseRect.Contains(e.Location)) Visible = false;
 			else MouseAction(e, UpdateActions.mouseup);
 		}
@@ -303,11 +307,13 @@ namespace Valdavan.UI.IxtaTiaToolBars
 		}
 
 		/// <summary>
-		/// Follows the mouse while the grip is held: over a home of the DockManager (or near its
-		/// edge) the bar docks there at the mouse, in a new row where the mouse lies between or
-		/// beyond the rows; anywhere else it floats.
+		/// Follows the mouse while the grip is held. Over its own home (or near its edge) a docked
+		/// bar moves at once, to a new row where the mouse lies between or beyond the rows; a
+		/// floating window follows the mouse. Elsewhere a window frame shows where the bar will
+		/// float. The bar changes its parent only on the drop, after the mouse is released: it
+		/// docks in the home of its DockManager under the mouse, or floats outside them all.
 		/// </summary>
-		private void DragTo(Point scr)
+		private void DragTo(Point scr, bool drop)
 		{
 			IxtaTiaToolBarHome home = null;
 			if (_dockman != null)
@@ -325,37 +331,62 @@ namespace Valdavan.UI.IxtaTiaToolBars
 					}
 				}
 			}
-			if (home == null)
+			Point loc = new Point(scr.X - _grab.X, scr.Y - _grab.Y);
+			if (_ghost != null && (drop || home == Parent))
 			{
-				if (_float == null) Float();
-				_float.Location = new Point(scr.X - _grab.X, scr.Y - _grab.Y);
-				return;
+				_ghost.Dispose();
+				_ghost = null;
 			}
-			Form old = _float;
-			_float = null;
-			if (Parent != home) home.Controls.Add(this);
-			if (old != null) old.Dispose();
-			// The row is the one under the mouse, also when the bar was grabbed by its title.
-			Point pt = home.Parent.PointToClient(scr);
-			pt.Offset(-home.Left, -home.Top);
-			PreferredDockLocation = home.Vertical ? new Point(pt.X, pt.Y - _grab.Y) : new Point(pt.X - _grab.X, pt.Y);
-			home.PerformLayout();
-			Capture = true;
+			if (home != null && (home == Parent || drop))
+			{
+				Form old = _float;
+				_float = null;
+				if (Parent != home) home.Controls.Add(this);
+				if (old != null) old.Dispose();
+				// The row is the one under the mouse, also when the bar was grabbed by its title.
+				Point pt = home.Parent.PointToClient(scr);
+				pt.Offset(-home.Left, -home.Top);
+				PreferredDockLocation = home.Vertical ? new Point(pt.X, pt.Y - _grab.Y) : new Point(pt.X - _grab.X, pt.Y);
+				home.PerformLayout();
+			}
+			else if (_window)
+				_float.Location = loc;
+			else if (drop)
+			{
+				Control old = Parent;
+				_float = NewWindow();
+				_float.Controls.Add(this);
+				Location = Point.Empty;
+				_float.Location = loc;
+				_float.Show();
+				if (old != null) old.PerformLayout();
+			}
+			else
+			{
+				if (_ghost == null)
+				{
+					_ghost = NewWindow();
+					_ghost.Size = new Size(_vertical ? Height : Width, title + barheight + 2);
+					_ghost.Paint += new PaintEventHandler(ghost_Paint);
+					_ghost.Show();
+				}
+				_ghost.Location = loc;
+			}
 		}
 
-		private void Float()
+		private Form NewWindow()
 		{
-			Control old = Parent;
-			_float = new Form();
-			_float.FormBorderStyle = FormBorderStyle.None;
-			_float.ShowInTaskbar = false;
-			_float.StartPosition = FormStartPosition.Manual;
-			if (old != null) _float.Owner = old.FindForm();
-			_float.Controls.Add(this);
-			Location = Point.Empty;
-			_float.Show();
-			if (old != null) old.PerformLayout();
-			Capture = true;
+			Form frm = new Form();
+			frm.FormBorderStyle = FormBorderStyle.None;
+			frm.ShowInTaskbar = false;
+			frm.StartPosition = FormStartPosition.Manual;
+			frm.Owner = FindForm();
+			return frm;
+		}
+
+		private void ghost_Paint(object sender, PaintEventArgs e)
+		{
+			_rend.DrawWindow(e.Graphics, _ghost.ClientRectangle, _title, _ghost.Width);
 		}
 
 		protected override void OnParentChanged(EventArgs e)
