@@ -45,13 +45,13 @@ namespace PriraFen.Tests
             Application.DoEvents();
         }
 
-        private static void Click(IxtaTiaToolBar bar, IxtaTiaToolBarControl item)
+        private static void Click(IxtaTiaToolBar bar, IxtaTiaToolBarControl item, MouseButtons button)
         {
             Rectangle r = bar.ControlToBar(item.ClientRectangle);
             Point pt = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
             Mouse(bar, "OnMouseMove", MouseButtons.None, pt);
-            Mouse(bar, "OnMouseDown", MouseButtons.Left, pt);
-            Mouse(bar, "OnMouseUp", MouseButtons.Left, pt);
+            Mouse(bar, "OnMouseDown", button, pt);
+            Mouse(bar, "OnMouseUp", button, pt);
         }
 
         // Drags the bar by its grip to a point of the form, where the home starts at 0,0.
@@ -63,7 +63,7 @@ namespace PriraFen.Tests
         }
 
         [Fact]
-        public void ButtonClickComesFromTheEnabledButtonUnderTheMouse()
+        public void ButtonClickComesFromTheEnabledButtonUnderTheLeftButton()
         {
             var bar = new IxtaTiaToolBar();
             IxtaTiaToolBarButton first = Button(), second = Button(), disabled = Button();
@@ -74,8 +74,10 @@ namespace PriraFen.Tests
             using (var form = new Form())
             {
                 Home(form, bar);
-                Click(bar, second);
-                Click(bar, disabled);
+                Click(bar, second, MouseButtons.Left);
+                Click(bar, disabled, MouseButtons.Left);
+                // The right button opens the toolbar area's context menu instead.
+                Click(bar, first, MouseButtons.Right);
             }
             Assert.Equal(new IxtaTiaToolBarButtonBase[] { second }, clicked);
         }

@@ -232,7 +232,8 @@ namespace Valdavan.UI.IxtaTiaToolBars
 			}
 			else if (!_window && Overflow && ExtRect.Contains(BarPoint(e.Location)))
 				ShowExtension();
-			else
+			// The right button is left to the context menu of the toolbar area.
+			else if (e.Button == MouseButtons.Left)
 				MouseAction(e, UpdateActions.mousedown);
 		}
 
@@ -252,7 +253,7 @@ namespace Valdavan.UI.IxtaTiaToolBars
 				DragTo(PointToScreen(e.Location), true);
 			}
 			else if (_window && _closebtn && CloseRect.Contains(e.Location)) Visible = false;
-			else MouseAction(e, UpdateActions.mouseup);
+			else if (e.Button == MouseButtons.Left) MouseAction(e, UpdateActions.mouseup);
 		}
 
 		protected override void OnMouseLeave(EventArgs e)
