@@ -142,16 +142,19 @@ namespace PriraFen.Tests
         [Fact]
         public void ItemsPastTheHomesEdgeGoBehindTheExtensionButton()
         {
-            var bar = new IxtaTiaToolBar();
+            // As the gradient bar behind the standard one: narrowing the home moves it left,
+            // and then it gets shorter.
+            IxtaTiaToolBar left = new IxtaTiaToolBar(), bar = new IxtaTiaToolBar();
+            left.Buttons.Add(Button());
             IxtaTiaToolBarButton first = Button(), last = Button();
-            var box = new IxtaTiaToolBarTextBox();
-            bar.Buttons.AddRange(new IxtaTiaToolBarControl[] { first, box, last });
+            bar.Buttons.AddRange(new IxtaTiaToolBarControl[] { first, new IxtaTiaToolBarTextBox(), last });
+            bar.PreferredDockLocation = new Point(200, 0);
             using (var form = new Form())
             {
-                IxtaTiaToolBarHome home = Home(form, bar);
+                IxtaTiaToolBarHome home = Home(form, left, bar);
                 Assert.Equal(2, bar.FindButtonIndex(bar.ControlToBar(last.ClientRectangle).Location));
 
-                form.ClientSize = new Size(100, 300);
+                form.ClientSize = new Size(150, 300);
                 Application.DoEvents();
                 Assert.True(bar.Right <= home.Width - 2);
                 Assert.True(bar.Controls[0].Left >= bar.Width);

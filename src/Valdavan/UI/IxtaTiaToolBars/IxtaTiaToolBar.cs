@@ -405,10 +405,14 @@ namespace Valdavan.UI.IxtaTiaToolBars
 			MeasureButtons();
 		}
 
+		/// <summary>
+		/// The room left in the home changes with the place. The bar measures again after the
+		/// move, since Mono puts back the old size when the size changes within the move.
+		/// </summary>
 		protected override void OnLocationChanged(EventArgs e)
 		{
 			base.OnLocationChanged(e);
-			if (_home != null) MeasureButtons();
+			if (_home != null && IsHandleCreated) BeginInvoke(new MethodInvoker(MeasureButtons));
 		}
 
 		private void home_Resize(object sender, EventArgs e)
