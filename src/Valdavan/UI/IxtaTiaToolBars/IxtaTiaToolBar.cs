@@ -281,8 +281,8 @@ namespace Valdavan.UI.IxtaTiaToolBars
 		}
 
 		/// <summary>
-		/// Offers the items behind the extension button; choosing one gives it the press and
-		/// release of a click.
+		/// Offers the items behind the extension button, with their glyphs; choosing one gives it
+		/// the press and release of a click.
 		/// </summary>
 		private void ShowExtension()
 		{
@@ -294,10 +294,31 @@ namespace Valdavan.UI.IxtaTiaToolBars
 				MenuItem mi = new MenuItem((btn.Text + "" != "") ? btn.Text : btn.ToolTipText, new EventHandler(ExtensionItem_Click));
 				mi.Enabled = btn.Enabled;
 				mi.Tag = btn;
+				mi.OwnerDraw = true;
+				mi.MeasureItem += new MeasureItemEventHandler(ExtensionItem_Measure);
+				mi.DrawItem += new DrawItemEventHandler(ExtensionItem_Draw);
 				mnu.MenuItems.Add(mi);
 			}
 			Rectangle r = ControlToBar(ExtRect);
 			mnu.Show(this, new Point(r.Left, r.Bottom));
+		}
+
+		private void ExtensionItem_Measure(object sender, MeasureItemEventArgs e)
+		{
+			e.ItemWidth = 30 + TextRenderer.MeasureText(((MenuItem)sender).Text, SystemInformation.MenuFont).Width;
+			e.ItemHeight = IxtaTiaToolBarControl.DefaultHeight;
+		}
+
+		private void ExtensionItem_Draw(object sender, DrawItemEventArgs e)
+		{
+			MenuItem mi = (MenuItem)sender;
+			IxtaTiaToolBarButtonBase btn = (IxtaTiaToolBarButtonBase)mi.Tag;
+			ButtonState state = !btn.Enabled ? ButtonState.disabled : ((e.State & DrawItemState.Selected) != 0) ? ButtonState.hot : ButtonState.normal;
+			e.Graphics.FillRectangle(SystemBrushes.Menu, e.Bounds);
+			_rend.DrawToolBarButton(e.Graphics, state, e.Bounds);
+			_rend.DrawImage(e.Graphics, e.Bounds, btn.Glyph, state);
+			TextRenderer.DrawText(e.Graphics, mi.Text, SystemInformation.MenuFont, new Rectangle(e.Bounds.X + 26, e.Bounds.Y, e.Bounds.Width - 26, e.Bounds.Height),
+				btn.Enabled ? SystemColors.MenuText : SystemColors.GrayText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
 		}
 
 		private void ExtensionItem_Click(object sender, EventArgs e)
