@@ -45,13 +45,13 @@ namespace PriraFen.Tests
             Application.DoEvents();
         }
 
-        private static void Click(IxtaTiaToolBar bar, IxtaTiaToolBarControl item)
+        private static void Click(IxtaTiaToolBar bar, IxtaTiaToolBarControl item, MouseButtons button)
         {
             Rectangle r = bar.ControlToBar(item.ClientRectangle);
             Point pt = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
             Mouse(bar, "OnMouseMove", MouseButtons.None, pt);
-            Mouse(bar, "OnMouseDown", MouseButtons.Left, pt);
-            Mouse(bar, "OnMouseUp", MouseButtons.Left, pt);
+            Mouse(bar, "OnMouseDown", button, pt);
+            Mouse(bar, "OnMouseUp", button, pt);
         }
 
         // Drags the bar by its grip to a point of the form, where the home starts at 0,0.
@@ -63,7 +63,7 @@ namespace PriraFen.Tests
         }
 
         [Fact]
-        public void ButtonClickComesFromTheEnabledButtonUnderTheMouse()
+        public void ButtonClickComesFromTheEnabledButtonUnderTheLeftButton()
         {
             var bar = new IxtaTiaToolBar();
             IxtaTiaToolBarButton first = Button(), second = Button(), disabled = Button();
@@ -74,8 +74,10 @@ namespace PriraFen.Tests
             using (var form = new Form())
             {
                 Home(form, bar);
-                Click(bar, second);
-                Click(bar, disabled);
+                Click(bar, second, MouseButtons.Left);
+                Click(bar, disabled, MouseButtons.Left);
+                // The right button opens the toolbar area's context menu instead.
+                Click(bar, first, MouseButtons.Right);
             }
             Assert.Equal(new IxtaTiaToolBarButtonBase[] { second }, clicked);
         }
@@ -140,16 +142,19 @@ namespace PriraFen.Tests
         [Fact]
         public void ItemsPastTheHomesEdgeGoBehindTheExtensionButton()
         {
-            var bar = new IxtaTiaToolBar();
+            // As the gradient bar behind the standard one: narrowing the home moves it left,
+            // and then it gets shorter.
+            IxtaTiaToolBar left = new IxtaTiaToolBar(), bar = new IxtaTiaToolBar();
+            left.Buttons.Add(Button());
             IxtaTiaToolBarButton first = Button(), last = Button();
-            var box = new IxtaTiaToolBarTextBox();
-            bar.Buttons.AddRange(new IxtaTiaToolBarControl[] { first, box, last });
+            bar.Buttons.AddRange(new IxtaTiaToolBarControl[] { first, new IxtaTiaToolBarTextBox(), last });
+            bar.PreferredDockLocation = new Point(200, 0);
             using (var form = new Form())
             {
-                IxtaTiaToolBarHome home = Home(form, bar);
+                IxtaTiaToolBarHome home = Home(form, left, bar);
                 Assert.Equal(2, bar.FindButtonIndex(bar.ControlToBar(last.ClientRectangle).Location));
 
-                form.ClientSize = new Size(100, 300);
+                form.ClientSize = new Size(150, 300);
                 Application.DoEvents();
                 Assert.True(bar.Right <= home.Width - 2);
                 Assert.True(bar.Controls[0].Left >= bar.Width);

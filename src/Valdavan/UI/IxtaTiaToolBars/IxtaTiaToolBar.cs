@@ -23,7 +23,7 @@ namespace Valdavan.UI.IxtaTiaToolBars
 		private IxtaTiaToolBarRenderer _rend = new IxtaTiaToolBarOffice2003Renderer();
 		private IxtaTiaToolBarDockManager _dockman;
 		private IxtaTiaToolBarHome _home;
-		private Form _float;
+		private Form _float, _ghost;
 		private ToolTip _tip = new ToolTip();
 		private string _exttext, _title;
 		private bool _closebtn = true, _vertical, _window, _init, _drag;
@@ -232,23 +232,28 @@ namespace Valdavan.UI.IxtaTiaToolBars
 			}
 			else if (!_window && Overflow && ExtRect.Contains(BarPoint(e.Location)))
 				ShowExtension();
-			else
+			// The right button is left to the context menu of the toolbar area.
+			else if (e.Button == MouseButtons.Left)
 				MouseAction(e, UpdateActions.mousedown);
 		}
 
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
 			base.OnMouseMove(e);
-			if (_drag) DragTo(PointToScreen(e.Location));
+			if (_drag) DragTo(PointToScreen(e.Location), false);
 			else MouseAction(e, UpdateActions.mousemove);
 		}
 
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			base.OnMouseUp(e);
-			if (_drag) _drag = false;
+			if (_drag)
+			{
+				_drag = false;
+				DragTo(PointToScreen(e.Location), true);
+			}
 			else if (_window && _closebtn && CloseRect.Contains(e.Location)) Visible = false;
-			else MouseAction(e, UpdateActions.mouseup);
+			else if (e.Button == MouseButtons.Left) MouseAction(e, UpdateActions.mouseup);
 		}
 
 		protected override void OnMouseLeave(EventArgs e)
@@ -276,8 +281,8 @@ namespace Valdavan.UI.IxtaTiaToolBars
 		}
 
 		/// <summary>
-		/// Offers the items behind the extension button; choosing one gives it the press and
-		/// release of a click.
+		/// Offers the items behind the extension button, with their glyphs; choosing one gives it
+		/// the press and release of a click.
 		/// </summary>
 		private void ShowExtension()
 		{
@@ -289,10 +294,31 @@ namespace Valdavan.UI.IxtaTiaToolBars
 				MenuItem mi = new MenuItem((btn.Text + "" != "") ? btn.Text : btn.ToolTipText, new EventHandler(ExtensionItem_Click));
 				mi.Enabled = btn.Enabled;
 				mi.Tag = btn;
+				mi.OwnerDraw = true;
+				mi.MeasureItem += new MeasureItemEventHandler(ExtensionItem_Measure);
+				mi.DrawItem += new DrawItemEventHandler(ExtensionItem_Draw);
 				mnu.MenuItems.Add(mi);
 			}
 			Rectangle r = ControlToBar(ExtRect);
 			mnu.Show(this, new Point(r.Left, r.Bottom));
+		}
+
+		private void ExtensionItem_Measure(object sender, MeasureItemEventArgs e)
+		{
+			e.ItemWidth = 30 + TextRenderer.MeasureText(((MenuItem)sender).Text, SystemInformation.MenuFont).Width;
+			e.ItemHeight = IxtaTiaToolBarControl.DefaultHeight;
+		}
+
+		private void ExtensionItem_Draw(object sender, DrawItemEventArgs e)
+		{
+			MenuItem mi = (MenuItem)sender;
+			IxtaTiaToolBarButtonBase btn = (IxtaTiaToolBarButtonBase)mi.Tag;
+			ButtonState state = !btn.Enabled ? ButtonState.disabled : ((e.State & DrawItemState.Selected) != 0) ? ButtonState.hot : ButtonState.normal;
+			e.Graphics.FillRectangle(SystemBrushes.Menu, e.Bounds);
+			_rend.DrawToolBarButton(e.Graphics, state, e.Bounds);
+			_rend.DrawImage(e.Graphics, e.Bounds, btn.Glyph, state);
+			TextRenderer.DrawText(e.Graphics, mi.Text, SystemInformation.MenuFont, new Rectangle(e.Bounds.X + 26, e.Bounds.Y, e.Bounds.Width - 26, e.Bounds.Height),
+				btn.Enabled ? SystemColors.MenuText : SystemColors.GrayText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
 		}
 
 		private void ExtensionItem_Click(object sender, EventArgs e)
@@ -303,11 +329,13 @@ namespace Valdavan.UI.IxtaTiaToolBars
 		}
 
 		/// <summary>
-		/// Follows the mouse while the grip is held: over a home of the DockManager (or near its
-		/// edge) the bar docks there at the mouse, in a new row where the mouse lies between or
-		/// beyond the rows; anywhere else it floats.
+		/// Follows the mouse while the grip is held. Over its own home (or near its edge) a docked
+		/// bar moves at once, to a new row where the mouse lies between or beyond the rows; a
+		/// floating window follows the mouse. Elsewhere a window frame shows where the bar will
+		/// float. The bar changes its parent only on the drop, after the mouse is released: it
+		/// docks in the home of its DockManager under the mouse, or floats outside them all.
 		/// </summary>
-		private void DragTo(Point scr)
+		private void DragTo(Point scr, bool drop)
 		{
 			IxtaTiaToolBarHome home = null;
 			if (_dockman != null)
@@ -325,37 +353,62 @@ namespace Valdavan.UI.IxtaTiaToolBars
 					}
 				}
 			}
-			if (home == null)
+			Point loc = new Point(scr.X - _grab.X, scr.Y - _grab.Y);
+			if (_ghost != null && (drop || home == Parent))
 			{
-				if (_float == null) Float();
-				_float.Location = new Point(scr.X - _grab.X, scr.Y - _grab.Y);
-				return;
+				_ghost.Dispose();
+				_ghost = null;
 			}
-			Form old = _float;
-			_float = null;
-			if (Parent != home) home.Controls.Add(this);
-			if (old != null) old.Dispose();
-			// The row is the one under the mouse, also when the bar was grabbed by its title.
-			Point pt = home.Parent.PointToClient(scr);
-			pt.Offset(-home.Left, -home.Top);
-			PreferredDockLocation = home.Vertical ? new Point(pt.X, pt.Y - _grab.Y) : new Point(pt.X - _grab.X, pt.Y);
-			home.PerformLayout();
-			Capture = true;
+			if (home != null && (home == Parent || drop))
+			{
+				Form old = _float;
+				_float = null;
+				if (Parent != home) home.Controls.Add(this);
+				if (old != null) old.Dispose();
+				// The row is the one under the mouse, also when the bar was grabbed by its title.
+				Point pt = home.Parent.PointToClient(scr);
+				pt.Offset(-home.Left, -home.Top);
+				PreferredDockLocation = home.Vertical ? new Point(pt.X, pt.Y - _grab.Y) : new Point(pt.X - _grab.X, pt.Y);
+				home.PerformLayout();
+			}
+			else if (_window)
+				_float.Location = loc;
+			else if (drop)
+			{
+				Control old = Parent;
+				_float = NewWindow();
+				_float.Controls.Add(this);
+				Location = Point.Empty;
+				_float.Location = loc;
+				_float.Show();
+				if (old != null) old.PerformLayout();
+			}
+			else
+			{
+				if (_ghost == null)
+				{
+					_ghost = NewWindow();
+					_ghost.Size = new Size(_vertical ? Height : Width, title + barheight + 2);
+					_ghost.Paint += new PaintEventHandler(ghost_Paint);
+					_ghost.Show();
+				}
+				_ghost.Location = loc;
+			}
 		}
 
-		private void Float()
+		private Form NewWindow()
 		{
-			Control old = Parent;
-			_float = new Form();
-			_float.FormBorderStyle = FormBorderStyle.None;
-			_float.ShowInTaskbar = false;
-			_float.StartPosition = FormStartPosition.Manual;
-			if (old != null) _float.Owner = old.FindForm();
-			_float.Controls.Add(this);
-			Location = Point.Empty;
-			_float.Show();
-			if (old != null) old.PerformLayout();
-			Capture = true;
+			Form frm = new Form();
+			frm.FormBorderStyle = FormBorderStyle.None;
+			frm.ShowInTaskbar = false;
+			frm.StartPosition = FormStartPosition.Manual;
+			frm.Owner = FindForm();
+			return frm;
+		}
+
+		private void ghost_Paint(object sender, PaintEventArgs e)
+		{
+			_rend.DrawWindow(e.Graphics, _ghost.ClientRectangle, _title, _ghost.Width);
 		}
 
 		protected override void OnParentChanged(EventArgs e)
@@ -373,10 +426,14 @@ namespace Valdavan.UI.IxtaTiaToolBars
 			MeasureButtons();
 		}
 
+		/// <summary>
+		/// The room left in the home changes with the place. The bar measures again after the
+		/// move, since Mono puts back the old size when the size changes within the move.
+		/// </summary>
 		protected override void OnLocationChanged(EventArgs e)
 		{
 			base.OnLocationChanged(e);
-			if (_home != null) MeasureButtons();
+			if (_home != null && IsHandleCreated) BeginInvoke(new MethodInvoker(MeasureButtons));
 		}
 
 		private void home_Resize(object sender, EventArgs e)
