@@ -118,7 +118,6 @@ namespace PriraFen.Tests
             Bitmap last = null;
             for (int i = 0; i < 50; i++)
             {
-                WaitFor(() => true);
                 Thread.Sleep(200);
                 Application.DoEvents();
                 Bitmap now = Display(main).GetBitmap();
