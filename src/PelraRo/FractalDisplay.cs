@@ -370,16 +370,21 @@ namespace PelraRo
 		private void UpdateZoomCoeff()
 		{
 			if (_fractal != null)
-			{
+				UpdateZoomCoeff(_fractal.View, Width, Height);
+		}
+
+		/// <summary>
+		/// Also used by the hi-res export for the size it renders at.
+		/// </summary>
+		internal static void UpdateZoomCoeff(View view, int width, int height)
+		{
 				// Keeps the aspect ratio: an 800 x 400 control gives coeff 2 and Xzoom = Yzoom /
 				// 2.
-				double coeff = (double) Width / Height;
+				double coeff = (double) width / height;
 				if (coeff >= 1)
-					_fractal.View.Xzoom = _fractal.View.Yzoom / coeff;
+					view.Xzoom = view.Yzoom / coeff;
 				else
-					_fractal.View.Yzoom = _fractal.View.Xzoom * coeff;
-
-			}
+					view.Yzoom = view.Xzoom * coeff;
 		}
 	}
 }

@@ -87,11 +87,7 @@ namespace PriraFen
 
 			// The copy gets the aspect correction of FractalDisplay for the new size.
 			AbstractFractal fractal = (AbstractFractal)this._fractal.Clone();
-			double coeff = (double)width / height;
-			if (coeff >= 1)
-				fractal.View.Xzoom = fractal.View.Yzoom / coeff;
-			else
-				fractal.View.Yzoom = fractal.View.Xzoom * coeff;
+			FractalDisplay.UpdateZoomCoeff(fractal.View, width, height);
 
 			this._bitmap = new Bitmap(width, height);
 			using (Graphics graphics = Graphics.FromImage(this._bitmap))
