@@ -40,7 +40,7 @@ namespace PriraFen
 			string stfor = "";
 			for(int i = 0;i < inf.Length;i++)
 			{
-				extfor += inf[i].FormatDescription + " Bilder ("+inf[i].FilenameExtension.ToLower()+")|"+inf[i].FilenameExtension.ToLower()+"|";
+				extfor += "|" + inf[i].FormatDescription + " Bilder ("+inf[i].FilenameExtension.ToLower()+")|"+inf[i].FilenameExtension.ToLower();
 				stfor += inf[i].FilenameExtension.ToLower() + ";"; //only for all new lists
 			}
 			return "Alle Grafiken ("+stfor+")|" + stfor + extfor;

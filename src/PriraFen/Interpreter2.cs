@@ -242,8 +242,10 @@ namespace PriraFen
                 return new VFNumberElement( 0.0 );
             }
 
-            // The flag is reset only here, and any sub-step can set it again during parsing.
+            // The flag and the bracket count are reset only here, and any sub-step can set the flag
+            // again during parsing.
             _fehler = false;
+            klammer = 0;
             return Zuteilung(formel);
         } // method slutt
 

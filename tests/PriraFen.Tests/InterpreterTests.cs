@@ -41,10 +41,16 @@ namespace PriraFen.Tests
                 Interpreter2.DoFormula(bad);
                 Assert.True(Interpreter2.Error, bad);
             }
+
+            Interpreter2.DoFormula("sin(30");
+            Assert.True(Interpreter2.Error);
+            Interpreter2.SetVariable(0, 3);
+            Interpreter2.SetVariable(1, 4);
+            element = Interpreter2.DoFormula("(r+i)");
+            Assert.False(Interpreter2.Error);
+            Assert.Equal(7, element.Value);
         }
 
-        // Fractal.cs (the legacy sets) stays out of the build until the toolbar library that its
-        // XPToolBarGradientSelect derives from compiles: drop this #if then.
         [Fact]
         public void FormelSetWritesAndReadsTheThreeKindsAndRefusesABadFile()
         {

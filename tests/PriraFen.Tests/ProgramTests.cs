@@ -45,7 +45,10 @@ namespace PriraFen.Tests
             using (var dialog = new SaveFileDialog())
             {
                 dialog.Filter = ImageEncoder.GetEncoders();
-                Assert.Contains("*.png", dialog.Filter);
+                string[] parts = dialog.Filter.Split('|');
+                for (int i = 0; i < parts.Length; i += 2)
+                    Assert.EndsWith("(" + parts[i + 1] + ")", parts[i]);
+                Assert.Contains("PNG Bilder (*.png)", parts);
             }
             string folder = Path.Combine(Path.GetTempPath(), "encoder-" + Guid.NewGuid());
             Directory.CreateDirectory(folder);
