@@ -111,9 +111,10 @@ namespace PelraRo
             if (lines <= 0)
                 return;
             Rectangle part = new Rectangle(0, top, bitmap.Width, lines);
-            BitmapData data = bitmap.LockBits(part, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
-            for (int y = 0; y < lines; y++)
-                Marshal.Copy(pixels, (top + y)*bitmap.Width, new IntPtr(data.Scan0.ToInt64() + y*data.Stride), bitmap.Width);
+            // The whole bitmap is locked: libgdiplus gives a part from its buffer's first row.
+            BitmapData data = bitmap.LockBits(new Rectangle(Point.Empty, bitmap.Size), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
+            for (int y = top; y < top + lines; y++)
+                Marshal.Copy(pixels, y*bitmap.Width, new IntPtr(data.Scan0.ToInt64() + y*data.Stride), bitmap.Width);
             bitmap.UnlockBits(data);
             // Copied, not blended: a transparent colour must not show the frame before.
             _graphics.CompositingMode = CompositingMode.SourceCopy;

@@ -72,14 +72,15 @@ namespace PelraRo
         }
 
         /// <summary>
-        /// Maps a screen position, -1..1 on both axes from the centre, to the plane.
+        /// Maps a screen position, -1..1 on both axes from the centre, to the plane. The screen's y
+        /// points down, so a positive angle turns the picture clockwise.
         /// </summary>
         public void ToPlane(double x, double y, out double re, out double im)
         {
             double a = _currentAngle*Math.PI/180;
             double dx = 2*x/_xzoom, dy = 2*y/_yzoom;
-            re = _xpos + dx*Math.Cos(a) - dy*Math.Sin(a);
-            im = _ypos + dx*Math.Sin(a) + dy*Math.Cos(a);
+            re = _xpos + dx*Math.Cos(a) + dy*Math.Sin(a);
+            im = _ypos - dx*Math.Sin(a) + dy*Math.Cos(a);
         }
 
         /// <summary>

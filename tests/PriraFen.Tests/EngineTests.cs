@@ -33,6 +33,26 @@ namespace PriraFen.Tests
         }
 
         [Fact]
+        public void LinesShownInPartsAreTheLinesComputed()
+        {
+            // Different colours on each row; after a slow first line the rest is shown in one
+            // part taller than its starting row.
+            var fractal = new Fractals.MandelbrotSet();
+            fractal.ColorMap = new[] { Color.Red, Color.Green, Color.Blue };
+            fractal.View.Move(-0.75, 0.1, 3, 3);
+            using (var whole = Render(fractal, 40, g => g.HighQualityRender()))
+            using (var parts = Render(fractal, 40, g =>
+            {
+                bool first = true;
+                g.UserThreadAction += (s, e) => { if (first) System.Threading.Thread.Sleep(250); first = false; };
+                g.HighQualityRender();
+            }))
+                for (int y = 0; y < 40; y++)
+                    for (int x = 0; x < 40; x++)
+                        Assert.Equal(whole.GetPixel(x, y), parts.GetPixel(x, y));
+        }
+
+        [Fact]
         public void CoarseFrameFillsTheRectangleAndAnAbortedPassDrawsNothing()
         {
             var fractal = new Fractals.MandelbrotSet();
@@ -80,13 +100,15 @@ namespace PriraFen.Tests
             for (int i = 0; i < 100 && view.Rotating; i++)
                 view.AnimateRotation();
             Assert.False(view.Rotating);
-            view.ToPlane(1, 0, out re, out im);
-            Assert.Equal(-0.875, re, 9);
-            Assert.Equal(1, im, 9);
+            // The display raises the angle by the mouse's clockwise sweep (the screen's y points
+            // down): what stood right of the centre is now below it.
+            view.ToPlane(0, 1, out re, out im);
+            Assert.Equal(0.125, re, 9);
+            Assert.Equal(0, im, 9);
 
             view.Move(0, 0, 1, 1);
             view.ToPlane(0, 1, out re, out im);
-            Assert.Equal(-2, re, 9);
+            Assert.Equal(2, re, 9);
             Assert.Equal(0, im, 9);
             Assert.True(changes > 5);
         }

@@ -296,6 +296,7 @@ namespace PriraFen.Tests
                 AbstractFractal fractal = Choose(main, 0);
                 GradientSelect gradient = Get<XPToolBarGradientSelect>(main, "gradientSelect").Inner;
                 Assert.True(gradient.Enabled);
+                Assert.Equal(new Point(79, 2), gradient.Location);
                 Color[] before = fractal.ColorMap;
                 gradient.Items.Add(new ColorPosition(0.5f, Color.Blue));
                 Assert.NotSame(before, fractal.ColorMap);

@@ -442,6 +442,14 @@ namespace Valdavan.UI.IxtaTiaToolBars
 		}
 
 		/// <summary>
+		/// The bar sizes itself to its items and places their hosted controls, so the form's
+		/// automatic scaling at load moves neither.
+		/// </summary>
+		protected override void ScaleCore(float dx, float dy)
+		{
+		}
+
+		/// <summary>
 		/// A floating bar hides and shows with its window.
 		/// </summary>
 		protected override void SetVisibleCore(bool value)
