@@ -153,7 +153,9 @@ namespace PelraRo
 		public void RenderLoop()
 		{
 			// After Stop this starts no thread, since only RenderLoopInternal clears _stopRender.
-			if(_render || _stopRender)
+			// Nor before the window exists: the thread would create it, and the first Paint
+			// starts the render anyway.
+			if(_render || _stopRender || ! IsHandleCreated)
 				// allready render
 				return;
 			

@@ -603,6 +603,7 @@ namespace PriraFen
 			Splashfrm frm = new Splashfrm();
 			frm.Show();
 			frm.Refresh();
+			Application.DoEvents();
 
 			Application.EnableVisualStyles();
 			if( Updater.InstallUpdates() == true )

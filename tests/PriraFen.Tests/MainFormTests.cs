@@ -168,6 +168,13 @@ namespace PriraFen.Tests
                 Assert.Equal(new Complex(-0.8, 0.156), opened.C);
                 Assert.Equal(0.25, opened.View.Xpos);
                 Assert.Equal("X: 0.25", Get<ToolStripStatusLabel>(main, "toolStripStatusLabelX").Text);
+                // The picture fills the display, which reaches the window's right edge.
+                using (Bitmap picture = Picture(main))
+                using (Bitmap quarter = picture.Clone(new Rectangle(picture.Width / 2, picture.Height / 2, picture.Width / 2, picture.Height / 2), picture.PixelFormat))
+                {
+                    Assert.Equal(main.ClientSize.Width - Display(main).Left, picture.Width);
+                    Assert.True(Colours(quarter) > 2);
+                }
             }
             finally
             {
