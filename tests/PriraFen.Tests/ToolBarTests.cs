@@ -168,6 +168,25 @@ namespace PriraFen.Tests
         }
 
         [Fact]
+        public void AFontComboBoxListsTheFontsReportsTheChoiceAndStaysDisabledWithItsItem()
+        {
+            var bar = new IxtaTiaToolBar();
+            var fonts = new IxtaTiaToolBarIxtaTiaFontComboBox();
+            fonts.Enabled = false;
+            bar.Buttons.Add(fonts);
+            var chosen = new List<object>();
+            fonts.SelectedIndexChanged += (sender, e) => chosen.Add(((ComboBox)sender).SelectedItem);
+            using (var form = new Form())
+            {
+                Home(form, bar);
+                Assert.False(bar.Controls[0].Enabled);
+                fonts.AddInstalledFonts();
+                fonts.SelectedIndex = 0;
+            }
+            Assert.IsType<FontComboItem>(Assert.Single(chosen));
+        }
+
+        [Fact]
         public void TheCloseButtonOfAFloatingBarHidesItUntilItIsShownAgain()
         {
             var bar = new IxtaTiaToolBar();

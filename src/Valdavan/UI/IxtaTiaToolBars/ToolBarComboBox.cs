@@ -73,8 +73,8 @@ namespace Valdavan.UI.IxtaTiaToolBars {
         }
         private void ctl_HandleCreated(object sender, System.EventArgs e) {
             // The hosted control stays disabled in the designer, so clicks reach the designer
-            // instead.
-            ctl.Enabled = !DesignMode;
+            // instead, and stays disabled while the item is.
+            ctl.Enabled = Enabled && !DesignMode;
         }
         [Browsable(false)]
         public bool ButtonAppearance {
@@ -112,12 +112,19 @@ namespace Valdavan.UI.IxtaTiaToolBars {
     /// </summary>
     class IxtaTiaToolBarComboBox : IxtaTiaToolBarContainerControl {
         public IxtaTiaToolBarComboBox() {
-            IxtaTiaComboBox cmb = new IxtaTiaComboBox(this);
+            IxtaTiaComboBox cmb = CreateComboBox();
             base.Initialize(cmb);
             cmb.SelectedIndexChanged += new EventHandler(cmb_SelectedIndexChanged);
             cmb.KeyDown += new KeyEventHandler(cmb_KeyDown);
             cmb.KeyPress += new KeyPressEventHandler(cmb_KeyPress);
             cmb.KeyUp += new KeyEventHandler(cmb_KeyUp);
+        }
+
+        /// <summary>
+        /// The inner combo box, made once by the constructor before its events are hooked.
+        /// </summary>
+        protected virtual IxtaTiaComboBox CreateComboBox() {
+            return new IxtaTiaComboBox(this);
         }
 
         private EventHandler cmbSelectedIndexChangedEvent;
@@ -200,15 +207,14 @@ namespace Valdavan.UI.IxtaTiaToolBars {
         }
     }
     /// <summary>
-    /// Calls Initialize a second time, with a font combo box. The combo created by the base
-    /// constructor is still attached to this item's event handlers.
+    /// The same item with a font combo box as its inner combo box.
     /// </summary>
     class IxtaTiaToolBarIxtaTiaFontComboBox : IxtaTiaToolBarComboBox {
-        public IxtaTiaToolBarIxtaTiaFontComboBox() {
-            base.Initialize(new IxtaTiaIxtaTiaFontComboBox(this));
+        protected override IxtaTiaComboBox CreateComboBox() {
+            return new IxtaTiaIxtaTiaFontComboBox(this);
         }
         public void AddInstalledFonts() {
-            ((IxtaTiaIxtaTiaFontComboBox)ctl).Items.Add(FontComboItem.getInstalledFonts());
+            ((IxtaTiaIxtaTiaFontComboBox)ctl).Items.AddRange(FontComboItem.getInstalledFonts());
         }
     }
 }
