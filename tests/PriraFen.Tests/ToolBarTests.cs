@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -184,6 +185,20 @@ namespace PriraFen.Tests
                 fonts.SelectedIndex = 0;
             }
             Assert.IsType<FontComboItem>(Assert.Single(chosen));
+        }
+
+        [Fact]
+        public void TheHomeRefusesAnyOtherControlAndStaysUsable()
+        {
+            var bar = new IxtaTiaToolBar();
+            bar.Buttons.Add(Button());
+            using (var form = new Form())
+            {
+                IxtaTiaToolBarHome home = Home(form, bar);
+                Assert.Throws<ArgumentException>(() => home.Controls.Add(new Label()));
+                Assert.Same(bar, Assert.Single(home.Controls));
+                home.PerformLayout();
+            }
         }
 
         [Fact]

@@ -87,13 +87,27 @@ namespace Valdavan.UI.IxtaTiaToolBars
 			}
 		}
 
-		protected override void OnControlAdded(ControlEventArgs e)
+		protected override Control.ControlCollection CreateControlsInstance()
 		{
-			base.OnControlAdded(e);
-			// This is an exact type test, so types derived from IxtaTiaToolBar are rejected too.
-			// ContentLayout casts every child to IxtaTiaToolBar.
-			if (e.Control != null && e.Control.GetType() != typeof(IxtaTiaToolBar))
-				throw new ArgumentException("Only IxtaTiaToolBars can be added");
+			return new IxtaTiaToolBarCollection(this);
+		}
+
+		/// <summary>
+		/// Refuses a control before it is in the collection, so a refused control never reaches a
+		/// layout pass.
+		/// </summary>
+		private class IxtaTiaToolBarCollection : Control.ControlCollection
+		{
+			public IxtaTiaToolBarCollection(Control owner) : base(owner) {}
+
+			public override void Add(Control value)
+			{
+				// This is an exact type test, so types derived from IxtaTiaToolBar are rejected too.
+				// ContentLayout casts every child to IxtaTiaToolBar.
+				if (value != null && value.GetType() != typeof(IxtaTiaToolBar))
+					throw new ArgumentException("Only IxtaTiaToolBars can be added");
+				base.Add(value);
+			}
 		}
 
 		protected override void OnDockChanged(EventArgs e)

@@ -24,8 +24,7 @@ namespace Valdavan.UI.IxtaTiaToolBars {
 				
 		private void _owner_Layout (object sender, LayoutEventArgs e)
 		{
-			// The cast assumes every child control is a IxtaTiaToolBar; any other child type throws
-			// here.
+			// The cast holds: the host's collection refuses any other child type before it is added.
 			foreach (IxtaTiaToolBar bar in _owner.Controls)
 				bar.DisplayVertical = _owner.Vertical;
 		}
