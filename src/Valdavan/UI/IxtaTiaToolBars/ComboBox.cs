@@ -44,7 +44,9 @@ namespace Valdavan.UI.IxtaTiaToolBars {
             // drawn over it, so the renderer always paints last.
             if (m.Msg == 15) {
                 base.DefWndProc(ref m);
-                DrawCombo(this.CreateGraphics());
+                using (Graphics gr = this.CreateGraphics()) {
+                    DrawCombo(gr);
+                }
                 return;
             }
             base.WndProc(ref m);
@@ -146,9 +148,10 @@ namespace Valdavan.UI.IxtaTiaToolBars {
                 // closed box.
                 if ((e.State & DrawItemState.Selected) != 0 &&
                     (e.State & DrawItemState.ComboBoxEdit) == 0) {
-                    e.Graphics.FillRectangle(
-                        new SolidBrush(Color.FromArgb(
-                          128, SystemColors.Highlight)), e.Bounds);
+                    using (SolidBrush brs = new SolidBrush(Color.FromArgb(
+                          128, SystemColors.Highlight))) {
+                        e.Graphics.FillRectangle(brs, e.Bounds);
+                    }
                     r.Height -= 1;
                     e.Graphics.DrawRectangle(SystemPens.Highlight, r);
                     r.Height += 1;

@@ -245,22 +245,23 @@ namespace Valdavan.UI.IxtaTiaToolBars
         /// </summary>
         public static FontComboItem[] getInstalledFonts()
         {
-            System.Drawing.Text.InstalledFontCollection installedFontCollection = new System.Drawing.Text.InstalledFontCollection();
-
-            if (installedFontCollection.Families == null || installedFontCollection.Families.Length <= 0)
-                return null;
-
-            FontComboItem[] list = new FontComboItem[installedFontCollection.Families.Length];
-
-            for (int x = 0; x < list.Length; x++)
+            using (System.Drawing.Text.InstalledFontCollection installedFontCollection = new System.Drawing.Text.InstalledFontCollection())
             {
-                if (installedFontCollection.Families[x].IsStyleAvailable(System.Drawing.FontStyle.Regular))
-                    list[x] = new FontComboItem(installedFontCollection.Families[x].Name);
-                else
-                    list[x] = new FontComboItem("Arial");
-            }
+                if (installedFontCollection.Families == null || installedFontCollection.Families.Length <= 0)
+                    return null;
 
-            return list;
+                FontComboItem[] list = new FontComboItem[installedFontCollection.Families.Length];
+
+                for (int x = 0; x < list.Length; x++)
+                {
+                    if (installedFontCollection.Families[x].IsStyleAvailable(System.Drawing.FontStyle.Regular))
+                        list[x] = new FontComboItem(installedFontCollection.Families[x].Name);
+                    else
+                        list[x] = new FontComboItem("Arial");
+                }
+
+                return list;
+            }
         }
     }
 }

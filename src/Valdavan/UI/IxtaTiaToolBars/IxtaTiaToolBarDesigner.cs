@@ -324,7 +324,8 @@ namespace Valdavan.UI.IxtaTiaToolBars {
 			// frame sits on the item's edge.
 			bounds.Width += 1; 
 			bounds.Height += 1;
-			gr.DrawRectangle (new Pen (Color.Red, 2F), bounds);
+			using (Pen pn = new Pen (Color.Red, 2F))
+				gr.DrawRectangle (pn, bounds);
 		}
 		
 		private void ss_SelectionChanged (object sender, EventArgs e)

@@ -42,19 +42,23 @@ namespace Valdavan.UI.IxtaTiaToolBars
 			int delta = ofs.X;
 			delta -= ctl.PointToScreen(Point.Empty).X;
 
-			_brs1.Transform = new Matrix(
-				_brs1.Transform.Elements[0], _brs1.Transform.Elements[1],
-				_brs1.Transform.Elements[2], _brs1.Transform.Elements[3],
-				_brs1.Transform.Elements[4] + delta,
-				_brs1.Transform.Elements[5]);
+			using (Matrix t = _brs1.Transform)
+			using (Matrix m = new Matrix(
+				t.Elements[0], t.Elements[1],
+				t.Elements[2], t.Elements[3],
+				t.Elements[4] + delta,
+				t.Elements[5]))
+				_brs1.Transform = m;
 
 			gr.FillRectangle(_brs1, ctl.ClientRectangle);
 
-			_brs1.Transform = new Matrix(
-				_brs1.Transform.Elements[0], _brs1.Transform.Elements[1],
-				_brs1.Transform.Elements[2], _brs1.Transform.Elements[3],
-				_brs1.Transform.Elements[4] - delta,
-				_brs1.Transform.Elements[5]);
+			using (Matrix t = _brs1.Transform)
+			using (Matrix m = new Matrix(
+				t.Elements[0], t.Elements[1],
+				t.Elements[2], t.Elements[3],
+				t.Elements[4] - delta,
+				t.Elements[5]))
+				_brs1.Transform = m;
 		}
 
 		[Browsable(false)]
@@ -108,6 +112,12 @@ namespace Valdavan.UI.IxtaTiaToolBars
 					throw new ArgumentException("Only IxtaTiaToolBars can be added");
 				base.Add(value);
 			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing) _brs1.Dispose();
+			base.Dispose(disposing);
 		}
 
 		protected override void OnDockChanged(EventArgs e)

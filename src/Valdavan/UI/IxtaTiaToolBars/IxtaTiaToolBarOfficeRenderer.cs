@@ -204,7 +204,7 @@ namespace Valdavan.UI.IxtaTiaToolBars
 			// The old clip is kept and restored at the end so the one-pixel inset clip does not
 			// affect later painting.
 			Region _rg = gr.Clip;
-			gr.Clip = new Region(Rectangle.Inflate(rct,-1,-1));
+			using(Region clip = new Region(Rectangle.Inflate(rct,-1,-1))) gr.Clip = clip;
 			if(state != ButtonState.disabled)
 			{
 				if(state == ButtonState.hot)
@@ -220,6 +220,7 @@ namespace Valdavan.UI.IxtaTiaToolBars
 			}
 			else DrawImageInternal(gr , rct , bmp , false);
 			gr.Clip = _rg;
+			_rg.Dispose();
 		}
 	}
 }

@@ -56,13 +56,14 @@ namespace Valdavan.UI.IxtaTiaToolBars {
             // Swaps the x and y outputs of the current transform but keeps its translation. With
             // identity, a point drawn at (x, y) lands at (y, x), so horizontal drawing code yields
             // a vertical bar.
-            Matrix m = new Matrix(gr.Transform.Elements[1],
-                                               gr.Transform.Elements[0],
-                                               gr.Transform.Elements[3],
-                                               gr.Transform.Elements[2],
-                                               gr.Transform.Elements[4],
-                                               gr.Transform.Elements[5]);
-            gr.Transform = m;
+            using ( Matrix t = gr.Transform )
+            using ( Matrix m = new Matrix(t.Elements[1],
+                                               t.Elements[0],
+                                               t.Elements[3],
+                                               t.Elements[2],
+                                               t.Elements[4],
+                                               t.Elements[5]) )
+                gr.Transform = m;
         }
         protected ButtonState GetDropDownState(ButtonState state, ButtonState replace) {
             // Only dropped is replaced; every other state passes through.
@@ -130,12 +131,13 @@ namespace Valdavan.UI.IxtaTiaToolBars {
             // The clip is saved and restored. The inset keeps the image off the one-pixel button
             // frame.
             Region reg = gr.Clip;
-            gr.Clip = new Region(Rectangle.Inflate(rct, -1, -1));
+            using ( Region clip = new Region(Rectangle.Inflate(rct, -1, -1)) ) gr.Clip = clip;
             // Centers in a 22x22 cell at rct's top-left whatever rct's size: a 16x16 bitmap is
             // drawn at (3, 3). Larger bitmaps get negative offsets and are clipped.
             if ( state != ButtonState.disabled ) gr.DrawImageUnscaled(bmp, rct.X + ( 22 - bmp.Width ) / 2, rct.Y + ( 22 - bmp.Height ) / 2);
             else ControlPaint.DrawImageDisabled(gr, bmp, rct.X + ( 22 - bmp.Width ) / 2, rct.Y + ( 22 - bmp.Height ) / 2, Color.Transparent);
             gr.Clip = reg;
+            reg.Dispose();
         }
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual bool Vertical {
