@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -164,6 +165,39 @@ namespace PriraFen.Tests
                 form.ClientSize = new Size(600, 300);
                 Application.DoEvents();
                 Assert.Equal(2, bar.FindButtonIndex(bar.ControlToBar(last.ClientRectangle).Location));
+            }
+        }
+
+        [Fact]
+        public void AFontComboBoxListsTheFontsReportsTheChoiceAndStaysDisabledWithItsItem()
+        {
+            var bar = new IxtaTiaToolBar();
+            var fonts = new IxtaTiaToolBarIxtaTiaFontComboBox();
+            fonts.Enabled = false;
+            bar.Buttons.Add(fonts);
+            var chosen = new List<object>();
+            fonts.SelectedIndexChanged += (sender, e) => chosen.Add(((ComboBox)sender).SelectedItem);
+            using (var form = new Form())
+            {
+                Home(form, bar);
+                Assert.False(bar.Controls[0].Enabled);
+                fonts.AddInstalledFonts();
+                fonts.SelectedIndex = 0;
+            }
+            Assert.IsType<FontComboItem>(Assert.Single(chosen));
+        }
+
+        [Fact]
+        public void TheHomeRefusesAnyOtherControlAndStaysUsable()
+        {
+            var bar = new IxtaTiaToolBar();
+            bar.Buttons.Add(Button());
+            using (var form = new Form())
+            {
+                IxtaTiaToolBarHome home = Home(form, bar);
+                Assert.Throws<ArgumentException>(() => home.Controls.Add(new Label()));
+                Assert.Same(bar, Assert.Single(home.Controls));
+                home.PerformLayout();
             }
         }
 
