@@ -1,5 +1,9 @@
+using System.Collections.Generic;
 using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
 using Valdavan.Shared.Drawing;
+using Valdavan.UI.IxtaTiaUIControls.Design;
 using Xunit;
 
 namespace PriraFen.Tests
@@ -36,6 +40,24 @@ namespace PriraFen.Tests
                 Assert.Equal(Color.Black.ToArgb(), mono.GetPixel(0, 0).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), mono.GetPixel(1, 0).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), mono.GetPixel(2, 0).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void GlassRollerRepaintsOnTheUiThreadWhileBusy()
+        {
+            using (var form = new Form())
+            {
+                var roller = new IxtaTiaProgressRollerGlass { Size = new Size(40, 40) };
+                form.Controls.Add(roller);
+                form.Show();
+                var threads = new List<int>();
+                roller.Invalidated += (s, e) => { lock (threads) threads.Add(Thread.CurrentThread.ManagedThreadId); };
+                roller.Busy = true;
+                MainFormTests.WaitFor(() => { lock (threads) return threads.Count > 3; });
+                roller.Busy = false;
+                lock (threads)
+                    Assert.All(threads, id => Assert.Equal(Thread.CurrentThread.ManagedThreadId, id));
             }
         }
     }

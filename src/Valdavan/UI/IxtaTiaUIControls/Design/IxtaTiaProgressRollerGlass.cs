@@ -9,7 +9,7 @@ using System.ComponentModel;
 namespace Valdavan.UI.IxtaTiaUIControls.Design {
     [DefaultProperty("Busy")]
     class IxtaTiaProgressRollerGlass : Control {
-        private System.Threading.Timer _tmr;
+        private System.Windows.Forms.Timer _tmr;
         private float _angle;
         private Random _rnd = new Random();
         private bool _busy;
@@ -31,16 +31,27 @@ namespace Valdavan.UI.IxtaTiaUIControls.Design {
             cb.Positions = new float[] { 0f, 0.5f, 1.0f };
             br.InterpolationColors = cb;
             _pn2 = new Pen(br, 1f);
-            // A due time of -1 creates the timer stopped; only TimerEnabled starts it, with a 50
-            // ms period.
-            _tmr = new System.Threading.Timer(_tmr_Tick, null, -1, 50);
+            // The timer is created stopped; only TimerEnabled starts it, with a 50 ms period. It
+            // ticks on the UI thread, so the tick may repaint the control.
+            _tmr = new System.Windows.Forms.Timer();
+            _tmr.Interval = 50;
+            _tmr.Tick += new EventHandler(_tmr_Tick);
+        }
+        protected override void Dispose(bool disposing) {
+            if (disposing) {
+                _tmr.Dispose();
+                _pn.Dispose();
+                _pn2.Dispose();
+                _sld.Dispose();
+            }
+            base.Dispose(disposing);
         }
         protected override void OnPaint(PaintEventArgs e) {
             base.OnPaint(e);
             if (_busy) {
                 // Shifts the origin so the 16x16 ring is centered, with integer halves: a 40x30
                 // control gives an offset of (12, 7).
-                e.Graphics.Transform = new Matrix(1f, 0f, 0f, 1f, (Width / 2) - 8, (Height / 2) - 8); // move to center
+                using (Matrix m = new Matrix(1f, 0f, 0f, 1f, (Width / 2) - 8, (Height / 2) - 8)) e.Graphics.Transform = m; // move to center
                 e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
                 e.Graphics.PixelOffsetMode = PixelOffsetMode.HighQuality;
                 e.Graphics.DrawEllipse(this._pn, 1.5f, 1.5f, 13f, 13f);
@@ -61,9 +72,9 @@ namespace Valdavan.UI.IxtaTiaUIControls.Design {
             }
         }
         /// <summary>
-        /// Runs on a thread-pool thread, not the UI thread.
+        /// Runs on the UI thread.
         /// </summary>
-        private void _tmr_Tick(object state) {
+        private void _tmr_Tick(object sender, EventArgs e) {
             if (DesignMode) {
                 TimerEnabled = false;
                 return;
@@ -73,11 +84,11 @@ namespace Valdavan.UI.IxtaTiaUIControls.Design {
             InvalidateRoller();
         }
         private void InvalidateRoller() {
-            // 18x18 is the 16x16 ring plus one pixel per side; only this square is repainted,
-            // including for the idle glyph.
+            // 18x18 is the 16x16 ring plus one pixel per side; each tick repaints only this square.
+            // Busy and IdleGlyph repaint the whole control, since the idle glyph may be larger.
             Invalidate(new Rectangle((Width / 2) - 9, (Height / 2) - 9, 18, 18));
         }
-        private bool TimerEnabled {set { if ( value ) _tmr.Change(0, 50); else _tmr.Change(-1, 50); } }
+        private bool TimerEnabled {set { _tmr.Enabled = value; } }
         [Category("Spezial")]
         [Description("Ruft ab oder legt fest, ob der Ring schafft oder IdleGlyph anzeigt")]
         [DefaultValue(false)]
@@ -85,11 +96,11 @@ namespace Valdavan.UI.IxtaTiaUIControls.Design {
             get { return _busy; }
             set {
                 if (_busy != value) {
-                    // While busy, each tick repaints. Stopping needs one explicit repaint to show
-                    // IdleGlyph. In design mode the first tick switches the timer off, so the
-                    // change is painted here instead.
+                    // While busy, each tick repaints the ring. Switching repaints the whole control
+                    // once, to show or clear IdleGlyph. In design mode the first tick switches the
+                    // timer off, so this is the only repaint there.
                     TimerEnabled = _busy = value;
-                    if (DesignMode || !value) InvalidateRoller();
+                    Invalidate();
                 }
             }
         }
@@ -102,7 +113,7 @@ namespace Valdavan.UI.IxtaTiaUIControls.Design {
                 if (_bmp != value) {
                     _bmp = value;
                     // While busy outside design mode, the next tick repaints anyway.
-                    if (DesignMode || !_busy) InvalidateRoller();
+                    if (DesignMode || !_busy) Invalidate();
                 }
             }
         }
