@@ -60,5 +60,14 @@ namespace PriraFen.Tests
                     Assert.All(threads, id => Assert.Equal(Thread.CurrentThread.ManagedThreadId, id));
             }
         }
+
+        [Fact]
+        public void SpiralStopsItsTimerWhenDisposed()
+        {
+            var spiral = new IxtaTiaSpiral();
+            var timer = MainFormTests.Get<System.Windows.Forms.Timer>(spiral, "tmr");
+            spiral.Dispose();
+            Assert.False(timer.Enabled);
+        }
     }
 }

@@ -27,6 +27,12 @@ namespace Valdavan.UI.IxtaTiaUIControls.Design
             tmr.Start();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) tmr.Dispose();
+            base.Dispose(disposing);
+        }
+
         /// <summary>
         /// Fills the array with points
         /// </summary>
@@ -66,6 +72,7 @@ namespace Valdavan.UI.IxtaTiaUIControls.Design
             mat.Rotate(angl); // transformate to the current rotation
             mat.Translate(Width / 2f, Height / 2f, MatrixOrder.Append); // transformate to the center of "this"
             e.Graphics.Transform = mat; // apply transformation set to the graphics object
+            mat.Dispose(); // the graphics object keeps its own copy
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias; // smooth the shape
             // Tension 0.8275 rounds the axis-aligned points into a smooth spiral. With Length - 2
             // segments the curve stops short of the last point.
