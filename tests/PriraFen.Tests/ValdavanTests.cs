@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using Valdavan.Shared.Drawing;
+using Valdavan.UI.IxtaTiaUIControls;
 using Valdavan.UI.IxtaTiaUIControls.Design;
 using Xunit;
 
@@ -68,6 +70,25 @@ namespace PriraFen.Tests
             var timer = MainFormTests.Get<System.Windows.Forms.Timer>(spiral, "tmr");
             spiral.Dispose();
             Assert.False(timer.Enabled);
+        }
+
+        [Fact]
+        public void MatrixRollerRollsAboutTheDrawnCentreOfAWideControl()
+        {
+            using (var form = new Form())
+            {
+                var roller = new IxtaTiaMatrixRoller { Size = new Size(200, 100) };
+                form.Controls.Add(roller);
+                form.Show();
+                Application.DoEvents();
+                // The globe is drawn around (100, 50) with a radius of 50: a press at its centre
+                // and a drag 25 pixels straight down roll it by half of PI/2, in direction 0.
+                Cursor.Position = roller.PointToScreen(new Point(100, 50));
+                MainFormTests.Call(roller, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 100, 50, 0));
+                MainFormTests.Call(roller, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 100, 75, 0));
+                Assert.Equal(0f, roller.Roll.RollDirection);
+                Assert.Equal(Math.PI / 4, roller.Roll.RollAmount, 4);
+            }
         }
     }
 }

@@ -40,6 +40,10 @@ namespace Valdavan.UI.IxtaTiaUIControls
 		/// Radius of the inner sphere
 		/// </summary>
 		private float diameter=1;
+		/// <summary>
+		/// Centre of the globe and the ring
+		/// </summary>
+		private PointF center=PointF.Empty;
 		
 		/// <summary>
 		/// Create a new instance
@@ -102,6 +106,7 @@ namespace Valdavan.UI.IxtaTiaUIControls
 			float cx=Math.Max(Width/2f,ringwidth);
 			float cy=Math.Max(Height/2f,ringwidth);
 			diameter=Math.Min(cx,cy);
+			center=new PointF(cx,cy);
 			_disp=IxtaTiaUIControls.Drawing3D.IxtaTiaMatrix3.ScaleAll(diameter-ringwidth)*IxtaTiaUIControls.Drawing3D.IxtaTiaMatrix3.Translate(cx,cy,0);
 		}
 		
@@ -179,7 +184,7 @@ namespace Valdavan.UI.IxtaTiaUIControls
 			// Reads Control.MousePosition rather than event coordinates, so it also works from
 			// OnMouseLeave. Distance below diameter-2*ringwidth is sphere, below diameter is ring,
 			// otherwise out.
-			float cr=IxtaTiaUIControls.Drawing3D.Utility.Distance(new PointF(diameter,diameter),PointToClient(Control.MousePosition));
+			float cr=IxtaTiaUIControls.Drawing3D.Utility.Distance(center,PointToClient(Control.MousePosition));
 			_mouseloc=(cr<diameter)?((cr<diameter-ringwidth*2)?MouseLocations.Sphere:MouseLocations.Ring):MouseLocations.Out;
 			
 			// Repaints only when the zone changes, not on every move.
@@ -205,13 +210,13 @@ namespace Valdavan.UI.IxtaTiaUIControls
 			{
 				// Arguments are (dx, dy), so 0 points straight down and a pointer right of centre
 				// gives PI/2.
-				float angle=(float)Math.Atan2(e.X-diameter,e.Y-diameter);
+				float angle=(float)Math.Atan2(e.X-center.X,e.Y-center.Y);
 				
 				if (_mouseloc==MouseLocations.Sphere)
 				{
 					// The value is in radians: distance over diameter, capped at 1, times PI/2.
 					// Half way to the edge gives PI/4; the edge and beyond give PI/2.
-					float percent=(float)(Math.Min(1,IxtaTiaUIControls.Drawing3D.Utility.Distance(new PointF(diameter,diameter),new PointF(e.X,e.Y))/(float)diameter)*Math.PI/2);
+					float percent=(float)(Math.Min(1,IxtaTiaUIControls.Drawing3D.Utility.Distance(center,new PointF(e.X,e.Y))/(float)diameter)*Math.PI/2);
 					_roll.RollAmount=percent;
 					_roll.RollDirection=angle;
 				}
