@@ -90,5 +90,17 @@ namespace PriraFen.Tests
                 Assert.Equal(Math.PI / 4, roller.Roll.RollAmount, 4);
             }
         }
+
+        [Fact]
+        public void RollSelectorOpensOnTheAnglesOfADragLeftOfCentre()
+        {
+            // A drag left of the globe's centre gives negative angles: -PI/2 is 270 degrees.
+            using (var selector = new RollEditor.RollSelector(new Roll(-(float)Math.PI / 2, 0.5f, -(float)Math.PI)))
+            {
+                Assert.Equal(3 * Math.PI / 2, selector.Value.RollDirection, 4);
+                Assert.Equal(Math.PI, selector.Value.Theta, 4);
+                Assert.Equal("Richtung: 270°", MainFormTests.Get<Label>(selector, "_lblDir").Text);
+            }
+        }
     }
 }

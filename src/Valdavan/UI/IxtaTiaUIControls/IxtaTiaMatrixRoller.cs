@@ -416,11 +416,13 @@ namespace Valdavan.UI.IxtaTiaUIControls
 				_scrTheta=new IxtaTiaValueScrollBar();
 				_scrTheta.Size=new Size(134,16);
 				_scrTheta.Location=new Point(8,24);
-				// Theta and direction run 0 to 360 degrees; amount runs -90 to 90.
+				// Theta and direction run 0 to 360 degrees; amount runs -90 to 90. A drag left of
+				// centre gives a negative angle, which is turned into the same angle in 0 to 360.
 				_scrTheta.Maximum=360;
 				_scrTheta.Minimum=0;
-				_scrTheta.Value=IxtaTiaUIControls.Drawing3D.Utility.RadiantsToDegree(value.Theta);
+				_scrTheta.Value=(IxtaTiaUIControls.Drawing3D.Utility.RadiantsToDegree(value.Theta)+360)%360;
 				_scrTheta.Scroll+=new ScrollEventHandler(OnThetaScroll);
+				OnThetaScroll(_scrTheta);
 				Controls.Add(_scrTheta);
 				
 				_lblDir=new Label();
@@ -433,8 +435,9 @@ namespace Valdavan.UI.IxtaTiaUIControls
 				_scrDir.Location=new Point(8,56);
 				_scrDir.Maximum=360;
 				_scrDir.Minimum=0;
-				_scrDir.Value=IxtaTiaUIControls.Drawing3D.Utility.RadiantsToDegree(value.RollDirection);
+				_scrDir.Value=(IxtaTiaUIControls.Drawing3D.Utility.RadiantsToDegree(value.RollDirection)+360)%360;
 				_scrDir.Scroll+=new ScrollEventHandler(OnDirScroll);
+				OnDirScroll(_scrDir);
 				Controls.Add(_scrDir);
 				
 				_lblAm=new Label();
@@ -449,6 +452,7 @@ namespace Valdavan.UI.IxtaTiaUIControls
 				_scrAm.Minimum=-90;
 				_scrAm.Value=IxtaTiaUIControls.Drawing3D.Utility.RadiantsToDegree(value.RollAmount);
 				_scrAm.Scroll+=new ScrollEventHandler(OnAmScroll);
+				OnAmScroll(_scrAm);
 				Controls.Add(_scrAm);
 			}
 			
