@@ -102,5 +102,16 @@ namespace PriraFen.Tests
                 Assert.Equal("Richtung: 270°", MainFormTests.Get<Label>(selector, "_lblDir").Text);
             }
         }
+
+        [Fact]
+        public void RotationControlTurnsItsPointerToAnAngleGivenInAUnit()
+        {
+            // 100 gon are 90 degrees: the pointer stands straight up from the middle.
+            using (var dial = new IxtaTiaRotationControl(EAngleMeasure.Grad, 100))
+            {
+                RectangleF pointer = MainFormTests.Get<System.Drawing.Drawing2D.GraphicsPath>(dial, "Pointer").GetBounds();
+                Assert.True(pointer.Width < 1 && pointer.Height > 20);
+            }
+        }
     }
 }

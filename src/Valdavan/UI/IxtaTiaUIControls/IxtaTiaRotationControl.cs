@@ -116,6 +116,7 @@ namespace Valdavan.UI.IxtaTiaUIControls
             Pointer.Reset();
             Pointer.AddLine(CircleMiddle, new Point(CircleMiddle.X, CircleMiddle.Y - Radius));
             Pointer.Transform(RotMatrix);
+            RotMatrix.Dispose();
             Invalidate();
         }
         private Boolean IsVisible(int x, int y) { return Circle.IsVisible(x, y); }
@@ -189,7 +190,7 @@ namespace Valdavan.UI.IxtaTiaUIControls
         /// <param name="value">Der Winkel als Gleitkommazahl.</param>
         public void SetValue(EAngleMeasure ValMeasure, float value)
         {
-            Value.SetValue(ValMeasure, value);
+            Value = new IxtaTiaRotAngle(ValMeasure, value);
         }
 
         /// <summary>
