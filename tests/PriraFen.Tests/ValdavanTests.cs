@@ -113,5 +113,18 @@ namespace PriraFen.Tests
                 Assert.True(pointer.Width < 1 && pointer.Height > 20);
             }
         }
+
+        [Fact]
+        public void ValueScrollBarPlacesAThumbOfAnotherWidthAtItsValue()
+        {
+            using (var bar = new IxtaTiaValueScrollBar { Size = new Size(200, 16), Value = 50 })
+            {
+                bar.BarWidth = 40;
+                // The thumb covers 80 to 120, half way along the 128 pixels from 16: a press at 115
+                // grabs it and leaves the value.
+                MainFormTests.Call(bar, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 115, 8, 0));
+                Assert.Equal(50, bar.Value);
+            }
+        }
     }
 }

@@ -112,6 +112,7 @@ namespace Valdavan.UI.IxtaTiaUIControls {
             Refresh();
         }
         protected override void OnSizeChanged(EventArgs e) {
+            base.OnSizeChanged(e);
             if (Height < 4 || Width < 40 + br) return;
             updateSize(Width, Height);
             updateVal();
@@ -214,6 +215,7 @@ namespace Valdavan.UI.IxtaTiaUIControls {
             set {
                 br = Math.Max(8, value);
                 updateSize(Width, Height);
+                updateVal();
                 Refresh();
             }
         }
