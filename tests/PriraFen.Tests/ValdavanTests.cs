@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Valdavan.Shared.Drawing;
 using Valdavan.UI.IxtaTiaUIControls;
 using Valdavan.UI.IxtaTiaUIControls.Design;
+using Valdavan.UI.IxtaTiaUIControls.Drawing3D;
 using Xunit;
 
 namespace PriraFen.Tests
@@ -125,6 +126,26 @@ namespace PriraFen.Tests
                 MainFormTests.Call(bar, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 115, 8, 0));
                 Assert.Equal(50, bar.Value);
             }
+        }
+
+        [Fact]
+        public void Graphics3DDrawsEveryLineOfAPolylineAboveTheThreshold()
+        {
+            var square = new[] { new IxtaTiaVector3(5, 5, 1), new IxtaTiaVector3(15, 5, 1), new IxtaTiaVector3(15, 15, 1), new IxtaTiaVector3(5, 15, 1) };
+            using (var bitmap = new Bitmap(20, 20))
+            using (var gr = Graphics.FromImage(bitmap))
+            {
+                gr.Clear(Color.White);
+                IxtaTiaGraphics3D.DrawLines(gr, Pens.Black, square, 0f);
+                // The right edge, from the second point to the third.
+                Assert.Equal(Color.Black.ToArgb(), bitmap.GetPixel(15, 10).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void Vector3EmptyIsTheZeroVector()
+        {
+            Assert.Equal(new IxtaTiaVector3(0f, 0f, 0f), IxtaTiaVector3.Empty);
         }
     }
 }

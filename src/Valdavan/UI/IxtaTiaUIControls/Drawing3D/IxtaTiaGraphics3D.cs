@@ -39,7 +39,7 @@ namespace Valdavan.UI.IxtaTiaUIControls.Drawing3D
             if (ptarray == null || ptarray.Length < 2 || gr == null || pen == null) return;
             // draw individual lines
             var last = ptarray[0];
-            for (var i = 0; i < ptarray.Length - 1; i += 2)
+            for (var i = 0; i < ptarray.Length - 1; i++)
             {
                 var cur = ptarray[i + 1];
                 // A segment is drawn only when both of its ends lie above zThreshold.

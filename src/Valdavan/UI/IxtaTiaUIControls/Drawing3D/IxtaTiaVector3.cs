@@ -8,7 +8,7 @@ namespace Valdavan.UI.IxtaTiaUIControls.Drawing3D {
 		/// <summary>
 		/// Empty Vector
 		/// </summary>
-		public static readonly IxtaTiaVector3 Empty = new IxtaTiaVector3(0f, 0f, 0f, 0f);
+		public static readonly IxtaTiaVector3 Empty = new IxtaTiaVector3(0f, 0f, 0f);
 		/// <summary>
 		/// x coordinate
 		/// </summary>
