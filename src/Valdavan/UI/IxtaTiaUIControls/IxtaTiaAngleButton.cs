@@ -43,6 +43,7 @@ namespace Valdavan.UI.IxtaTiaUIControls
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            base.OnMouseDown(e);
             CalcAngle(e.X, e.Y);
         }
 
@@ -62,6 +63,7 @@ namespace Valdavan.UI.IxtaTiaUIControls
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
+            base.OnMouseMove(e);
             // Holding any mouse button drags the needle; plain hovering does nothing.
             if (e.Button == 0)
                 return;

@@ -30,11 +30,12 @@ namespace Valdavan.UI.IxtaTiaUIControls
                 return value;
             }
             if (UIEditor == null)
+            {
                 UIEditor = new IxtaTiaRotationControl();
+                UIEditor.MouseUp += new System.Windows.Forms.MouseEventHandler(UIEditor_MouseUp);
+            }
 
             UIEditor.Value = (IxtaTiaRotAngle)value;
-
-            UIEditor.MouseUp += new System.Windows.Forms.MouseEventHandler(UIEditor_MouseUp);
 
             // Blocks until the drop-down closes. Releasing the mouse in the control closes it, and
             // the value is read after that.

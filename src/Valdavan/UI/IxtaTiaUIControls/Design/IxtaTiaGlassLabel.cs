@@ -51,6 +51,22 @@ namespace Valdavan.UI.IxtaTiaUIControls.Design
             Remeasure();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                brs.Dispose();
+                brs2.Dispose();
+                brsin.Dispose();
+                shad.Dispose();
+                brdr.Dispose();
+                pth.Dispose();
+                pth2.Dispose();
+                ipth.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);

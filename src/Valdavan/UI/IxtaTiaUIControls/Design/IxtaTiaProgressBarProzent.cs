@@ -49,7 +49,8 @@ namespace Valdavan.UI.IxtaTiaUIControls.Design
             brd.Offset(2, 2);
             brd.Width -= 3;
             brd.Height -= 3;
-            e.Graphics.FillPath(Brushes.Green, Progress(brd, val.ToString() + "%"));
+            using (GraphicsPath pth = Progress(brd, val.ToString() + "%"))
+                e.Graphics.FillPath(Brushes.Green, pth);
         }
         protected override void OnSizeChanged(EventArgs e)
         {

@@ -26,6 +26,13 @@ namespace Valdavan.UI.IxtaTiaUIControls.Design
       tmr.Tick += new EventHandler(tmr_Tick);
     }
 
+    protected override void Dispose(bool disposing) {
+      if (disposing) {
+        tmr.Dispose();
+      }
+      base.Dispose(disposing);
+    }
+
     private static GraphicsPath Roller(Rectangle rect, float start, float swep) {
       var path = new GraphicsPath();
       var inner = rect;
@@ -63,7 +70,9 @@ namespace Valdavan.UI.IxtaTiaUIControls.Design
       e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
       var rect = ClientRectangle;
       rect.Inflate(-1, -1);
-      e.Graphics.FillPath(Brushes.Green, Roller(rect, _start, _swep));
+      using (var path = Roller(rect, _start, _swep)) {
+        e.Graphics.FillPath(Brushes.Green, path);
+      }
     }
 
     private void tmr_Tick(object sender, EventArgs e) {
@@ -127,7 +136,7 @@ namespace Valdavan.UI.IxtaTiaUIControls.Design
       }
     }
 
-    [DefaultValue(typeof(RollModes), "RollModes.Manual")]
+    [DefaultValue(typeof(RollModes), "Manual")]
     public RollModes RollMode {
       get { 
         return _mode; 
