@@ -1,5 +1,12 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
 using Valdavan.Shared.Drawing;
+using Valdavan.UI.IxtaTiaUIControls;
+using Valdavan.UI.IxtaTiaUIControls.Design;
+using Valdavan.UI.IxtaTiaUIControls.Drawing3D;
 using Xunit;
 
 namespace PriraFen.Tests
@@ -37,6 +44,108 @@ namespace PriraFen.Tests
                 Assert.Equal(Color.White.ToArgb(), mono.GetPixel(1, 0).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), mono.GetPixel(2, 0).ToArgb());
             }
+        }
+
+        [Fact]
+        public void GlassRollerRepaintsOnTheUiThreadWhileBusy()
+        {
+            using (var form = new Form())
+            {
+                var roller = new IxtaTiaProgressRollerGlass { Size = new Size(40, 40) };
+                form.Controls.Add(roller);
+                form.Show();
+                var threads = new List<int>();
+                roller.Invalidated += (s, e) => { lock (threads) threads.Add(Thread.CurrentThread.ManagedThreadId); };
+                roller.Busy = true;
+                MainFormTests.WaitFor(() => { lock (threads) return threads.Count > 3; });
+                roller.Busy = false;
+                lock (threads)
+                    Assert.All(threads, id => Assert.Equal(Thread.CurrentThread.ManagedThreadId, id));
+            }
+        }
+
+        [Fact]
+        public void SpiralStopsItsTimerWhenDisposed()
+        {
+            var spiral = new IxtaTiaSpiral();
+            var timer = MainFormTests.Get<System.Windows.Forms.Timer>(spiral, "tmr");
+            spiral.Dispose();
+            Assert.False(timer.Enabled);
+        }
+
+        [Fact]
+        public void MatrixRollerRollsAboutTheDrawnCentreOfAWideControl()
+        {
+            using (var form = new Form())
+            {
+                var roller = new IxtaTiaMatrixRoller { Size = new Size(200, 100) };
+                form.Controls.Add(roller);
+                form.Show();
+                Application.DoEvents();
+                // The globe is drawn around (100, 50) with a radius of 50: a press at its centre
+                // and a drag 25 pixels straight down roll it by half of PI/2, in direction 0.
+                Cursor.Position = roller.PointToScreen(new Point(100, 50));
+                MainFormTests.Call(roller, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 100, 50, 0));
+                MainFormTests.Call(roller, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 100, 75, 0));
+                Assert.Equal(0f, roller.Roll.RollDirection);
+                Assert.Equal(Math.PI / 4, roller.Roll.RollAmount, 4);
+            }
+        }
+
+        [Fact]
+        public void RollSelectorOpensOnTheAnglesOfADragLeftOfCentre()
+        {
+            // A drag left of the globe's centre gives negative angles: -PI/2 is 270 degrees.
+            using (var selector = new RollEditor.RollSelector(new Roll(-(float)Math.PI / 2, 0.5f, -(float)Math.PI)))
+            {
+                Assert.Equal(3 * Math.PI / 2, selector.Value.RollDirection, 4);
+                Assert.Equal(Math.PI, selector.Value.Theta, 4);
+                Assert.Equal("Richtung: 270°", MainFormTests.Get<Label>(selector, "_lblDir").Text);
+            }
+        }
+
+        [Fact]
+        public void RotationControlTurnsItsPointerToAnAngleGivenInAUnit()
+        {
+            // 100 gon are 90 degrees: the pointer stands straight up from the middle.
+            using (var dial = new IxtaTiaRotationControl(EAngleMeasure.Grad, 100))
+            {
+                RectangleF pointer = MainFormTests.Get<System.Drawing.Drawing2D.GraphicsPath>(dial, "Pointer").GetBounds();
+                Assert.True(pointer.Width < 1 && pointer.Height > 20);
+            }
+        }
+
+        [Fact]
+        public void ValueScrollBarPlacesAThumbOfAnotherWidthAtItsValue()
+        {
+            using (var bar = new IxtaTiaValueScrollBar { Size = new Size(200, 16), Value = 50 })
+            {
+                bar.BarWidth = 40;
+                // The thumb covers 80 to 120, half way along the 128 pixels from 16: a press at 115
+                // grabs it and leaves the value.
+                MainFormTests.Call(bar, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 115, 8, 0));
+                Assert.Equal(50, bar.Value);
+            }
+        }
+
+        [Fact]
+        public void Graphics3DDrawsEveryLineOfAPolylineAboveTheThreshold()
+        {
+            var square = new[] { new IxtaTiaVector3(5, 5, 1), new IxtaTiaVector3(15, 5, 1), new IxtaTiaVector3(15, 15, 1), new IxtaTiaVector3(5, 15, 1) };
+            using (var bitmap = new Bitmap(20, 20))
+            using (var gr = Graphics.FromImage(bitmap))
+            {
+                gr.Clear(Color.White);
+                IxtaTiaGraphics3D.DrawLines(gr, Pens.Black, square, 0f);
+                // The right edge, from the second point to the third.
+                Assert.Equal(Color.Black.ToArgb(), bitmap.GetPixel(15, 10).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void Vector3EmptyIsTheZeroVector()
+        {
+            Assert.Equal(new IxtaTiaVector3(0f, 0f, 0f), IxtaTiaVector3.Empty);
         }
     }
 }

@@ -40,6 +40,10 @@ namespace Valdavan.UI.IxtaTiaUIControls
 		/// Radius of the inner sphere
 		/// </summary>
 		private float diameter=1;
+		/// <summary>
+		/// Centre of the globe and the ring
+		/// </summary>
+		private PointF center=PointF.Empty;
 		
 		/// <summary>
 		/// Create a new instance
@@ -102,6 +106,7 @@ namespace Valdavan.UI.IxtaTiaUIControls
 			float cx=Math.Max(Width/2f,ringwidth);
 			float cy=Math.Max(Height/2f,ringwidth);
 			diameter=Math.Min(cx,cy);
+			center=new PointF(cx,cy);
 			_disp=IxtaTiaUIControls.Drawing3D.IxtaTiaMatrix3.ScaleAll(diameter-ringwidth)*IxtaTiaUIControls.Drawing3D.IxtaTiaMatrix3.Translate(cx,cy,0);
 		}
 		
@@ -179,7 +184,7 @@ namespace Valdavan.UI.IxtaTiaUIControls
 			// Reads Control.MousePosition rather than event coordinates, so it also works from
 			// OnMouseLeave. Distance below diameter-2*ringwidth is sphere, below diameter is ring,
 			// otherwise out.
-			float cr=IxtaTiaUIControls.Drawing3D.Utility.Distance(new PointF(diameter,diameter),PointToClient(Control.MousePosition));
+			float cr=IxtaTiaUIControls.Drawing3D.Utility.Distance(center,PointToClient(Control.MousePosition));
 			_mouseloc=(cr<diameter)?((cr<diameter-ringwidth*2)?MouseLocations.Sphere:MouseLocations.Ring):MouseLocations.Out;
 			
 			// Repaints only when the zone changes, not on every move.
@@ -205,13 +210,13 @@ namespace Valdavan.UI.IxtaTiaUIControls
 			{
 				// Arguments are (dx, dy), so 0 points straight down and a pointer right of centre
 				// gives PI/2.
-				float angle=(float)Math.Atan2(e.X-diameter,e.Y-diameter);
+				float angle=(float)Math.Atan2(e.X-center.X,e.Y-center.Y);
 				
 				if (_mouseloc==MouseLocations.Sphere)
 				{
 					// The value is in radians: distance over diameter, capped at 1, times PI/2.
 					// Half way to the edge gives PI/4; the edge and beyond give PI/2.
-					float percent=(float)(Math.Min(1,IxtaTiaUIControls.Drawing3D.Utility.Distance(new PointF(diameter,diameter),new PointF(e.X,e.Y))/(float)diameter)*Math.PI/2);
+					float percent=(float)(Math.Min(1,IxtaTiaUIControls.Drawing3D.Utility.Distance(center,new PointF(e.X,e.Y))/(float)diameter)*Math.PI/2);
 					_roll.RollAmount=percent;
 					_roll.RollDirection=angle;
 				}
@@ -411,11 +416,13 @@ namespace Valdavan.UI.IxtaTiaUIControls
 				_scrTheta=new IxtaTiaValueScrollBar();
 				_scrTheta.Size=new Size(134,16);
 				_scrTheta.Location=new Point(8,24);
-				// Theta and direction run 0 to 360 degrees; amount runs -90 to 90.
+				// Theta and direction run 0 to 360 degrees; amount runs -90 to 90. A drag left of
+				// centre gives a negative angle, which is turned into the same angle in 0 to 360.
 				_scrTheta.Maximum=360;
 				_scrTheta.Minimum=0;
-				_scrTheta.Value=IxtaTiaUIControls.Drawing3D.Utility.RadiantsToDegree(value.Theta);
+				_scrTheta.Value=(IxtaTiaUIControls.Drawing3D.Utility.RadiantsToDegree(value.Theta)+360)%360;
 				_scrTheta.Scroll+=new ScrollEventHandler(OnThetaScroll);
+				OnThetaScroll(_scrTheta);
 				Controls.Add(_scrTheta);
 				
 				_lblDir=new Label();
@@ -428,8 +435,9 @@ namespace Valdavan.UI.IxtaTiaUIControls
 				_scrDir.Location=new Point(8,56);
 				_scrDir.Maximum=360;
 				_scrDir.Minimum=0;
-				_scrDir.Value=IxtaTiaUIControls.Drawing3D.Utility.RadiantsToDegree(value.RollDirection);
+				_scrDir.Value=(IxtaTiaUIControls.Drawing3D.Utility.RadiantsToDegree(value.RollDirection)+360)%360;
 				_scrDir.Scroll+=new ScrollEventHandler(OnDirScroll);
+				OnDirScroll(_scrDir);
 				Controls.Add(_scrDir);
 				
 				_lblAm=new Label();
@@ -444,6 +452,7 @@ namespace Valdavan.UI.IxtaTiaUIControls
 				_scrAm.Minimum=-90;
 				_scrAm.Value=IxtaTiaUIControls.Drawing3D.Utility.RadiantsToDegree(value.RollAmount);
 				_scrAm.Scroll+=new ScrollEventHandler(OnAmScroll);
+				OnAmScroll(_scrAm);
 				Controls.Add(_scrAm);
 			}
 			
