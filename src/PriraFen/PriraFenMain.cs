@@ -932,11 +932,12 @@ namespace PriraFen
 
 		private void Open( string file )
 		{
-			using( FileStream fs = new FileStream( file, FileMode.Open ) )
+			try
 			{
-				try
+				using( FileStream fs = new FileStream( file, FileMode.Open, FileAccess.Read ) )
 				{
 					BinaryFormatter bf = new BinaryFormatter();
+					bf.Binder = new FractalBinder();
 					AbstractFractal fractal1 = bf.Deserialize( fs ) as AbstractFractal;
 
 					if( fractal1 != null )
@@ -949,11 +950,37 @@ namespace PriraFen
 						return;
 					}
 				}
-				catch
-				{
-					MessageBox.Show( "Bad file" );
-					return;
-				}
+			}
+			catch
+			{
+				MessageBox.Show( "Bad file" );
+				return;
+			}
+		}
+
+		/// <summary>
+		/// Lets Open make only what Save writes: a fractal of this program, the types of its fields
+		/// and the holders in which BinaryFormatter writes the fractal's function delegates. Any
+		/// other type ends the read as a bad file.
+		/// </summary>
+		private class FractalBinder : System.Runtime.Serialization.SerializationBinder
+		{
+			private static readonly Type[] _fields = { typeof( Exocortex.DSP.Complex ), typeof( PelraRo.View ), typeof( BailoutTestType ),
+				typeof( RenderMode ), typeof( FractalFunctionType ), typeof( MandelbrotEquationType ), typeof( PlaneType ), typeof( Color ),
+				typeof( Delegate ).Assembly.GetType( "System.DelegateSerializationHolder" ),
+				typeof( Delegate ).Assembly.GetType( "System.DelegateSerializationHolder+DelegateEntry" ),
+				typeof( Delegate ).Assembly.GetType( "System.Reflection.MemberInfoSerializationHolder" ) };
+
+			public override Type BindToType( string assemblyName, string typeName )
+			{
+				string name = new System.Reflection.AssemblyName( assemblyName ).Name;
+				foreach( Type type in typeof( AbstractFractal ).Assembly.GetTypes() )
+					if( type.FullName == typeName && name == type.Assembly.GetName().Name && typeof( AbstractFractal ).IsAssignableFrom( type ) )
+						return type;
+				foreach( Type type in _fields )
+					if( type.FullName == typeName && name == type.Assembly.GetName().Name )
+						return type;
+				throw new System.Runtime.Serialization.SerializationException( "Not a fractal file: " + typeName );
 			}
 		}
 

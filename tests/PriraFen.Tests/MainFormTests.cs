@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Windows.Forms;
@@ -19,6 +20,19 @@ namespace PriraFen.Tests
     using View = PelraRo.View;
     using GradientSelect = PriraFen.Controls.GradientSelect;
     using ColorPosition = PriraFen.Controls.ColorPosition;
+
+    // A type that no fractal file holds; counts how often a file made one.
+    [Serializable]
+    public class NotAFractal
+    {
+        public static int Made;
+
+        [OnDeserialized]
+        private void Deserialized(StreamingContext context)
+        {
+            Made++;
+        }
+    }
 
     /// <summary>
     /// The jobs of the main window, driven through PriraFenMain as the program starts it.
@@ -341,13 +355,52 @@ namespace PriraFen.Tests
                 Press(main, "xpToolBarStd", "_btnSave");
                 Assert.True(File.Exists(file));
 
-                Call(main, "Open", file);
-                var opened = (Fractals.JuliaSet) Get<FractalCollection>(main, "fractalCollection1").GetFractal();
+                // Another reader holds the file, so it can only be read, as a read-only file.
+                using (File.OpenRead(file))
+                    Call(main, "Open", file);
+                var collection = Get<FractalCollection>(main, "fractalCollection1");
+                var opened = (Fractals.JuliaSet) collection.GetFractal();
                 Assert.NotSame(julia, opened);
                 Assert.Same(opened, Display(main).Fractal);
                 Assert.Equal(new Complex(0.3, -0.5), opened.C);
                 Assert.Equal(1, opened.View.Xpos);
                 Assert.Equal(2, opened.View.Ypos);
+
+                // Every fractal of the list, coloured by the gradient, opens again as Save wrote it.
+                foreach (AbstractFractal fractal in collection.FractalList.Cast<AbstractFractal>().ToArray())
+                {
+                    fractal.ColorMap = opened.ColorMap;
+                    using (var stream = File.Create(file))
+                        new BinaryFormatter().Serialize(stream, fractal);
+                    Call(main, "Open", file);
+                    Assert.IsType(fractal.GetType(), collection.GetFractal());
+                }
+            }
+            finally
+            {
+                Close(main);
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void OpenShowsABadFileForAMissingFileAndForAnotherTypeThanAFractal()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "other.ncx");
+            using (var stream = File.Create(file))
+                new BinaryFormatter().Serialize(stream, new NotAFractal());
+            int shown = 0;
+            WhenOpen<Form>(box => { shown++; box.Close(); });
+            PriraFenMain main = Start(Path.Combine(Path.GetTempPath(), "missing.ncx"));
+            try
+            {
+                Assert.Equal(1, shown);
+                Assert.Null(Display(main).Fractal);
+
+                WhenOpen<Form>(box => { shown++; box.Close(); });
+                Call(main, "Open", file);
+                Assert.Equal(2, shown);
+                Assert.Equal(0, NotAFractal.Made);
             }
             finally
             {
