@@ -28,7 +28,7 @@ namespace PriraFen
 			BinaryReader bw = null;
 			try
 			{
-				fs = new FileStream(file, FileMode.Open); 
+				fs = new FileStream(file, FileMode.Open, FileAccess.Read); 
 				bw = new BinaryReader(fs, Encoding.UTF8); 
 				int anz = bw.ReadInt32();
 				// A negative count makes this array allocation throw, which ends in the catch.

@@ -551,7 +551,9 @@ namespace PriraFen.Tests
             Close(main);
             Assert.True(File.Exists(Grd));
 
-            main = Start();
+            // Another reader holds the gradient, so it can only be read, as a read-only file.
+            using (File.OpenRead(Grd))
+                main = Start();
             store = Get<Store>(main, "_store");
             Assert.Equal(3, store[Store.Integer.FactorSelection]);
             Assert.True(store[Store.Flag.Grid]);

@@ -21,7 +21,7 @@ namespace PriraFen.Klassen
             BinaryReader binaryReader = null;
             try
             {
-                fileStream = new FileStream(file, FileMode.Open);
+                fileStream = new FileStream(file, FileMode.Open, FileAccess.Read);
                 binaryReader = new BinaryReader(fileStream);
 
                 int count = binaryReader.ReadInt32();
