@@ -51,5 +51,19 @@ namespace PriraFen.Tests
             }
             Assert.Empty(failures);
         }
+
+        [Fact]
+        public void ManowarjWithThePixelAsItsConstantShowsManowar()
+        {
+            Color[] palette = { Color.Black, Color.Gray, Color.White };
+            var manowar = new Manowar { ColorMap = palette, MaxIterations = 50 };
+            var manowarj = new Manowarj { ColorMap = palette, MaxIterations = 50 };
+            for (double re = -1.5; re <= 0.5; re += 0.125)
+                for (double im = -1; im <= 1; im += 0.125)
+                {
+                    manowarj.C = new Exocortex.DSP.Complex(re, im);
+                    Assert.Equal(manowar.GetColorIndex(re, im), manowarj.GetColorIndex(re, im));
+                }
+        }
     }
 }
