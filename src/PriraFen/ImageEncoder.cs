@@ -65,14 +65,11 @@ namespace PriraFen
 			{
 				if(inf[i].FilenameExtension.ToLower().IndexOf(sext) != -1)
 				{
-					// JPEG gets the quality from a newly created pnlIterations, so the value used
-					// is always its default 75, not any slider value the user set.
+					// JPEG takes the quality last set on a pnlIterations slider, 75 until then.
 					if(inf[i].FilenameExtension.ToLower().IndexOf("jpg") != -1)
 					{
-						// A new panel control is created on each JPEG save and never disposed.
-						PriraFen.pnlIterations p = new pnlIterations();
 						EncoderParameters eps = new EncoderParameters();
-						eps.Param = new EncoderParameter[]{new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)p.q)};
+						eps.Param = new EncoderParameter[]{new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)pnlIterations.q)};
 						System.IO.FileStream fs = null;
 						try
 						{

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -59,9 +60,20 @@ namespace PriraFen.Tests
                     Assert.True(ImageEncoder.SaveImage(bitmap, Path.Combine(folder, "a.png")));
                     Assert.True(ImageEncoder.SaveImage(bitmap, Path.Combine(folder, "a.jpg")));
                     Assert.False(ImageEncoder.SaveImage(bitmap, Path.Combine(folder, "noextension")));
+
+                    // The user clicks the quality slider's track near its left end.
+                    using (var quality = new pnlIterations())
+                    {
+                        var slider = (ICScrollbar) quality.Controls[0];
+                        var click = new MouseEventArgs(MouseButtons.Left, 1, 20, 8, 0);
+                        foreach (string name in new[] { "OnMouseDown", "OnMouseUp" })
+                            typeof(ICScrollbar).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(slider, new object[] { click });
+                        Assert.True(ImageEncoder.SaveImage(bitmap, Path.Combine(folder, "low.jpg")));
+                    }
                 }
                 Assert.Equal(new byte[] { 0x89, 0x50 }, File.ReadAllBytes(Path.Combine(folder, "a.png")).Take(2));
                 Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(Path.Combine(folder, "a.jpg")).Take(2));
+                Assert.NotEqual(File.ReadAllBytes(Path.Combine(folder, "a.jpg")), File.ReadAllBytes(Path.Combine(folder, "low.jpg")));
             }
             finally
             {
