@@ -609,7 +609,7 @@ namespace PriraFen
 			if( Updater.InstallUpdates() == true )
 				return;
 		
-            PriraFenMain main = new PriraFenMain( vals != null && vals.Length > 0 ? string.Concat( vals ) : "" );
+            PriraFenMain main = new PriraFenMain( vals != null && vals.Length > 0 ? string.Join( " ", vals ) : "" );
 			frm.Close();
 			frm.Dispose();
 
@@ -813,14 +813,16 @@ namespace PriraFen
 			}
 			if( ( imageType & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageType.Grayscale ) != 0 )
 			{
-				ExportToFileFormat( Valdavan.Shared.Drawing.IxtaTiaControlPaint.GetGrayscaleBitmap( bitmap ),
+				using( Bitmap gray = Valdavan.Shared.Drawing.IxtaTiaControlPaint.GetGrayscaleBitmap( bitmap ) )
+				ExportToFileFormat( gray,
 									fileFormat,
 									path,
                     fractalDisplay1.Fractal.Name + "_Grayscale_" );
 			}
 			if( ( imageType & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageType.Monochrome ) != 0 )
 			{
-				ExportToFileFormat( Valdavan.Shared.Drawing.IxtaTiaControlPaint.GetMonochromeBitmap( bitmap ),
+				using( Bitmap mono = Valdavan.Shared.Drawing.IxtaTiaControlPaint.GetMonochromeBitmap( bitmap ) )
+				ExportToFileFormat( mono,
 									fileFormat,
 					path,
 					fractalDisplay1.Fractal.Name + "_Monochrome_" );

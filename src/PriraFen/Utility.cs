@@ -46,8 +46,8 @@ namespace PriraFen
 				g.Clip = new System.Drawing.Region(new System.Drawing.Rectangle(0,12,16,4));
 				g.Clear(System.Drawing.Color.Transparent);
 	
+				using(System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(frb)) { g.FillRectangle(brush,0,12,16, 4); }
 				g.DrawRectangle(System.Drawing.Pens.Gray, 0, 12, 15, 3);
-				g.FillRectangle(new System.Drawing.SolidBrush(frb),0,12,16, 4);
 				g.Dispose() ;
 				return org;
 			}
