@@ -124,6 +124,7 @@ namespace PriraFen.Controls
 
 		protected override void OnMouseEnter(EventArgs e)
 		{
+			base.OnMouseEnter (e);
 			this._mousein = true;
 			this.Refresh();
 		}
@@ -158,7 +159,7 @@ namespace PriraFen.Controls
 				// Removal can end with the selection past the end; it is clamped to the last item.
 				this._sel = Math.Min(this._coll.Count - 1, this._sel);
 			}
-			if(old != this._sel && this.SelectionChanged != null) { this.Refresh(); this.SelectionChanged(this); }
+			if(old != this._sel) { this.Refresh(); if(this.SelectionChanged != null) { this.SelectionChanged(this); } }
 		}
 
 		protected override void OnMouseMove(MouseEventArgs e)
@@ -168,6 +169,12 @@ namespace PriraFen.Controls
 			// _diffpt keeps the grab offset so the marker does not jump to the cursor.
 			p._position = this.GetMath(e.X - this._diffpt.X);
 			this._coll[this._sel] = p;
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if(disposing) { this._lbrs.Dispose(); this._sbrs.Dispose(); this._pen.Dispose(); }
+			base.Dispose (disposing);
 		}
 		#endregion
 
