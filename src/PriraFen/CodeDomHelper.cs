@@ -55,7 +55,7 @@ namespace PriraFen
 
 			CompilerResults results = _compiler.CompileAssemblyFromDom(cp, compileUnit);
 			
-			if (results == null || results.Errors.Count > 0)
+			if (results == null || results.Errors.HasErrors)
 			{
                 string errors = "";
                 if (results != null)

@@ -24,7 +24,8 @@ namespace PriraFen
 			//Get the Type 
 
 			FieldInfo fi = value.GetType().GetField(value.ToString());
-
+			// A combination or an undeclared value has no field of its own.
+			if (fi == null) return value.ToString();
 
 			//Get the Description attributes 
 
@@ -44,6 +45,7 @@ namespace PriraFen
 		{
 			//Get the Type 
 			FieldInfo fi = value.GetField(name);
+			if (fi == null) return name;
 			
 			//Get the Description attributes 
 			DescriptionAttribute[] attributes = (DescriptionAttribute[])fi.GetCustomAttributes(typeof(DescriptionAttribute),false);

@@ -241,6 +241,7 @@ namespace PriraFen
 				// Never less than 8 px.
 				br = Math.Max(8, value);
 				UpdateSize(Width, Height);
+				UpdateVal();
 				Refresh();
 			}
 		}

@@ -84,10 +84,9 @@ namespace PriraFen
                 return new VFNumberElement(0.0);
             }
 
-            // Strips a single pair of outer brackets only when the first bracket closes at the
-            // last character. For (a)+(b) it does not strip, because the first bracket closes
-            // early.
-            if (Op.StartsWith("(") && GetKlammer(Op, 0) == Op.Length - 1)
+            // Strips outer bracket pairs while the first bracket closes at the last character. For
+            // (a)+(b) it does not strip, because the first bracket closes early.
+            while (Op.StartsWith("(") && GetKlammer(Op, 0) == Op.Length - 1)
                     Op = Op.Substring(1, Op.Length - 2);
 
             // A null provider means the current culture, so the decimal separator follows the

@@ -39,7 +39,7 @@ namespace PriraFen.Fractals
 			// The start is offset by Z while c stays the pixel, so Z = 0 starts z at c.
 			z = new Complex(re, im)+this._z;
 			Complex c = new Complex(re,im);
-			Complex zold, zpert = ((c.Pow(this._exponent))-1)*(z*z)-z;
+			Complex zold, zpert = ((c.Pow(this._exponent))-1)*(z*z)+c-z;
 
 			for(iteration=0;iteration <= base._maxIterations;iteration++)
 			{
