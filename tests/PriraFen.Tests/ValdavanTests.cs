@@ -1,5 +1,10 @@
+using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using Valdavan.Shared.Drawing;
+using Valdavan.Shared.Serialization;
+using Valdavan.UI;
+using Valdavan.WinApi;
 using Xunit;
 
 namespace PriraFen.Tests
@@ -37,6 +42,22 @@ namespace PriraFen.Tests
                 Assert.Equal(Color.White.ToArgb(), mono.GetPixel(1, 0).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), mono.GetPixel(2, 0).ToArgb());
             }
+        }
+
+        [Fact]
+        public void GraphKeepsEachObjectOnceUnderItsCode()
+        {
+            var graph = new IxtaTiaGraph();
+            object first = "a", second = "b", third = "c";
+            graph.Add(first);
+            graph.Add(first);
+            graph.Add(second, 5);
+            graph.Add(second, 5);
+            graph[third] = 7;
+            Assert.Equal(0, graph[first]);
+            Assert.Equal(5, graph[second]);
+            Assert.Equal(7, graph[third]);
+            Assert.Same(second, graph[5]);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Valdavan.Shared.Serialization
 			}
 			set
 			{
-				hashCode[obj] = value;
+				hashObj[obj] = value;
 			}
 		}
 		public object this[int index]
@@ -35,7 +35,7 @@ namespace Valdavan.Shared.Serialization
 		}
 		public void Add(object obj)
 		{
-			if(hashCode[obj] == null)
+			if(hashObj[obj] == null)
 			{
 				// With only this overload, codes run 0, 1, 2 in the order objects are added.
 				hashCode.Add(hashCode.Count, obj);
@@ -44,7 +44,7 @@ namespace Valdavan.Shared.Serialization
 		}
 		public void Add(object obj, int index)
 		{
-			if(hashCode[obj] == null)
+			if(hashObj[obj] == null)
 			{
 				// An index already in use makes Hashtable.Add throw ArgumentException.
 				hashCode.Add(index, obj);
