@@ -59,5 +59,14 @@ namespace PriraFen.Tests
             Assert.Equal(7, graph[third]);
             Assert.Same(second, graph[5]);
         }
+
+        [Fact]
+        public void ShouldDrawOnlyWhatOverlapsTheClip()
+        {
+            var clip = new Rectangle(0, 0, 50, 50);
+            Assert.True(IxtaTiaHelper.ShouldDraw(new Rectangle(40, 40, 20, 20), clip));
+            Assert.False(IxtaTiaHelper.ShouldDraw(new Rectangle(100, 10, 20, 20), clip));
+            Assert.False(IxtaTiaHelper.ShouldDraw(new Rectangle(10, -40, 20, 20), clip));
+        }
     }
 }

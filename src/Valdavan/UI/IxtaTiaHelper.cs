@@ -52,7 +52,7 @@ namespace Valdavan.UI
 		/// <remarks>Use the method to decide wether you should draw a portion of a control</remarks>
 		public static bool ShouldDraw(Rectangle rct,Rectangle clip)
 		{
-			return (rct.Height>0 && rct.Width>0 && (rct.Right>=clip.X || rct.X<=clip.Right || rct.Bottom>=clip.Y || rct.Y<=clip.Bottom));
+			return (rct.Height>0 && rct.Width>0 && rct.Right>=clip.X && rct.X<=clip.Right && rct.Bottom>=clip.Y && rct.Y<=clip.Bottom);
 		}
 		
 		/// <summary>
@@ -71,7 +71,8 @@ namespace Valdavan.UI
 			gfx.Clip=new Region(new Rectangle(0,12,16,4));
 			gfx.Clear(Color.Transparent);
 			gfx.DrawRectangle(Pens.Gray,0,12,15,3);
-			gfx.FillRectangle(new SolidBrush(frb),0,12,16,4);
+			using(SolidBrush brush=new SolidBrush(frb))
+				gfx.FillRectangle(brush,0,12,16,4);
 			gfx.Dispose();
 			return org;
 		}
