@@ -68,5 +68,17 @@ namespace PriraFen.Tests
             Assert.False(IxtaTiaHelper.ShouldDraw(new Rectangle(100, 10, 20, 20), clip));
             Assert.False(IxtaTiaHelper.ShouldDraw(new Rectangle(10, -40, 20, 20), clip));
         }
+
+        [Fact]
+        public void UniqueTabsRefuseARangeThatRepeatsATab()
+        {
+            var tabs = RibbonTabCollection.Unique(new RibbonTabCollection());
+            using (var tab = new RibbonTab())
+            {
+                Assert.Throws<ArgumentException>(() => tabs.AddRange(new[] { tab, tab }));
+                Assert.Throws<ArgumentException>(() => tabs.AddRange(new RibbonTabCollection(new[] { tab, tab })));
+                Assert.Empty(tabs);
+            }
+        }
     }
 }

@@ -1542,11 +1542,13 @@ namespace Valdavan.UI
       // </summary>
       // <param name='collection'> A 'RibbonTabCollection' parameter. </param>
       public override void AddRange(RibbonTabCollection collection) {
-        // Every item is checked against the current contents before any is added. A rejected item
-        // therefore leaves the collection unchanged.
+        // Every item is checked against the current contents, and Unique checks the items against
+        // each other, before any is added. A rejected item therefore leaves the collection
+        // unchanged.
         foreach (RibbonTab item in collection) {
           CheckUnique(item);
         }
+        Unique(collection);
         _collection.AddRange(collection);
       }
 
@@ -1558,6 +1560,7 @@ namespace Valdavan.UI
         foreach (var item in array) {
           CheckUnique(item);
         }
+        Unique(new RibbonTabCollection(array));
         _collection.AddRange(array);
       }
 
