@@ -80,5 +80,17 @@ namespace PriraFen.Tests
                 Assert.Empty(tabs);
             }
         }
+
+        [Fact]
+        public void NotificationAndBrushStructsHaveTheNative64BitLayout()
+        {
+            Assert.Equal(8, IntPtr.Size);
+            Assert.Equal(16, (int)Marshal.OffsetOf(typeof(NMHDR), "code"));
+            Assert.Equal(24, Marshal.SizeOf(typeof(NMHDR)));
+            Assert.Equal(56, (int)Marshal.OffsetOf(typeof(NMCUSTOMDRAW), "dwItemSpec"));
+            Assert.Equal(72, (int)Marshal.OffsetOf(typeof(NMCUSTOMDRAW), "lItemlParam"));
+            Assert.Equal(80, (int)Marshal.OffsetOf(typeof(NMTVCUSTOMDRAW), "clrText"));
+            Assert.Equal(16, Marshal.SizeOf(typeof(LOGBRUSH)));
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System;
  
 using System.Runtime.InteropServices;
 
@@ -11,6 +12,6 @@ namespace Valdavan.WinApi
     {
         public int lbStyle;
         public int lbColor;
-        public int lbHatch;
+        public UIntPtr lbHatch;
     }
 }

@@ -14,8 +14,8 @@ namespace Valdavan.WinApi
         public int dwDrawStage;
         public IntPtr hdc;
         public RECT rc;
-        public int dwItemSpec;
+        public UIntPtr dwItemSpec;
         public int uItemState;
-        public int lItemlParam;
+        public IntPtr lItemlParam;
     }
 }

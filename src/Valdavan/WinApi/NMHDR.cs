@@ -11,7 +11,7 @@ namespace Valdavan.WinApi
     struct NMHDR
     {
         public IntPtr hwndFrom;
-        public int idFrom;
+        public UIntPtr idFrom;
         public int code;
     }
 }
