@@ -400,7 +400,7 @@ namespace Valdavan.Shared.Drawing
 			// deleted straight after.
 			Bitmap bmp = Image.FromHbitmap(hBitmap);
 
-			Gdi32.DeleteObject(dstDC);
+			Gdi32.DeleteDC(dstDC);
 			Gdi32.DeleteObject(hBitmap);
 			// The HDC must be released before graphicsSource is used for GDI+ drawing again.
 			graphicsSource.ReleaseHdc(srcDC);
@@ -534,6 +534,8 @@ namespace Valdavan.Shared.Drawing
 			}
 			catch
 			{
+				newBmp.UnlockBits(newBmpData);
+				newBmp.Dispose();
 				return null;
 			}
 
@@ -967,7 +969,7 @@ namespace Valdavan.Shared.Drawing
 			Gdi32.LineTo(dc, x2, y2);
 
 			// set back the drawing mode
-			Gdi32.SetROP2(dc, 11);
+			Gdi32.SetROP2(dc, 13);
 
 			// release the device context resource
 			g.ReleaseHdc(dc);
@@ -1140,7 +1142,7 @@ namespace Valdavan.Shared.Drawing
 				Gdi32.LineTo(dc, rect.Right, rect.Bottom);
 				Gdi32.LineTo(dc, rect.Left, rect.Bottom);
 				Gdi32.LineTo(dc, rect.Left, rect.Top);
-				Gdi32.SetROP2(dc, 11);
+				Gdi32.SetROP2(dc, 13);
 				Gdi32.SelectObject(dc, hPrevious);
 				Gdi32.SelectObject(dc, hPenOld);
 				Gdi32.DeleteObject(pen);
