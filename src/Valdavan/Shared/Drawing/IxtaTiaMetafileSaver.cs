@@ -25,7 +25,8 @@ namespace Valdavan.Shared.Drawing
 					g.ReleaseHdc(hdc);
 				}
 			}
-			// Drawing the source into mf records it into the stream.
+			// Drawing the source into mf records it into the stream; disposing mf completes it.
+			using(mf)
 			using(Graphics g = Graphics.FromImage(mf))
 			{
 				g.DrawImage(metafile, 0, 0);
@@ -36,10 +37,11 @@ namespace Valdavan.Shared.Drawing
 			IxtaTiaArgument.VerifyNotNull("fileName", fileName);
 			IxtaTiaArgument.VerifyNotNull("metafile", metafile);
 			// FileMode.Create replaces any existing file with that name.
-			FileStream fs = new FileStream(fileName, FileMode.Create);
-			Save(fs, metafile);
-			fs.Flush();
-			fs.Close();
+			using(FileStream fs = new FileStream(fileName, FileMode.Create))
+			{
+				Save(fs, metafile);
+				fs.Flush();
+			}
 		}
 		private IxtaTiaMetafileSaver()
 		{
