@@ -41,15 +41,18 @@ namespace Valdavan.UI
             {
                 case Valdavan.UI.ColorScheme.Blue:
                     e.Graphics.Clear(Color.FromArgb(212, 230, 248));
-                    e.Graphics.DrawRectangle(new Pen(Color.FromArgb(185, 208, 237)), rect);
+                    using (var pen = new Pen(Color.FromArgb(185, 208, 237)))
+                        e.Graphics.DrawRectangle(pen, rect);
                     break;
                 case Valdavan.UI.ColorScheme.Gray:
                     e.Graphics.Clear(Color.FromArgb(218, 226, 226));
-                    e.Graphics.DrawRectangle(new Pen(Color.FromArgb(172, 172, 172)), rect);
+                    using (var pen = new Pen(Color.FromArgb(172, 172, 172)))
+                        e.Graphics.DrawRectangle(pen, rect);
                     break;
                 case Valdavan.UI.ColorScheme.Custom:
                     e.Graphics.Clear(RibbonControl.GetColor(1.031));
-                    e.Graphics.DrawRectangle(new Pen(RibbonControl.GetColor(0.946)), rect);
+                    using (var pen = new Pen(RibbonControl.GetColor(0.946)))
+                        e.Graphics.DrawRectangle(pen, rect);
                     break;
                 default:
                     break;

@@ -69,17 +69,20 @@ namespace Valdavan.UI {
                         Color.Transparent, LinearGradientMode.Vertical);
                     bluelb.InterpolationColors = bluecb;
                     RibbonControl.FillRoundRectangle(e.Graphics, bluelb, bluerect, 3);
+                    bluelb.Dispose();
 
-                    RibbonControl.DrawRoundRectangle(
-                        e.Graphics, new Pen(Color.FromArgb(141, 178, 227)), bluerect, 3);
+                    using (Pen bluepen = new Pen(Color.FromArgb(141, 178, 227)))
+                        RibbonControl.DrawRoundRectangle(e.Graphics, bluepen, bluerect, 3);
                     // Shrinking by one pixel on each side puts a second outline just inside the
                     // border, fading diagonally from a light color to transparent as a highlight.
                     bluerect.Offset(1, 1);
                     bluerect.Width -= 2;
                     bluerect.Height -= 2;
-                    RibbonControl.DrawRoundRectangle(e.Graphics, new Pen(
-                        new LinearGradientBrush(bluerect, Color.FromArgb(231, 239, 248),
-                        Color.Transparent, LinearGradientMode.ForwardDiagonal)), bluerect, 3);
+                    using (LinearGradientBrush bluehl = new LinearGradientBrush(
+                        bluerect, Color.FromArgb(231, 239, 248),
+                        Color.Transparent, LinearGradientMode.ForwardDiagonal))
+                    using (Pen bluehlpen = new Pen(bluehl))
+                        RibbonControl.DrawRoundRectangle(e.Graphics, bluehlpen, bluerect, 3);
                     #endregion
                     break;
                 case ColorScheme.Gray:
@@ -106,15 +109,18 @@ namespace Valdavan.UI {
                         Color.Transparent, LinearGradientMode.Vertical);
                     graylb.InterpolationColors = graycb;
                     RibbonControl.FillRoundRectangle(e.Graphics, graylb, grayrect, 3);
+                    graylb.Dispose();
 
-                    RibbonControl.DrawRoundRectangle(
-                        e.Graphics, new Pen(Color.FromArgb(190, 190, 190)), grayrect, 3);
+                    using (Pen graypen = new Pen(Color.FromArgb(190, 190, 190)))
+                        RibbonControl.DrawRoundRectangle(e.Graphics, graypen, grayrect, 3);
                     grayrect.Offset(1, 1);
                     grayrect.Width -= 2;
                     grayrect.Height -= 2;
-                    RibbonControl.DrawRoundRectangle(e.Graphics, new Pen(
-                        new LinearGradientBrush(grayrect, Color.FromArgb(231, 233, 237),
-                        Color.Transparent, LinearGradientMode.ForwardDiagonal)), grayrect, 3);
+                    using (LinearGradientBrush grayhl = new LinearGradientBrush(
+                        grayrect, Color.FromArgb(231, 233, 237),
+                        Color.Transparent, LinearGradientMode.ForwardDiagonal))
+                    using (Pen grayhlpen = new Pen(grayhl))
+                        RibbonControl.DrawRoundRectangle(e.Graphics, grayhlpen, grayrect, 3);
                     #endregion
                     break;
                 case ColorScheme.Custom:
@@ -142,15 +148,18 @@ namespace Valdavan.UI {
                         Color.Transparent, LinearGradientMode.Vertical);
                     colorlb.InterpolationColors = colorcb;
                     RibbonControl.FillRoundRectangle(e.Graphics, colorlb, colorrect, 3);
+                    colorlb.Dispose();
 
-                    RibbonControl.DrawRoundRectangle(
-                        e.Graphics, new Pen(RibbonControl.GetColor(0.75)), colorrect, 3);
+                    using (Pen colorpen = new Pen(RibbonControl.GetColor(0.75)))
+                        RibbonControl.DrawRoundRectangle(e.Graphics, colorpen, colorrect, 3);
                     colorrect.Offset(1, 1);
                     colorrect.Width -= 2;
                     colorrect.Height -= 2;
-                    RibbonControl.DrawRoundRectangle(e.Graphics, new Pen(
-                        new LinearGradientBrush(colorrect, RibbonControl.GetColor(1.05),
-                        Color.Transparent, LinearGradientMode.ForwardDiagonal)), colorrect, 3);
+                    using (LinearGradientBrush colorhl = new LinearGradientBrush(
+                        colorrect, RibbonControl.GetColor(1.05),
+                        Color.Transparent, LinearGradientMode.ForwardDiagonal))
+                    using (Pen colorhlpen = new Pen(colorhl))
+                        RibbonControl.DrawRoundRectangle(e.Graphics, colorhlpen, colorrect, 3);
                     #endregion
                     break;
             }
