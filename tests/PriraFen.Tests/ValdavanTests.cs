@@ -1,12 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Valdavan.Shared.Drawing;
+using Valdavan.Shared.Serialization;
+using Valdavan.UI;
 using Valdavan.UI.IxtaTiaUIControls;
 using Valdavan.UI.IxtaTiaUIControls.Design;
 using Valdavan.UI.IxtaTiaUIControls.Drawing3D;
+using Valdavan.WinApi;
 using Xunit;
 
 namespace PriraFen.Tests
@@ -146,6 +150,55 @@ namespace PriraFen.Tests
         public void Vector3EmptyIsTheZeroVector()
         {
             Assert.Equal(new IxtaTiaVector3(0f, 0f, 0f), IxtaTiaVector3.Empty);
+        }
+
+        [Fact]
+        public void GraphKeepsEachObjectOnceUnderItsCode()
+        {
+            var graph = new IxtaTiaGraph();
+            object first = "a", second = "b", third = "c";
+            graph.Add(first);
+            graph.Add(first);
+            graph.Add(second, 5);
+            graph.Add(second, 5);
+            graph[third] = 7;
+            Assert.Equal(0, graph[first]);
+            Assert.Equal(5, graph[second]);
+            Assert.Equal(7, graph[third]);
+            Assert.Same(second, graph[5]);
+        }
+
+        [Fact]
+        public void ShouldDrawOnlyWhatOverlapsTheClip()
+        {
+            var clip = new Rectangle(0, 0, 50, 50);
+            Assert.True(IxtaTiaHelper.ShouldDraw(new Rectangle(40, 40, 20, 20), clip));
+            Assert.False(IxtaTiaHelper.ShouldDraw(new Rectangle(100, 10, 20, 20), clip));
+            Assert.False(IxtaTiaHelper.ShouldDraw(new Rectangle(10, -40, 20, 20), clip));
+        }
+
+        [Fact]
+        public void UniqueTabsRefuseARangeThatRepeatsATab()
+        {
+            var tabs = RibbonTabCollection.Unique(new RibbonTabCollection());
+            using (var tab = new RibbonTab())
+            {
+                Assert.Throws<ArgumentException>(() => tabs.AddRange(new[] { tab, tab }));
+                Assert.Throws<ArgumentException>(() => tabs.AddRange(new RibbonTabCollection(new[] { tab, tab })));
+                Assert.Empty(tabs);
+            }
+        }
+
+        [Fact]
+        public void NotificationAndBrushStructsHaveTheNative64BitLayout()
+        {
+            Assert.Equal(8, IntPtr.Size);
+            Assert.Equal(16, (int)Marshal.OffsetOf(typeof(NMHDR), "code"));
+            Assert.Equal(24, Marshal.SizeOf(typeof(NMHDR)));
+            Assert.Equal(56, (int)Marshal.OffsetOf(typeof(NMCUSTOMDRAW), "dwItemSpec"));
+            Assert.Equal(72, (int)Marshal.OffsetOf(typeof(NMCUSTOMDRAW), "lItemlParam"));
+            Assert.Equal(80, (int)Marshal.OffsetOf(typeof(NMTVCUSTOMDRAW), "clrText"));
+            Assert.Equal(16, Marshal.SizeOf(typeof(LOGBRUSH)));
         }
     }
 }
