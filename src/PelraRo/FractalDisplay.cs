@@ -154,8 +154,9 @@ namespace PelraRo
 		{
 			// After Stop this starts no thread, since only RenderLoopInternal clears _stopRender.
 			// Nor before the window exists: the thread would create it, and the first Paint
-			// starts the render anyway.
-			if(_render || _stopRender || ! IsHandleCreated)
+			// starts the render anyway. Nor while the last thread lives: a new one has not yet
+			// set _render.
+			if(_render || _stopRender || ! IsHandleCreated || (_renderThread != null && _renderThread.IsAlive))
 				// allready render
 				return;
 			

@@ -134,5 +134,22 @@ namespace PriraFen.Tests
                 display.Stop();
             }
         }
+
+        [Fact]
+        public void ARestartBeforeTheRenderRunsKeepsItsOneRenderThread()
+        {
+            // A fractal is chosen and the window repaints at once: the second restart may come
+            // before the new render thread sets its flag, so it is tried often.
+            for (int i = 0; i < 200; i++)
+                using (var display = new FractalDisplay { Size = new Size(40, 40) })
+                {
+                    display.CreateControl();
+                    display.Fractal = new Fractals.MandelbrotSet { ColorMap = new[] { Color.Red, Color.Blue } };
+                    var render = MainFormTests.Get<System.Threading.Thread>(display, "_renderThread");
+                    display.RestartRenderLoop();
+                    Assert.Same(render, MainFormTests.Get<System.Threading.Thread>(display, "_renderThread"));
+                    display.Stop();
+                }
+        }
     }
 }
