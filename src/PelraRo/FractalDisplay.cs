@@ -299,7 +299,7 @@ namespace PelraRo
 					RestartRenderLoop();
 			}
 
-			if(e.Button == MouseButtons.Right)
+			if(e.Button == MouseButtons.Right && _fractal != null)
 			{
 				PointF point = GetLogicalPosition(this.PointToClient(Control.MousePosition));
 				double newAngle = 180 * Math.Atan2(point.Y, point.X) / Math.PI;

@@ -237,7 +237,6 @@ namespace PriraFen.Tests
             try
             {
                 FractalDisplay display = Display(main);
-                View view = Choose(main, 0).View;
                 Point centre = display.PointToScreen(new Point(display.Width / 2, display.Height / 2));
                 Func<string, MouseButtons, MouseEventArgs> mouse = (name, button) =>
                 {
@@ -245,6 +244,12 @@ namespace PriraFen.Tests
                     typeof(Control).GetMethod(name, Any).Invoke(display, new object[] { args });
                     return args;
                 };
+
+                // A right drag before any fractal is chosen turns nothing.
+                mouse("OnMouseDown", MouseButtons.Right);
+                mouse("OnMouseMove", MouseButtons.Right);
+                mouse("OnMouseUp", MouseButtons.Right);
+                View view = Choose(main, 0).View;
 
                 Cursor.Position = centre;
                 mouse("OnMouseDown", MouseButtons.Left);
