@@ -141,6 +141,7 @@ namespace PelraRo
 					{
 						Thread.Sleep(10);
 					}
+					graphics.Dispose();
 				}
 			} catch(Exception) 
 			{
