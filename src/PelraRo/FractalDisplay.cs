@@ -351,12 +351,13 @@ namespace PelraRo
 
 			IntPtr dc = GDIWrapper.CreateCompatibleDC(hdc);
 			IntPtr bm = GDIWrapper.CreateCompatibleBitmap(hdc, width, height);
-			GDIWrapper.SelectObject(dc, bm);
+			IntPtr old = GDIWrapper.SelectObject(dc, bm);
 			GDIWrapper.BitBlt(dc, 0, 0, width, height, hdc, 0, 0, 13369376);
 
 			Bitmap res = Bitmap.FromHbitmap(bm);
 		
-			GDIWrapper.DeleteObject(dc);
+			GDIWrapper.SelectObject(dc, old);
+			GDIWrapper.DeleteDC(dc);
 			GDIWrapper.DeleteObject(bm);
 
 			// Released last, after the copy and the GDI cleanup.

@@ -26,6 +26,9 @@ namespace Valdavan.WinApi
         public static extern bool DeleteObject(IntPtr obj);
 
         [DllImport("gdi32.dll")]
+        public static extern bool DeleteDC(IntPtr hdc);
+
+        [DllImport("gdi32.dll")]
         public static extern IntPtr CreatePen(int style, int width, int color);
 
         /// <summary>
