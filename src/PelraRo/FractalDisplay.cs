@@ -141,6 +141,7 @@ namespace PelraRo
 					{
 						Thread.Sleep(10);
 					}
+					graphics.Dispose();
 				}
 			} catch(Exception) 
 			{
@@ -154,8 +155,9 @@ namespace PelraRo
 		{
 			// After Stop this starts no thread, since only RenderLoopInternal clears _stopRender.
 			// Nor before the window exists: the thread would create it, and the first Paint
-			// starts the render anyway.
-			if(_render || _stopRender || ! IsHandleCreated)
+			// starts the render anyway. Nor while the last thread lives: a new one has not yet
+			// set _render.
+			if(_render || _stopRender || ! IsHandleCreated || (_renderThread != null && _renderThread.IsAlive))
 				// allready render
 				return;
 			
@@ -298,7 +300,7 @@ namespace PelraRo
 					RestartRenderLoop();
 			}
 
-			if(e.Button == MouseButtons.Right)
+			if(e.Button == MouseButtons.Right && _fractal != null)
 			{
 				PointF point = GetLogicalPosition(this.PointToClient(Control.MousePosition));
 				double newAngle = 180 * Math.Atan2(point.Y, point.X) / Math.PI;
@@ -349,12 +351,13 @@ namespace PelraRo
 
 			IntPtr dc = GDIWrapper.CreateCompatibleDC(hdc);
 			IntPtr bm = GDIWrapper.CreateCompatibleBitmap(hdc, width, height);
-			GDIWrapper.SelectObject(dc, bm);
+			IntPtr old = GDIWrapper.SelectObject(dc, bm);
 			GDIWrapper.BitBlt(dc, 0, 0, width, height, hdc, 0, 0, 13369376);
 
 			Bitmap res = Bitmap.FromHbitmap(bm);
 		
-			GDIWrapper.DeleteObject(dc);
+			GDIWrapper.SelectObject(dc, old);
+			GDIWrapper.DeleteDC(dc);
 			GDIWrapper.DeleteObject(bm);
 
 			// Released last, after the copy and the GDI cleanup.
