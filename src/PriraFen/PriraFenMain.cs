@@ -976,9 +976,9 @@ namespace PriraFen
 			public override Type BindToType( string assemblyName, string typeName )
 			{
 				string name = new System.Reflection.AssemblyName( assemblyName ).Name;
-				foreach( Type type in typeof( AbstractFractal ).Assembly.GetTypes() )
-					if( type.FullName == typeName && name == type.Assembly.GetName().Name && typeof( AbstractFractal ).IsAssignableFrom( type ) )
-						return type;
+				Type fractal = typeof( AbstractFractal ).Assembly.GetType( typeName );
+				if( fractal != null && name == fractal.Assembly.GetName().Name && typeof( AbstractFractal ).IsAssignableFrom( fractal ) )
+					return fractal;
 				foreach( Type type in _fields )
 					if( type.FullName == typeName && name == type.Assembly.GetName().Name )
 						return type;

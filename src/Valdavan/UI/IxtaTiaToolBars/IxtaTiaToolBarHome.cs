@@ -42,23 +42,11 @@ namespace Valdavan.UI.IxtaTiaToolBars
 			int delta = ofs.X;
 			delta -= ctl.PointToScreen(Point.Empty).X;
 
-			using (Matrix t = _brs1.Transform)
-			using (Matrix m = new Matrix(
-				t.Elements[0], t.Elements[1],
-				t.Elements[2], t.Elements[3],
-				t.Elements[4] + delta,
-				t.Elements[5]))
-				_brs1.Transform = m;
+			_brs1.TranslateTransform(delta, 0, MatrixOrder.Append);
 
 			gr.FillRectangle(_brs1, ctl.ClientRectangle);
 
-			using (Matrix t = _brs1.Transform)
-			using (Matrix m = new Matrix(
-				t.Elements[0], t.Elements[1],
-				t.Elements[2], t.Elements[3],
-				t.Elements[4] - delta,
-				t.Elements[5]))
-				_brs1.Transform = m;
+			_brs1.TranslateTransform(-delta, 0, MatrixOrder.Append);
 		}
 
 		[Browsable(false)]
