@@ -107,7 +107,7 @@ namespace PelraRo
 					// Checked during rendering; aborts the current frame as soon as a restart,
 					// stop or disposal is requested.
 					dataGenerator.UserThreadAction += new EventHandler(
-						delegate(object param0, EventArgs param1) 
+						delegate(object sender, EventArgs e) 
 						{
 							if (this.IsDisposed || restartRenderLoop || _stopRender)
 							{
