@@ -383,13 +383,12 @@ namespace PelraRo
 		/// </summary>
 		internal static void UpdateZoomCoeff(View view, int width, int height)
 		{
-				// Keeps the aspect ratio: an 800 x 400 control gives coeff 2 and Xzoom = Yzoom /
-				// 2.
-				double coeff = (double) width / height;
-				if (coeff >= 1)
-					view.Xzoom = view.Yzoom / coeff;
-				else
-					view.Yzoom = view.Xzoom * coeff;
+			// Keeps the aspect ratio: an 800 x 400 control gives coeff 2 and Xzoom = Yzoom / 2.
+			double coeff = (double) width / height;
+			if (coeff >= 1)
+				view.Xzoom = view.Yzoom / coeff;
+			else
+				view.Yzoom = view.Xzoom * coeff;
 		}
 	}
 }
