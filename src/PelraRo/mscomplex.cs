@@ -32,16 +32,19 @@ namespace PelraRo
   [TypeConverter(typeof(EnumDescConverter))]
   public enum FractalFunctionType
   {
-    /// <summary>
-    /// A Description placed after a comma labels the following member, so "Cos" labels Cos.
-    /// </summary>
     [Description("Sin")]
-    Sin, [Description("Cos")]
-    Cos, [Description("Sqr")]
-    Sqr, [Description("Tan")]
-    Tan, [Description("Log")]
-    Log, [Description("Sinh")]
-    Sinh, [Description("Sqrt")]
+    Sin,
+    [Description("Cos")]
+    Cos,
+    [Description("Sqr")]
+    Sqr,
+    [Description("Tan")]
+    Tan,
+    [Description("Log")]
+    Log,
+    [Description("Sinh")]
+    Sinh,
+    [Description("Sqrt")]
     Sqrt,
     [Description("Exp")]
     Exp
