@@ -897,7 +897,7 @@ namespace Valdavan.Shared.Drawing
 			IntPtr hPen = Gdi32.CreatePen(pen);
 
 			// select a NULL brush so as not to cover up the already drawn objects
-			IntPtr hNullBrush = Gdi32.SelectObject(hdc, Gdi32.GetStockObject(5));
+			IntPtr hOldBrush = Gdi32.SelectObject(hdc, Gdi32.GetStockObject(5));
 
 			// select the pen into the device context of the window
 			IntPtr hOldPen = Gdi32.SelectObject(hdc, hPen);
@@ -908,8 +908,8 @@ namespace Valdavan.Shared.Drawing
 			// draw the line
 			Gdi32.LineTo(hdc, x2, y2);
 
-			// restore the null brush which we had previously selected into our device context
-			Gdi32.SelectObject(hdc, hNullBrush);
+			// restore the brush that was selected before the null brush
+			Gdi32.SelectObject(hdc, hOldBrush);
 
 			// restore the old pen
 			Gdi32.SelectObject(hdc, hOldPen);
@@ -1097,7 +1097,7 @@ namespace Valdavan.Shared.Drawing
 			int i = 0;
 			// Equal angular step between vertices; 3 vertices give 120 degrees and 6 give 60
 			// degrees.
-			double d1 = 360d / vertexCount;
+			double angleStep = 360d / vertexCount;
 			double t = -90;
 
 			while (i < vertexCount)
@@ -1110,7 +1110,7 @@ namespace Valdavan.Shared.Drawing
 					y = (float)(rect.Top + rect.Height / 2d + GetEllipseY(DegToRad(t), rect.Height / 2d));
 				
 				polygonPoints[i++] = new PointF(x, y);
-				t += d1;
+				t += angleStep;
 			}
 
 			GraphicsPath pathPolygon = new GraphicsPath();
