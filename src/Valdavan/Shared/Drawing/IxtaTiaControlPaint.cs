@@ -824,10 +824,9 @@ namespace Valdavan.Shared.Drawing
 			// on that same pixel's colour and then changes it.
 			Color transColor = bmp.GetPixel(0, bmp.Height - 1);
 			bmp.MakeTransparent();
-			Color newColor = Color.FromArgb(0, transColor);
 			// The saved colour is written back with alpha 0, so the pixel keeps its RGB while
 			// staying transparent.
-			bmp.SetPixel(0, bmp.Height - 1, newColor);
+			bmp.SetPixel(0, bmp.Height - 1, Color.FromArgb(0, transColor));
 		}
 
 		/// <summary>
