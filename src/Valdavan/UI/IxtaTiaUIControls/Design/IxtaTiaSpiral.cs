@@ -20,7 +20,7 @@ namespace Valdavan.UI.IxtaTiaUIControls.Design
                    | ControlStyles.ResizeRedraw
                    | ControlStyles.AllPaintingInWmPaint
                    | ControlStyles.DoubleBuffer, true);
-            IxtaTiaSpiralize();
+            Spiralize();
             tmr = new Timer();
             tmr.Interval = 10;
             tmr.Tick += new System.EventHandler(tmr_Tick);
@@ -36,7 +36,7 @@ namespace Valdavan.UI.IxtaTiaUIControls.Design
         /// <summary>
         /// Fills the array with points
         /// </summary>
-        private void IxtaTiaSpiralize()
+        private void Spiralize()
         {
             pt = new PointF[64];
             // Point i sits at radius i and advances a quarter turn per index. That puts every
