@@ -132,7 +132,7 @@ namespace Valdavan.UI.IxtaTiaUIControls
 					IxtaTiaUIControls.Drawing3D.IxtaTiaGraphics3D.DrawCurves(e.Graphics,i<4 && i%2==0?pen:Pens.Gray,globalMatrix.TransformPoints(_globe[i]),0f);
 				}
 				
-				RectangleF ring=IxtaTiaUIControls.Drawing3D.IxtaTiaEnhanceGraphics.InternedCenteredSqare(ClientRectangle);
+				RectangleF ring=IxtaTiaUIControls.Drawing3D.IxtaTiaEnhanceGraphics.InnerCenteredSquare(ClientRectangle);
 				
 				
 				ring.Inflate(-1,-1);			

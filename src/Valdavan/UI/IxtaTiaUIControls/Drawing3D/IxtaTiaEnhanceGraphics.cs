@@ -12,7 +12,7 @@ namespace Valdavan.UI.IxtaTiaUIControls.Drawing3D {
 				gr.DrawEllipse(p,bounds);
 			}
 		}
-		public static RectangleF InternedCenteredSqare(RectangleF clientrectangle) {
+		public static RectangleF InnerCenteredSquare(RectangleF clientrectangle) {
 			// The result is relative to (0,0): 100×60 gives a 60×60 square at (20,0).
 			float s = Math.Min(clientrectangle.Width,clientrectangle.Height);
 			return new RectangleF((clientrectangle.Width - s) /2,
