@@ -13,9 +13,9 @@ namespace Valdavan.UI.IxtaTiaUIControls.Drawing3D
             var ret = new IxtaTiaVector3[segments];
             // Step chosen so the last point lands exactly on startangle + swepangle; 5 segments
             // over PI gives a step of PI/4.
-            var FIA = swepangle / (segments - 1);
+            var step = swepangle / (segments - 1);
             var w = startangle;
-            for (var i = 0; i < ret.Length; w += FIA, i++)
+            for (var i = 0; i < ret.Length; w += step, i++)
                 ret[i] = new IxtaTiaVector3(0, radius * (float)Math.Sin(w), radius * (float)Math.Cos(w));
             return ret;
         }
