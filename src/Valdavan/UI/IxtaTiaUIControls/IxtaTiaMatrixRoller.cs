@@ -39,7 +39,7 @@ namespace Valdavan.UI.IxtaTiaUIControls
 		/// <summary>
 		/// Radius of the inner sphere
 		/// </summary>
-		private float diameter=1;
+		private float radius=1;
 		/// <summary>
 		/// Centre of the globe and the ring
 		/// </summary>
@@ -100,14 +100,14 @@ namespace Valdavan.UI.IxtaTiaUIControls
 		{
 			base.OnSizeChanged (e);
 			// The ring is 1/14 of the smaller side, at least 1 pixel. Example 140x100: ringwidth ≈
-			// 7.14, centre (70,50), diameter 50, globe scale ≈ 42.9.
+			// 7.14, centre (70,50), radius 50, globe scale ≈ 42.9.
 			ringwidth=Math.Max(1f,Math.Min(Width,Height)/14f);
-			// Clamping to ringwidth keeps diameter-ringwidth from going negative on tiny controls.
+			// Clamping to ringwidth keeps radius-ringwidth from going negative on tiny controls.
 			float cx=Math.Max(Width/2f,ringwidth);
 			float cy=Math.Max(Height/2f,ringwidth);
-			diameter=Math.Min(cx,cy);
+			radius=Math.Min(cx,cy);
 			center=new PointF(cx,cy);
-			_disp=IxtaTiaUIControls.Drawing3D.IxtaTiaMatrix3.ScaleAll(diameter-ringwidth)*IxtaTiaUIControls.Drawing3D.IxtaTiaMatrix3.Translate(cx,cy,0);
+			_disp=IxtaTiaUIControls.Drawing3D.IxtaTiaMatrix3.ScaleAll(radius-ringwidth)*IxtaTiaUIControls.Drawing3D.IxtaTiaMatrix3.Translate(cx,cy,0);
 		}
 		
 		/// <summary>
@@ -182,10 +182,10 @@ namespace Valdavan.UI.IxtaTiaUIControls
 			
 			
 			// Reads Control.MousePosition rather than event coordinates, so it also works from
-			// OnMouseLeave. Distance below diameter-2*ringwidth is sphere, below diameter is ring,
+			// OnMouseLeave. Distance below radius-2*ringwidth is sphere, below radius is ring,
 			// otherwise out.
 			float cr=IxtaTiaUIControls.Drawing3D.Utility.Distance(center,PointToClient(Control.MousePosition));
-			_mouseloc=(cr<diameter)?((cr<diameter-ringwidth*2)?MouseLocations.Sphere:MouseLocations.Ring):MouseLocations.Out;
+			_mouseloc=(cr<radius)?((cr<radius-ringwidth*2)?MouseLocations.Sphere:MouseLocations.Ring):MouseLocations.Out;
 			
 			// Repaints only when the zone changes, not on every move.
 			if (old!=_mouseloc)
@@ -214,9 +214,9 @@ namespace Valdavan.UI.IxtaTiaUIControls
 				
 				if (_mouseloc==MouseLocations.Sphere)
 				{
-					// The value is in radians: distance over diameter, capped at 1, times PI/2.
+					// The value is in radians: distance over radius, capped at 1, times PI/2.
 					// Half way to the edge gives PI/4; the edge and beyond give PI/2.
-					float percent=(float)(Math.Min(1,IxtaTiaUIControls.Drawing3D.Utility.Distance(center,new PointF(e.X,e.Y))/(float)diameter)*Math.PI/2);
+					float percent=(float)(Math.Min(1,IxtaTiaUIControls.Drawing3D.Utility.Distance(center,new PointF(e.X,e.Y))/(float)radius)*Math.PI/2);
 					_roll.RollAmount=percent;
 					_roll.RollDirection=angle;
 				}
