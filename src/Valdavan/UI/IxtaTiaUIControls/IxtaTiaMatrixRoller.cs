@@ -216,8 +216,7 @@ namespace Valdavan.UI.IxtaTiaUIControls
 				{
 					// The value is in radians: distance over radius, capped at 1, times PI/2.
 					// Half way to the edge gives PI/4; the edge and beyond give PI/2.
-					float percent=(float)(Math.Min(1,IxtaTiaUIControls.Drawing3D.Utility.Distance(center,new PointF(e.X,e.Y))/radius)*Math.PI/2);
-					_roll.RollAmount=percent;
+					_roll.RollAmount=(float)(Math.Min(1,IxtaTiaUIControls.Drawing3D.Utility.Distance(center,new PointF(e.X,e.Y))/radius)*Math.PI/2);
 					_roll.RollDirection=angle;
 				}
 				else
