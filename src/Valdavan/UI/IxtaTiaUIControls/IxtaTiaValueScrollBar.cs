@@ -88,13 +88,13 @@ namespace Valdavan.UI.IxtaTiaUIControls {
             if (c != val) {
                 updateVal();
                 Refresh();
-                if (bw != null) bw(this);
+                if (scroll != null) scroll(this);
             }
         }
         private void spinButton() {
             int c = val;
             val = Math.Max(min, Math.Min(max, val + inc));
-            if (c != val && bw != null) bw(this);
+            if (c != val && scroll != null) scroll(this);
             // Each press restarts the full 500 ms delay before auto-repeat begins.
             tim.Stop();
             tim.Interval = 500;
@@ -139,7 +139,7 @@ namespace Valdavan.UI.IxtaTiaUIControls {
             // 100·72/144 = 50. Integer division truncates. The size guard above keeps the divisor
             // at least 8.
             val = Math.Min(Math.Max(min + (max - min) * (left - 16) / (Width - 32 - br), min), max);
-            if (bw != null) bw(this);
+            if (scroll != null) scroll(this);
             updateVal();
         }
         private void updateVal() {
@@ -152,10 +152,10 @@ namespace Valdavan.UI.IxtaTiaUIControls {
         [Category("Spezifisch"),Description("Tritt auf, wenn sich der Wert geändert hat")]
         public event ScrollEventHandler Scroll {
             add {
-                bw += value;
+                scroll += value;
             }
             remove {
-                bw -= value;
+                scroll -= value;
             }
         }
         [DefaultValue(typeof(Font), "Microsoft Sans Serif; 8,25pt"), Description("Gibt die Schrift ab, mit der gezeichnet wird"), Category("Spezifisch")]
@@ -224,7 +224,7 @@ namespace Valdavan.UI.IxtaTiaUIControls {
         private int min, max, val, off;
         private bool clicked;
         private int br = 24;
-        private ScrollEventHandler bw;
+        private ScrollEventHandler scroll;
         private int inc = 1;
         System.Windows.Forms.Timer tim = new System.Windows.Forms.Timer();
     }
