@@ -23,18 +23,18 @@ namespace Valdavan.UI.IxtaTiaUIControls {
             // Below the minimum size nothing is drawn, matching the guards in OnSizeChanged and
             // changeVal.
             if (Width < 40 + br || Height < 4) return;
-            IntPtr usc = UxTheme.OpenThemeData2(Handle, "Scrollbar");
-            if (usc != IntPtr.Zero) {
+            IntPtr theme = UxTheme.OpenThemeData2(Handle, "Scrollbar");
+            if (theme != IntPtr.Zero) {
                 Graphics g = e.Graphics;
-                IntPtr p = g.GetHdc();
-                UxTheme.DrawThemeBackground2(usc, p, (int)UxTheme.SBPARTS.SBP_ARROWBTN, (int)(Enabled ? UxTheme.SCROLLBARSTATES.ABS_LEFTHOT : UxTheme.SCROLLBARSTATES.ABS_LEFTDISABLED), ref bounds[0], ref bounds[0]);
-                UxTheme.DrawThemeBackground2(usc, p, (int)UxTheme.SBPARTS.SBP_ARROWBTN, (int)(Enabled ? UxTheme.SCROLLBARSTATES.ABS_RIGHTHOT : UxTheme.SCROLLBARSTATES.ABS_RIGHTDISABLED), ref bounds[1], ref bounds[1]);
-                UxTheme.DrawThemeBackground2(usc, p, (int)UxTheme.SBPARTS.SBP_LOWERTRACKHORZ, (int)(Enabled ? UxTheme.SCROLLBARSTATES.SCRBS_PRESSED : UxTheme.SCROLLBARSTATES.SCRBS_DISABLED), ref bounds[2], ref bounds[2]);
-                UxTheme.DrawThemeBackground2(usc, p, (int)UxTheme.SBPARTS.SBP_THUMBBTNHORZ, (int)(Enabled ? UxTheme.SCROLLBARSTATES.SCRBS_HOT : UxTheme.SCROLLBARSTATES.SCRBS_DISABLED), ref bounds[3], ref bounds[3]);
+                IntPtr hdc = g.GetHdc();
+                UxTheme.DrawThemeBackground2(theme, hdc, (int)UxTheme.SBPARTS.SBP_ARROWBTN, (int)(Enabled ? UxTheme.SCROLLBARSTATES.ABS_LEFTHOT : UxTheme.SCROLLBARSTATES.ABS_LEFTDISABLED), ref bounds[0], ref bounds[0]);
+                UxTheme.DrawThemeBackground2(theme, hdc, (int)UxTheme.SBPARTS.SBP_ARROWBTN, (int)(Enabled ? UxTheme.SCROLLBARSTATES.ABS_RIGHTHOT : UxTheme.SCROLLBARSTATES.ABS_RIGHTDISABLED), ref bounds[1], ref bounds[1]);
+                UxTheme.DrawThemeBackground2(theme, hdc, (int)UxTheme.SBPARTS.SBP_LOWERTRACKHORZ, (int)(Enabled ? UxTheme.SCROLLBARSTATES.SCRBS_PRESSED : UxTheme.SCROLLBARSTATES.SCRBS_DISABLED), ref bounds[2], ref bounds[2]);
+                UxTheme.DrawThemeBackground2(theme, hdc, (int)UxTheme.SBPARTS.SBP_THUMBBTNHORZ, (int)(Enabled ? UxTheme.SCROLLBARSTATES.SCRBS_HOT : UxTheme.SCROLLBARSTATES.SCRBS_DISABLED), ref bounds[3], ref bounds[3]);
                 // The device context must be released before the Graphics object draws the value
                 // text below.
-                g.ReleaseHdc(p);
-                UxTheme.CloseThemeData2(usc);
+                g.ReleaseHdc(hdc);
+                UxTheme.CloseThemeData2(theme);
             } else {
                 e.Graphics.Clear(Color.WhiteSmoke);
                 Rectangle r;
