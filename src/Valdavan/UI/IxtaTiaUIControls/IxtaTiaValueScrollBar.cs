@@ -22,7 +22,7 @@ namespace Valdavan.UI.IxtaTiaUIControls {
 		protected override void OnPaint(PaintEventArgs e) {
             // Below the minimum size nothing is drawn, matching the guards in OnSizeChanged and
             // changeVal.
-            if (Width < 40 + br || Height < 4) return;
+            if (Width < 40 + barWidth || Height < 4) return;
             IntPtr theme = UxTheme.OpenThemeData2(Handle, "Scrollbar");
             if (theme != IntPtr.Zero) {
                 Graphics g = e.Graphics;
@@ -47,7 +47,7 @@ namespace Valdavan.UI.IxtaTiaUIControls {
             }
             SizeF s = e.Graphics.MeasureString(val.ToString(), fnt);
             // The value is centred horizontally on the thumb and vertically in the control.
-            e.Graphics.DrawString(val.ToString(), fnt, Enabled ? Brushes.Black : Brushes.Gray, bounds[3].Left + (br - s.Width) / 2, (Height - s.Height) / 2);
+            e.Graphics.DrawString(val.ToString(), fnt, Enabled ? Brushes.Black : Brushes.Gray, bounds[3].Left + (barWidth - s.Width) / 2, (Height - s.Height) / 2);
         }
         protected override void OnMouseDown(MouseEventArgs e) {
             // The thumb is tested before the arrow zones, so a click at x 16 on a thumb resting at
@@ -67,7 +67,7 @@ namespace Valdavan.UI.IxtaTiaUIControls {
                 clicked = true;
                 // A click on the bare track centres the thumb on the cursor and starts a drag from
                 // there.
-                off = -br / 2;
+                off = -barWidth / 2;
                 changeVal(e.X + off);
             }
             updateVal();
@@ -113,7 +113,7 @@ namespace Valdavan.UI.IxtaTiaUIControls {
         }
         protected override void OnSizeChanged(EventArgs e) {
             base.OnSizeChanged(e);
-            if (Height < 4 || Width < 40 + br) return;
+            if (Height < 4 || Width < 40 + barWidth) return;
             updateSize(Width, Height);
             updateVal();
             Refresh();
@@ -123,31 +123,31 @@ namespace Valdavan.UI.IxtaTiaUIControls {
         }
 		#endregion Handler-Aufrufe
 		private void updateSize(int w, int h) {
-            if (w < br + 40) w = br + 40;
+            if (w < barWidth + 40) w = barWidth + 40;
             if (h < 4) h = 4;
             bounds[0] = new UxTheme.RECT(0, -1, 16, h);
             bounds[1] = new UxTheme.RECT(w - 16, -1, w, h);
             bounds[2] = new UxTheme.RECT(16, 0, w - 16, h);
             // The thumb width here is fixed; updateVal then sets its real left and right from val
-            // and br.
+            // and barWidth.
             bounds[3] = new UxTheme.RECT(16, -1, 48, h);
         }
         private void changeVal(int left) {
-            if (Height < 4 || Width < br + 40) return;
-            // Maps the thumb's left edge onto the value range. The travel is Width − 32 − br: two
-            // 16-pixel arrows plus the thumb itself. Example: Width 200, br 24, left 88 gives 0 +
+            if (Height < 4 || Width < barWidth + 40) return;
+            // Maps the thumb's left edge onto the value range. The travel is Width − 32 − barWidth: two
+            // 16-pixel arrows plus the thumb itself. Example: Width 200, barWidth 24, left 88 gives 0 +
             // 100·72/144 = 50. Integer division truncates. The size guard above keeps the divisor
             // at least 8.
-            val = Math.Min(Math.Max(min + (max - min) * (left - 16) / (Width - 32 - br), min), max);
+            val = Math.Min(Math.Max(min + (max - min) * (left - 16) / (Width - 32 - barWidth), min), max);
             if (scroll != null) scroll(this);
             updateVal();
         }
         private void updateVal() {
-            // Inverse of changeVal. Value 50 of 0..100 at Width 200, br 24 puts the left edge at
+            // Inverse of changeVal. Value 50 of 0..100 at Width 200, barWidth 24 puts the left edge at
             // 16 + 144·50/100 = 88. The Minimum and Maximum setters keep max − min at least 1, so
             // this never divides by zero.
-            bounds[3].Left = 16 + (Width - 32 - br) * (val - min) / (max - min);
-            bounds[3].Right = bounds[3].Left + br;
+            bounds[3].Left = 16 + (Width - 32 - barWidth) * (val - min) / (max - min);
+            bounds[3].Right = bounds[3].Left + barWidth;
         }
         [Category("Spezifisch"),Description("Tritt auf, wenn sich der Wert geändert hat")]
         public event ScrollEventHandler Scroll {
@@ -210,10 +210,10 @@ namespace Valdavan.UI.IxtaTiaUIControls {
         [DefaultValue(24), Description("Ruft die Breite des Balkens ab oder legt diese fest"), Category("Spezifisch")]
         public int BarWidth {
             get {
-                return br;
+                return barWidth;
             }
             set {
-                br = Math.Max(8, value);
+                barWidth = Math.Max(8, value);
                 updateSize(Width, Height);
                 updateVal();
                 Refresh();
@@ -223,7 +223,7 @@ namespace Valdavan.UI.IxtaTiaUIControls {
         private Font fnt = new Font("Microsoft Sans Serif", 8.25F);
         private int min, max, val, off;
         private bool clicked;
-        private int br = 24;
+        private int barWidth = 24;
         private ScrollEventHandler scroll;
         private int inc = 1;
         System.Windows.Forms.Timer tim = new System.Windows.Forms.Timer();
