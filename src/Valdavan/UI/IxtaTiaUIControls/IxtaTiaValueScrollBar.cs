@@ -83,18 +83,18 @@ namespace Valdavan.UI.IxtaTiaUIControls {
             // The first repeat comes after the 500 ms set by spinButton, then every 50 ms while
             // held.
             tim.Interval = 50;
-            int c = val;
+            int old = val;
             val = Math.Max(min, Math.Min(max, val + inc));
-            if (c != val) {
+            if (old != val) {
                 updateVal();
                 Refresh();
                 if (scroll != null) scroll(this);
             }
         }
         private void spinButton() {
-            int c = val;
+            int old = val;
             val = Math.Max(min, Math.Min(max, val + inc));
-            if (c != val && scroll != null) scroll(this);
+            if (old != val && scroll != null) scroll(this);
             // Each press restarts the full 500 ms delay before auto-repeat begins.
             tim.Stop();
             tim.Interval = 500;
