@@ -431,10 +431,9 @@ namespace Valdavan.UI
       }
       _version++;
       if (index < _count) {
-        var array = _array;
         // Array.Copy handles the overlap, moving the elements from index onward one slot right.
         // E.g. Count 4, index 1: slots 1..3 move to 2..4.
-        System.Array.Copy(array, index, array, index + 1, _count - index);
+        System.Array.Copy(_array, index, _array, index + 1, _count - index);
       }
       _array[index] = value;
       _count++;
@@ -496,8 +495,7 @@ namespace Valdavan.UI
       // position. E.g. Count 5, index 1: _count becomes 4 and the 3 elements in slots 2..4 move to
       // 1..3.
       if (index < --_count) {
-        var array = _array;
-        System.Array.Copy(array, index + 1, array, index, _count - index);
+        System.Array.Copy(_array, index + 1, _array, index, _count - index);
       }
       // Clears the slot freed at the end so it holds no reference.
       _array[_count] = null;
@@ -527,8 +525,7 @@ namespace Valdavan.UI
       // 2, and slots 7..9 are cleared.
       _count -= count;
       if (index < _count) {
-        var array = _array;
-        System.Array.Copy(array, index + count, array, index, _count - index);
+        System.Array.Copy(_array, index + count, _array, index, _count - index);
       }
       System.Array.Clear(_array, _count, count);
     }
