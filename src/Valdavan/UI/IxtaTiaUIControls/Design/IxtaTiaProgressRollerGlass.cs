@@ -61,8 +61,8 @@ namespace Valdavan.UI.IxtaTiaUIControls.Design {
                     float a = _angle + (float)Math.Log10(_rnd.NextDouble());
                     // A radius of 5.5 to 7.5 keeps the dots in the band between the inner and
                     // outer thin rings.
-                    float plus = 5.5f + (float)_rnd.NextDouble() * 2f;
-                    e.Graphics.FillEllipse(_sld, 7.5f + (float)Math.Sin(a) * plus, 7.5f + (float)Math.Cos(a) * plus, 1f, 1f);
+                    float radius = 5.5f + (float)_rnd.NextDouble() * 2f;
+                    e.Graphics.FillEllipse(_sld, 7.5f + (float)Math.Sin(a) * radius, 7.5f + (float)Math.Cos(a) * radius, 1f, 1f);
                 }
                 e.Graphics.DrawEllipse(_pn2, 0.5f, 0.5f, 15f, 15f);
                 e.Graphics.DrawEllipse(_pn2, 2.5f, 2.5f, 11f, 11f);
