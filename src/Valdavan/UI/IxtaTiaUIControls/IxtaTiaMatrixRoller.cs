@@ -78,14 +78,14 @@ namespace Valdavan.UI.IxtaTiaUIControls
 			
 			// With two parallels the offsets are 0 and 0.75; the radius sqrt(1 - 0.75²) ≈ 0.661
 			// keeps the second circle on the unit sphere.
-			float offsetdegree=1.5f/quartercount;
+			float offsetstep=1.5f/quartercount;
 			float currentoffset=0;
 			while (existing_halfs<halfcount+quartercount)
 			{
 				_globe[existing_halfs]=IxtaTiaUIControls.Drawing3D.IxtaTiaGraphics3D.CreateCircleXY(18,0,2*(float)Math.PI,(float)Math.Sqrt(1-currentoffset*currentoffset));
 				firststep.TransformPoints(ref _globe[existing_halfs]);
 				existing_halfs++;
-				currentoffset+=offsetdegree;
+				currentoffset+=offsetstep;
 				// Set after the increment, so the next circle is placed at the offset its radius
 				// was computed for.
 				firststep.mat[2,3]=currentoffset;
