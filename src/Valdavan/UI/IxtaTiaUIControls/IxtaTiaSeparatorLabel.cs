@@ -25,14 +25,14 @@ namespace Valdavan.UI.IxtaTiaUIControls
                 _fmt = new StringFormat();
                 _fmt.Trimming = StringTrimming.None;
             }
-            // Maps one ContentAlignment flag to two StringAlignment values. Row b is 0 for top
-            // flags (0x00F), 1 for middle (0x0F0) and 2 for bottom (0xF00). Shifting right by 4b+1
+            // Maps one ContentAlignment flag to two StringAlignment values. The row is 0 for top
+            // flags (0x00F), 1 for middle (0x0F0) and 2 for bottom (0xF00). Shifting right by 4*row+1
             // leaves 0, 1 or 2 for left, center or right; for example, MiddleRight 64 >> 5 = 2,
             // which is Far. Only single-flag values map correctly.
-            int a = (int)_align;
-            int b = ((a & 0xf) != 0 ? 0 : ((a & 0xf0) != 0 ? 1 : 2));
-            _fmt.Alignment = (StringAlignment)(a >> b * 4 + 1);
-            _fmt.LineAlignment = (StringAlignment)b;
+            int flag = (int)_align;
+            int row = ((flag & 0xf) != 0 ? 0 : ((flag & 0xf0) != 0 ? 1 : 2));
+            _fmt.Alignment = (StringAlignment)(flag >> row * 4 + 1);
+            _fmt.LineAlignment = (StringAlignment)row;
         }
 
         #endregion
