@@ -8,7 +8,7 @@ namespace Valdavan.UI.IxtaTiaUIControls
     /// grid it expands into DEG, RAD and GRAD and is edited through a drop-down.
     /// </summary>
     [Serializable()]
-    [ TypeConverter(typeof(ExpandableObjectConverter)),   Editor(typeof(IxtaTiaRotAngleUIEditor), typeof(System.Drawing.Design.UITypeEditor)),  Description("Der Winkel.")]
+    [TypeConverter(typeof(ExpandableObjectConverter)), Editor(typeof(IxtaTiaRotAngleUIEditor), typeof(System.Drawing.Design.UITypeEditor)), Description("Der Winkel.")]
     internal sealed class IxtaTiaRotAngle
     {
         #region Fields

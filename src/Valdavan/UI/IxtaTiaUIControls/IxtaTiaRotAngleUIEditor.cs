@@ -20,9 +20,9 @@ namespace Valdavan.UI.IxtaTiaUIControls
 
         #region Methods
 
-        public override object EditValue( ITypeDescriptorContext context,   IServiceProvider provider, object value)
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            edSvc = (IWindowsFormsEditorService)    provider.GetService( typeof(   IWindowsFormsEditorService ));
+            edSvc = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
             // Without the editor service, for example outside a designer, the value is returned
             // unchanged.
             if (edSvc == null)
