@@ -1,63 +1,21 @@
-using
-System;
-using
-PelraRo;
-using
-Exocortex
-.
-DSP
-;
+using System;
+using PelraRo;
+using Exocortex.DSP;
 
-namespace
-PriraFen
-.
-Fractals
+namespace PriraFen.Fractals
 {
-    [
-Serializable
-]
-    public
-class
-FnZ_Z
-:
-AbstractFractal
+    [Serializable]
+    public class FnZ_Z : AbstractFractal
     {
-        private
-FractalFunctionType
-_fn1Type
-;
+        private FractalFunctionType _fn1Type;
 
-        private
-FractalComplexFunction
-_fn1;
+        private FractalComplexFunction _fn1;
 
-        private
-Complex
-_p1
-=
-new
-Complex
-(
-1.0
-,
-0.0
-);
+        private Complex _p1 = new Complex(1.0, 0.0);
 
-        private
-Complex
-_p2
-=
-new
-Complex
-(
-1.0
-,
-0.0
-);
+        private Complex _p2 = new Complex(1.0, 0.0);
 
-        public
-FnZ_Z
-()
+        public FnZ_Z()
         {
             _bailoutValue
 =
@@ -72,15 +30,11 @@ Sin
 ;
         }
 
-        public
-Complex
-P1
+        public Complex P1
         {
             get
             {
-                return
-                    _p1
-;
+                return _p1;
             }
             set
             {
@@ -91,15 +45,11 @@ value
             }
         }
 
-        public
-Complex
-P2
+        public Complex P2
         {
             get
             {
-                return
-                    _p2
-;
+                return _p2;
             }
             set
             {
@@ -110,15 +60,11 @@ value
             }
         }
 
-        public
-FractalFunctionType
-Fn1Type
+        public FractalFunctionType Fn1Type
         {
             get
             {
-                return
-                    _fn1Type
-;
+                return _fn1Type;
             }
             set
             {
@@ -136,36 +82,15 @@ _fn1Type
             }
         }
 
-        public
-override string
-Name
+        public override string Name
         {
             get
             {
-                return
-"FnZ_Z"
-;
+                return "FnZ_Z";
             }
         }
 
-        protected
-override void
-FractalFunction
-(
-double
-re
-,
-double
-im
-,
-out
-uint
-iteration
-,
-out
-Complex
-z
-)
+        protected override void FractalFunction(double re, double im, out uint iteration, out Complex z)
         {
             z
 =
