@@ -1,48 +1,21 @@
-using
-System;
-using
-PelraRo;
-using
-Exocortex
-.
-DSP
-;
+using System;
+using PelraRo;
+using Exocortex.DSP;
 
-namespace
-PriraFen
-.
-Fractals
+namespace PriraFen.Fractals
 {
-    [
-Serializable
-]
-    public
-class
-Fn1_Fn2
-:
-AbstractFractal
+    [Serializable]
+    public class Fn1_Fn2 : AbstractFractal
     {
-        private
-FractalFunctionType
-_fn1Type
-;
+        private FractalFunctionType _fn1Type;
 
-        private
-FractalComplexFunction
-_fn1;
+        private FractalComplexFunction _fn1;
 
-        private
-FractalFunctionType
-_fn2Type
-;
+        private FractalFunctionType _fn2Type;
 
-        private
-FractalComplexFunction
-_fn2;
+        private FractalComplexFunction _fn2;
 
-        public
-Fn1_Fn2
-()
+        public Fn1_Fn2()
         {
             _bailoutValue
 =
@@ -64,15 +37,11 @@ Sqr
 ;
         }
 
-        public
-FractalFunctionType
-Fn1Type
+        public FractalFunctionType Fn1Type
         {
             get
             {
-                return
-                    _fn1Type
-;
+                return _fn1Type;
             }
             set
             {
@@ -90,15 +59,11 @@ _fn1Type
             }
         }
 
-        public
-FractalFunctionType
-Fn2Type
+        public FractalFunctionType Fn2Type
         {
             get
             {
-                return
-                    _fn2Type
-;
+                return _fn2Type;
             }
             set
             {
@@ -116,36 +81,15 @@ _fn2Type
             }
         }
 
-        public
-override string
-Name
+        public override string Name
         {
             get
             {
-                return
-"Fn1_Fn2"
-;
+                return "Fn1_Fn2";
             }
         }
 
-        protected
-override void
-FractalFunction
-(
-double
-re
-,
-double
-im
-,
-out
-uint
-iteration
-,
-out
-Complex
-z
-)
+        protected override void FractalFunction(double re, double im, out uint iteration, out Complex z)
         {
             z
 =
