@@ -1,36 +1,17 @@
-using
-System;
-using
-PelraRo;
-using
-Exocortex
-.
-DSP
-;
+using System;
+using PelraRo;
+using Exocortex.DSP;
 
-namespace
-PriraFen
-.
-Fractals
+namespace PriraFen.Fractals
 {
-    [
-Serializable
-]
-    public
-class
-Man_fn_exp
-:
-AbstractFractal
+    [Serializable]
+    public class Man_fn_exp : AbstractFractal
     {
-        public
-Complex
-Z
+        public Complex Z
         {
             get
             {
-                return
-                    _z
-;
+                return _z;
             }
             set
             {
@@ -41,30 +22,13 @@ value
             }
         }
 
-        private
-FractalFunctionType
-_fn1Type
-;
+        private FractalFunctionType _fn1Type;
 
-        private
-FractalComplexFunction
-_fn1;
+        private FractalComplexFunction _fn1;
 
-        private
-Complex
-_z
-=
-new
-Complex
-(
-0.0
-,
-0.0
-);
+        private Complex _z = new Complex(0.0, 0.0);
 
-        public
-Man_fn_exp
-()
+        public Man_fn_exp()
         {
             _bailoutValue
 =
@@ -79,15 +43,11 @@ Sin
 ;
         }
 
-        public
-FractalFunctionType
-Fn1Type
+        public FractalFunctionType Fn1Type
         {
             get
             {
-                return
-                    _fn1Type
-;
+                return _fn1Type;
             }
             set
             {
@@ -105,36 +65,15 @@ _fn1Type
             }
         }
 
-        public
-override string
-Name
+        public override string Name
         {
             get
             {
-                return
-"Man_fn_exp"
-;
+                return "Man_fn_exp";
             }
         }
 
-        protected
-override void
-FractalFunction
-(
-double
-re
-,
-double
-im
-,
-out
-uint
-iteration
-,
-out
-Complex
-z
-)
+        protected override void FractalFunction(double re, double im, out uint iteration, out Complex z)
         {
             z
 =
