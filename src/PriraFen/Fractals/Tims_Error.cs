@@ -1,36 +1,17 @@
-using
-System;
-using
-PelraRo;
-using
-Exocortex
-.
-DSP
-;
+using System;
+using PelraRo;
+using Exocortex.DSP;
 
-namespace
-PriraFen
-.
-Fractals
+namespace PriraFen.Fractals
 {
-    [
-Serializable
-]
-    internal
-class
-Tims_Error
-:
-AbstractFractal
+    [Serializable]
+    internal class Tims_Error : AbstractFractal
     {
-        public
-Complex
-Z
+        public Complex Z
         {
             get
             {
-                return
-                    _z
-;
+                return _z;
             }
             set
             {
@@ -41,30 +22,13 @@ value
             }
         }
 
-        private
-FractalFunctionType
-_fn1Type
-;
+        private FractalFunctionType _fn1Type;
 
-        private
-FractalComplexFunction
-_fn1;
+        private FractalComplexFunction _fn1;
 
-        private
-Complex
-_z
-=
-new
-Complex
-(
-0.0
-,
-0.0
-);
+        private Complex _z = new Complex(0.0, 0.0);
 
-        public
-Tims_Error
-()
+        public Tims_Error()
         {
             _bailoutValue
 =
@@ -79,15 +43,11 @@ Sin
 ;
         }
 
-        public
-FractalFunctionType
-Fn1Type
+        public FractalFunctionType Fn1Type
         {
             get
             {
-                return
-                    _fn1Type
-;
+                return _fn1Type;
             }
             set
             {
@@ -105,36 +65,15 @@ _fn1Type
             }
         }
 
-        public
-override string
-Name
+        public override string Name
         {
             get
             {
-                return
-"Tim's error"
-;
+                return "Tim's error";
             }
         }
 
-        protected
-override void
-FractalFunction
-(
-double
-re
-,
-double
-im
-,
-out
-uint
-iteration
-,
-out
-Complex
-z
-)
+        protected override void FractalFunction(double re, double im, out uint iteration, out Complex z)
         {
             z
 =
