@@ -1,77 +1,24 @@
-using
-System;
-using
-PelraRo;
-using
-Exocortex
-.
-DSP
-;
+using System;
+using PelraRo;
+using Exocortex.DSP;
 
-namespace
-PriraFen
-.
-Fractals
+namespace PriraFen.Fractals
 {
-    [
-Serializable
-]
-    public
-class
-CustomFractal
-:
-AbstractFractal
+    [Serializable]
+    public class CustomFractal : AbstractFractal
     {
-        internal
-delegate
-double
-FractalRealFunction
-(
-double
-x
-,
-double
-y
-,
-double
-x0
-,
-double
-y0
-);
-        [
-NonSerialized
-]
-        private
-FractalRealFunction
-_xFunction
-;
+        internal delegate double FractalRealFunction(double x, double y, double x0, double y0);
+        [NonSerialized]
+        private FractalRealFunction _xFunction;
 
-        [
-NonSerialized
-]
-        private
-FractalRealFunction
-_yFunction
-;
+        [NonSerialized]
+        private FractalRealFunction _yFunction;
 
-        private
-string
-_xCode
-=
-""
-;
+        private string _xCode = "";
 
-        private
-string
-_yCode
-=
-""
-;
+        private string _yCode = "";
 
-        public
-CustomFractal
-()
+        public CustomFractal()
         {
             X
 =
@@ -84,15 +31,11 @@ CustomFractal
 ;
         }
 
-        public
-string
-X
+        public string X
         {
             get
             {
-                return
-                    _xCode
-;
+                return _xCode;
             }
             set
             {
@@ -118,15 +61,11 @@ value
             }
         }
 
-        public
-string
-Y
+        public string Y
         {
             get
             {
-                return
-                    _yCode
-;
+                return _yCode;
             }
             set
             {
@@ -152,9 +91,7 @@ value
             }
         }
 
-        private
-FractalRealFunction
-XFunction
+        private FractalRealFunction XFunction
         {
             get
             {
@@ -171,15 +108,11 @@ X
 ;
                 }
 
-                return
-                    _xFunction
-;
+                return _xFunction;
             }
         }
 
-        private
-FractalRealFunction
-YFunction
+        private FractalRealFunction YFunction
         {
             get
             {
@@ -196,30 +129,11 @@ Y
 ;
                 }
 
-                return
-                    _yFunction
-;
+                return _yFunction;
             }
         }
 
-        protected
-override void
-FractalFunction
-(
-double
-re
-,
-double
-im
-,
-out
-uint
-iteration
-,
-out
-Complex
-z
-)
+        protected override void FractalFunction(double re, double im, out uint iteration, out Complex z)
         {
             z
 =
@@ -360,15 +274,11 @@ dz
 ;
         }
 
-        public
-override string
-Name
+        public override string Name
         {
             get
             {
-                return
-"Custom Fractal"
-;
+                return "Custom Fractal";
             }
         }
     }
