@@ -46,7 +46,7 @@ namespace PriraFen.Fractals
             Exocortex.DSP.Complex c = z;
             // Seeded with the start point itself, so the first perturbation check sees z rather
             // than a step change.
-            Exocortex.DSP.Complex complex3 = z;
+            Exocortex.DSP.Complex zOld = z;
             iteration = 0;
             while (iteration <= this._maxIterations)
             {
@@ -54,15 +54,15 @@ namespace PriraFen.Fractals
                 {
                     return;
                 }
-                if (this.CheckPerturbation(complex3))
+                if (this.CheckPerturbation(zOld))
                 {
                     return;
                 }
-                complex3 = z;
+                zOld = z;
                 // The test is Im(z·c), with c the pixel. When it is ≥ 0 the step is z² − 1;
                 // otherwise it is z² − 1 plus (C.Re·z.Re, C.Im·z.Re).
                 z = ((z.Re * c.Im) + (c.Re * z.Im)) >= 0.0 ? new Exocortex.DSP.Complex((((z.Re * z.Re) - (z.Im * z.Im)) - 1.0), (2.0 * z.Re) * z.Im) : new Exocortex.DSP.Complex(((((z.Re * z.Re) - (z.Im * z.Im)) - 1.0) + (this.C.Re * z.Re)), ((2.0 * z.Re) * z.Im) + (this.C.Im * z.Re));
-                complex3 = z - complex3;
+                zOld = z - zOld;
                 iteration++;
             }
             iteration--;

@@ -13,7 +13,7 @@ namespace PriraFen.Fractals
             z = new Exocortex.DSP.Complex(0.0, 0.0);
             Exocortex.DSP.Complex c = new Exocortex.DSP.Complex(re, im);
             // The first step's change, which here equals c: pixel (0.5, 0) gives 0.5.
-            Exocortex.DSP.Complex complex2 = (z * z) + c - z;
+            Exocortex.DSP.Complex zOld = (z * z) + c - z;
             iteration = 0;
             while (iteration <= this._maxIterations)
             {
@@ -21,13 +21,13 @@ namespace PriraFen.Fractals
                 {
                     return;
                 }
-                if (this.CheckPerturbation(complex2))
+                if (this.CheckPerturbation(zOld))
                 {
                     return;
                 }
-                complex2 = z;
+                zOld = z;
                 z = (z * z) + c;
-                complex2 = z - complex2;
+                zOld = z - zOld;
                 iteration++;
             }
             // Undoes the final increment so a point that never escapes reports _maxIterations.

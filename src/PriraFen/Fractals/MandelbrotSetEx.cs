@@ -178,7 +178,7 @@ namespace PriraFen.Fractals
                     break;
             }
             // Seeds the first step's change for the perturbation check.
-            Exocortex.DSP.Complex c2 = this._fractalFunc(z, c) - z;
+            Exocortex.DSP.Complex zOld = this._fractalFunc(z, c) - z;
             iteration = 0;
             while (iteration <= this._maxIterations)
             {
@@ -186,13 +186,13 @@ namespace PriraFen.Fractals
                 {
                     return;
                 }
-                if (this.CheckPerturbation(c2))
+                if (this.CheckPerturbation(zOld))
                 {
                     return;
                 }
-                c2 = z;
+                zOld = z;
                 z = this._fractalFunc(z, c);
-                c2 = z - c2;
+                zOld = z - zOld;
                 iteration++;
             }
             // Reached only when no check fired. Brings the count back to _maxIterations.

@@ -14,7 +14,7 @@ namespace PriraFen.Fractals
             Exocortex.DSP.Complex c = new Exocortex.DSP.Complex(re, im);
             // Seeds the change of the first step so the perturbation check has a value before that
             // step.
-            Exocortex.DSP.Complex complex2 = ((((z * z) * z) * z) + c) - z;
+            Exocortex.DSP.Complex zOld = ((((z * z) * z) * z) + c) - z;
             iteration = 0;
             while (iteration <= this._maxIterations)
             {
@@ -22,13 +22,13 @@ namespace PriraFen.Fractals
                 {
                     return;
                 }
-                if (this.CheckPerturbation(complex2))
+                if (this.CheckPerturbation(zOld))
                 {
                     return;
                 }
-                complex2 = z;
+                zOld = z;
                 z = (((z * z) * z) * z) + c;
-                complex2 = z - complex2;
+                zOld = z - zOld;
                 iteration++;
             }
             // Reached only when no check fired. Brings the count back from _maxIterations + 1 to

@@ -21,7 +21,7 @@ namespace PriraFen.Fractals
             z = new Exocortex.DSP.Complex(re, im);
             Exocortex.DSP.Complex z0 = z;
             // With z0 equal to z, this seed is z², the first step's change.
-            Exocortex.DSP.Complex complex3 = ((z * z) + z0) - z;
+            Exocortex.DSP.Complex zOld = ((z * z) + z0) - z;
             iteration = 0;
             while (iteration <= this._maxIterations)
             {
@@ -29,16 +29,16 @@ namespace PriraFen.Fractals
                 {
                     return;
                 }
-                if (this.CheckPerturbation(complex3))
+                if (this.CheckPerturbation(zOld))
                 {
                     return;
                 }
-                complex3 = z;
+                zOld = z;
                 z = (z * z) + z0;
                 // z0 is not fixed: each step halves it and adds the new z, so the added term
                 // changes along the orbit.
                 z0 = (z0 / 2.0) + z;
-                complex3 = z - complex3;
+                zOld = z - zOld;
                 iteration++;
             }
             // Gives the same count the other fractals reach by decrementing: a point that never
