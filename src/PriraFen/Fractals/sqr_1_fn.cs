@@ -55,12 +55,9 @@ namespace PriraFen.Fractals
         protected override void FractalFunction(double re, double im, out uint iteration, out Exocortex.DSP.Complex z)
         {
             z = new Exocortex.DSP.Complex(re, im);
-            Exocortex.DSP.Complex complex = this._fn1(z);
             // The pixel is the start z. c is seeded with the change the first step z → (1/fn(z))²
             // will make, so the perturbation check has a value before any step is taken.
-            Exocortex.DSP.Complex complex2 = complex.Pow(-1.0);
-            complex = this._fn1(z);
-            Exocortex.DSP.Complex c = (complex2 * complex.Pow(-1.0)) - z;
+            Exocortex.DSP.Complex c = (this._fn1(z).Pow(-1.0) * this._fn1(z).Pow(-1.0)) - z;
             iteration = 0;
             while (iteration <= this._maxIterations)
             {
