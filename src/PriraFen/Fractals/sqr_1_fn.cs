@@ -55,9 +55,9 @@ namespace PriraFen.Fractals
         protected override void FractalFunction(double re, double im, out uint iteration, out Exocortex.DSP.Complex z)
         {
             z = new Exocortex.DSP.Complex(re, im);
-            // The pixel is the start z. c is seeded with the change the first step z → (1/fn(z))²
+            // The pixel is the start z. zOld is seeded with the change the first step z → (1/fn(z))²
             // will make, so the perturbation check has a value before any step is taken.
-            Exocortex.DSP.Complex c = (this._fn1(z).Pow(-1.0) * this._fn1(z).Pow(-1.0)) - z;
+            Exocortex.DSP.Complex zOld = (this._fn1(z).Pow(-1.0) * this._fn1(z).Pow(-1.0)) - z;
             iteration = 0;
             while (iteration <= this._maxIterations)
             {
@@ -65,13 +65,13 @@ namespace PriraFen.Fractals
                 {
                     return;
                 }
-                if (this.CheckPerturbation(c))
+                if (this.CheckPerturbation(zOld))
                 {
                     return;
                 }
-                c = z;
+                zOld = z;
                 z = this._fn1(z).Pow(-1.0) * this._fn1(z).Pow(-1.0);
-                c = z - c;
+                zOld = z - zOld;
                 iteration++;
             }
             // Reached only when neither check fired. The loop left at _maxIterations + 1, so this
