@@ -89,7 +89,7 @@ _z
 ;
 
             Complex
-newPerturbation
+c
 =
 new
 Complex
@@ -118,7 +118,7 @@ z
 Re
 )
 +
-newPerturbation
+c
 -
 z
 ;
@@ -177,7 +177,7 @@ z
 Re
 )
 +
-newPerturbation
+c
 ;
 
                 dz
