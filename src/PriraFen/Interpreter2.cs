@@ -97,7 +97,7 @@ namespace PriraFen
             }
 
             if (Op.Length == 2 && Op == "PI")
-                return new VFNumberElement(3.141592653589793);
+                return new VFNumberElement(Math.PI);
 
             if ( Op.Length == 1 && TryVariable(Op, out index) )
             {

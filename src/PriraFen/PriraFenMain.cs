@@ -628,7 +628,7 @@ namespace PriraFen
 			fml.NeuV( new VariFormel.Variable( "x", 0 ) );
 			fml.NeuV( new VariFormel.Variable( "y", 0 ) );
 
-			od.Filter = "PriraFen Fractalset (*.ncx)|*.ncx|All Files (*.*)|*.*";
+			od.Filter = Utility.VariComplexFilter;
 			gradientSelect.Inner.Items.SetArray( VariComplexIO.GradientFromFile( Store.ProgramDirectory + "Gradient.grd" ) );
 
 			if( file != "" )
@@ -988,7 +988,7 @@ namespace PriraFen
 
 		private void Save()
 		{
-			this.sd.Filter = "PriraFen Fractalset (*.ncx)|*.ncx|All Files (*.*)|*.*";
+			this.sd.Filter = Utility.VariComplexFilter;
 			if( ( this.fractalDisplay1.Fractal != null ) && ( sd.ShowDialog() == DialogResult.OK ) )
 			{
 				BinaryFormatter bf = new BinaryFormatter();
