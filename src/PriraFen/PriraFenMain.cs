@@ -752,13 +752,10 @@ namespace PriraFen
 					{
 						Application.DoEvents();
 
-						Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat fileFormat = frm.FileFormat;
-						Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageType imageType        = frm.ImageType;
-
 						ConvertThumbnailImage(
 							bitmap,
-							imageType,
-							fileFormat,
+							frm.ImageType,
+							frm.FileFormat,
 							frm.Path );
 					}
 				}
@@ -784,13 +781,10 @@ namespace PriraFen
 							{
 								Application.DoEvents();
 
-								Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat fileFormat = frm.FileFormat;
-								Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageType imageType        = frm.ImageType;
-
 								ConvertThumbnailImage(
 									hiResFrm.Bitmap,
-									imageType,
-									fileFormat,
+									frm.ImageType,
+									frm.FileFormat,
 									frm.Path );
 							}
 						}
@@ -994,8 +988,7 @@ namespace PriraFen
 				BinaryFormatter bf = new BinaryFormatter();
 				using( FileStream fs = new FileStream( sd.FileName, FileMode.Create ) )
 				{
-					object o = fractalDisplay1.Fractal;
-					bf.Serialize( fs, o );
+					bf.Serialize( fs, fractalDisplay1.Fractal );
 				}
 			}
 		}

@@ -41,15 +41,13 @@ namespace PriraFen
             for (int i = 0; i < Integers.Length; i++)
             {
                 XmlElement element = doc.CreateElement("Item");
-                XmlText el2 = doc.CreateTextNode(Integers[i].ToString());
-                element.AppendChild(el2);
+                element.AppendChild(doc.CreateTextNode(Integers[i].ToString()));
                 root.AppendChild(element);
             }
             for (int i = 0; i < Flags.Length; i++)
             {
                 XmlElement element = doc.CreateElement("Item");
-                XmlText el2 = doc.CreateTextNode(Flags[i].ToString());
-                element.AppendChild(el2);
+                element.AppendChild(doc.CreateTextNode(Flags[i].ToString()));
                 root.AppendChild(element);
             }
             doc.AppendChild(root);

@@ -35,8 +35,7 @@ namespace PriraFen
 			vu = Path.Combine(vu, "VariUpdate.exe");
 			if(File.Exists(Path.Combine(p, "UpdateVariComplex.zip")) && File.Exists(vu))
 			{
-                var processStartInfo = new ProcessStartInfo(vu, string.Format(@"VariComplex|{0}|{1}|install", Application.ProductVersion, Application.ExecutablePath)) { UseShellExecute = true };
-                Process.Start(processStartInfo);
+                Process.Start(new ProcessStartInfo(vu, string.Format(@"VariComplex|{0}|{1}|install", Application.ProductVersion, Application.ExecutablePath)) { UseShellExecute = true });
 				return true;
 			}
 			else
