@@ -25,39 +25,39 @@ namespace PriraFen
 		public static bool FromFile(string file, out Fractal[] fml)
 		{
 			FileStream fs = null;
-			BinaryReader bw = null;
+			BinaryReader br = null;
 			try
 			{
 				fs = new FileStream(file, FileMode.Open, FileAccess.Read); 
-				bw = new BinaryReader(fs, Encoding.UTF8); 
-				int anz = bw.ReadInt32();
+				br = new BinaryReader(fs, Encoding.UTF8); 
+				int anz = br.ReadInt32();
 				// A negative count makes this array allocation throw, which ends in the catch.
 				Fractal[] fout = new Fractal[anz];
 				for(int i = 0;i < fout.Length;i++)
 				{
-					switch(bw.ReadInt32())
+					switch(br.ReadInt32())
 					{
 						case 0:
 							fout[i] = new MandelbrotSet();
 							break;
 						case 1:
-							fout[i] = new JuliaSet(bw.ReadDouble(),bw.ReadDouble());
+							fout[i] = new JuliaSet(br.ReadDouble(),br.ReadDouble());
 							break;
 						case 2:
-							fout[i] = new Dynamic(bw.ReadString(), bw.ReadString());
+							fout[i] = new Dynamic(br.ReadString(), br.ReadString());
 							break;
 						default:
 							throw new ArgumentException("Format unreadable");
 					}
 				}
 				fml = fout;
-				bw.Close();
+				br.Close();
 				fs.Close();
 				return true;
 			}
 			catch
 			{
-				if(bw != null) { bw.Close(); }
+				if(br != null) { br.Close(); }
 				if(fs != null) { fs.Close(); }
 				fml = null;
 				return false;
@@ -82,7 +82,7 @@ namespace PriraFen
 				{
 					if(fml[i] is MandelbrotSet) { bw.Write(0); }
 					else if(fml[i] is JuliaSet) { JuliaSet js = (JuliaSet)fml[i]; bw.Write(1); bw.Write(js.CReal); bw.Write(js.CImag); }
-					else if(fml[i] is Dynamic) { Dynamic js = (Dynamic)fml[i]; bw.Write(2); bw.Write(js.SReal); bw.Write(js.SImag); }
+					else if(fml[i] is Dynamic) { Dynamic dyn = (Dynamic)fml[i]; bw.Write(2); bw.Write(dyn.SReal); bw.Write(dyn.SImag); }
 				}
 				bw.Close();
 				// Nulled so the catch does not close the writer a second time.

@@ -934,11 +934,11 @@ namespace PriraFen
 				{
 					BinaryFormatter bf = new BinaryFormatter();
 					bf.Binder = new FractalBinder();
-					AbstractFractal fractal1 = bf.Deserialize( fs ) as AbstractFractal;
+					AbstractFractal fractal = bf.Deserialize( fs ) as AbstractFractal;
 
-					if( fractal1 != null )
+					if( fractal != null )
 					{
-						this.fractalCollection1.AddFractal( fractal1 );
+						this.fractalCollection1.AddFractal( fractal );
 					}
 					else
 					{
@@ -1022,13 +1022,13 @@ namespace PriraFen
 				if( this.gradientSelect.Inner.SelectedIndex == -1 )
 					return;
 
-				Controls.ColorPosition posList = gradientSelect.Inner.Selected;
-				cd.Color = posList._color;
+				Controls.ColorPosition position = gradientSelect.Inner.Selected;
+				cd.Color = position._color;
 
 				if( cd.ShowDialog() == DialogResult.OK )
 				{
-					this._btnColor.Glyph = Utility.ColorMap( this._btnColor.Glyph, posList._color = cd.Color );
-					this.gradientSelect.Inner.Selected = posList;
+					this._btnColor.Glyph = Utility.ColorMap( this._btnColor.Glyph, position._color = cd.Color );
+					this.gradientSelect.Inner.Selected = position;
 				}
 			}
 		}
@@ -1045,9 +1045,9 @@ namespace PriraFen
 					new EventHandler( View_ViewChanged );
 			}
 
-			AbstractFractal fractal1 = fractalCollection1.GetFractal();
-			fractal1.ColorMap = gradientSelect.Inner.CreateTable( 1000 );
-			fractalDisplay1.Fractal = fractal1;
+			AbstractFractal fractal = fractalCollection1.GetFractal();
+			fractal.ColorMap = gradientSelect.Inner.CreateTable( 1000 );
+			fractalDisplay1.Fractal = fractal;
 
 			this._btnExportHiRes.Enabled = true;
 			this._btnExport.Enabled = true;

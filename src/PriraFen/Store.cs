@@ -113,15 +113,15 @@ namespace PriraFen
             IterationSelection,
             FactorSelection
         };
-        public int this[Integer flag]
+        public int this[Integer integer]
         {
             get
             {
-                return Integers[(int)flag];
+                return Integers[(int)integer];
             }
             set
             {
-                Integers[(int)flag] = value;
+                Integers[(int)integer] = value;
             }
         }
         public static String ProgramDirectory
