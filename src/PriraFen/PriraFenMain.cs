@@ -102,11 +102,9 @@ namespace PriraFen
 			InitializeComponent();
 			_license = LicenseManager.Validate( typeof(PriraFenMain), this );
 
-			Activated += 
-				new EventHandler( Form1_Activated );
+			Activated += new EventHandler( Form1_Activated );
 
-			Deactivate += 
-				new EventHandler( Form1_Deactivate );
+			Deactivate += new EventHandler( Form1_Deactivate );
 
 			this.fractalCollection1.FractalList.Add( new Fractals.MandelbrotSet() );
 			this.fractalCollection1.FractalList.Add( new Fractals.JuliaSet() );
@@ -752,11 +750,7 @@ namespace PriraFen
 					{
 						Application.DoEvents();
 
-						ConvertThumbnailImage(
-							bitmap,
-							frm.ImageType,
-							frm.FileFormat,
-							frm.Path );
+						ConvertThumbnailImage( bitmap, frm.ImageType, frm.FileFormat, frm.Path );
 					}
 				}
 			}
@@ -781,11 +775,7 @@ namespace PriraFen
 							{
 								Application.DoEvents();
 
-								ConvertThumbnailImage(
-									hiResFrm.Bitmap,
-									frm.ImageType,
-									frm.FileFormat,
-									frm.Path );
+								ConvertThumbnailImage( hiResFrm.Bitmap, frm.ImageType, frm.FileFormat, frm.Path );
 							}
 						}
 					}
@@ -800,26 +790,17 @@ namespace PriraFen
 		{
 			if( ( imageType & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageType.Color ) != 0 )
 			{
-				ExportToFileFormat( bitmap,
-                    fileFormat,
-					path,
-					fractalDisplay1.Fractal.Name + "_Color_" );
+				ExportToFileFormat( bitmap, fileFormat, path, fractalDisplay1.Fractal.Name + "_Color_" );
 			}
 			if( ( imageType & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageType.Grayscale ) != 0 )
 			{
 				using( Bitmap gray = Valdavan.Shared.Drawing.IxtaTiaControlPaint.GetGrayscaleBitmap( bitmap ) )
-				ExportToFileFormat( gray,
-									fileFormat,
-									path,
-                    fractalDisplay1.Fractal.Name + "_Grayscale_" );
+				ExportToFileFormat( gray, fileFormat, path, fractalDisplay1.Fractal.Name + "_Grayscale_" );
 			}
 			if( ( imageType & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageType.Monochrome ) != 0 )
 			{
 				using( Bitmap mono = Valdavan.Shared.Drawing.IxtaTiaControlPaint.GetMonochromeBitmap( bitmap ) )
-				ExportToFileFormat( mono,
-									fileFormat,
-					path,
-					fractalDisplay1.Fractal.Name + "_Monochrome_" );
+				ExportToFileFormat( mono, fileFormat, path, fractalDisplay1.Fractal.Name + "_Monochrome_" );
 			}
 		}
 
@@ -832,60 +813,28 @@ namespace PriraFen
 				Directory.CreateDirectory( path );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Bmp ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"bmp",
-					0 ),
-					ImageFormat.Bmp );
+				bmp.Save( GetUniqueFileName( path, filename, "bmp", 0 ), ImageFormat.Bmp );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Emf ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"emf",
-					0 ),
-					ImageFormat.Emf );
+				bmp.Save( GetUniqueFileName( path, filename, "emf", 0 ), ImageFormat.Emf );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Exif ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"exif",
-					0 ),
-					ImageFormat.Exif );
+				bmp.Save( GetUniqueFileName( path, filename, "exif", 0 ), ImageFormat.Exif );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Gif ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"gif",
-					0 ),
-					ImageFormat.Gif );
+				bmp.Save( GetUniqueFileName( path, filename, "gif", 0 ), ImageFormat.Gif );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Jpeg ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"jpg",
-					0 ),
-					ImageFormat.Jpeg );
+				bmp.Save( GetUniqueFileName( path, filename, "jpg", 0 ), ImageFormat.Jpeg );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Png ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"png",
-					0 ),
-					ImageFormat.Png );
+				bmp.Save( GetUniqueFileName( path, filename, "png", 0 ), ImageFormat.Png );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Tiff ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"tiff",
-					0 ),
-					ImageFormat.Tiff );
+				bmp.Save( GetUniqueFileName( path, filename, "tiff", 0 ), ImageFormat.Tiff );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Wmf ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"wmf",
-					0 ),
-					ImageFormat.Wmf );
+				bmp.Save( GetUniqueFileName( path, filename, "wmf", 0 ), ImageFormat.Wmf );
 		}
 
 		private string GetCurrentFileName( string path,
@@ -893,11 +842,7 @@ namespace PriraFen
 										   string extension,
 										   int postfix )
 		{
-			return Path.Combine( path,
-				filename +
-				( postfix > 0 ? "_" + postfix.ToString() : "" ) +
-				"." +
-				extension );
+			return Path.Combine( path, filename + ( postfix > 0 ? "_" + postfix.ToString() : "" ) + "." + extension );
 		}
 
 		private string GetUniqueFileName( string path,
@@ -905,18 +850,10 @@ namespace PriraFen
 										  string extension,
 										  int defaultCount )
 		{
-			string currFileName =
-				GetCurrentFileName( path,
-					filename,
-					extension,
-					defaultCount );
+			string currFileName = GetCurrentFileName( path, filename, extension, defaultCount );
 
 			if( File.Exists( currFileName ) )
-				currFileName =
-					GetUniqueFileName( path,
-						filename,
-						extension,
-						++defaultCount );
+				currFileName = GetUniqueFileName( path, filename, extension, ++defaultCount );
 
 			return currFileName;
 		}
@@ -1009,8 +946,7 @@ namespace PriraFen
 		{
 			if( fractalDisplay1.Fractal != null )
 			{
-				fractalDisplay1.Fractal.ColorMap =
-					sender.CreateTable( 1000 );
+				fractalDisplay1.Fractal.ColorMap = sender.CreateTable( 1000 );
 				this.fractalDisplay1.Refresh();
 			}
 		}
@@ -1041,8 +977,7 @@ namespace PriraFen
 		{
 			if( this.fractalDisplay1.Fractal != null )
 			{
-				this.fractalDisplay1.Fractal.View.ViewChanged -=
-					new EventHandler( View_ViewChanged );
+				this.fractalDisplay1.Fractal.View.ViewChanged -= new EventHandler( View_ViewChanged );
 			}
 
 			AbstractFractal fractal = fractalCollection1.GetFractal();
@@ -1055,8 +990,7 @@ namespace PriraFen
 			this._btnCenter.Enabled = true;
 			this.gradientSelect.Inner.Enabled = true;
 
-			this.fractalDisplay1.Fractal.View.ViewChanged +=
-				new EventHandler( View_ViewChanged );
+			this.fractalDisplay1.Fractal.View.ViewChanged += new EventHandler( View_ViewChanged );
 
 			this.UpdateViewInfo();
 		}
@@ -1068,20 +1002,15 @@ namespace PriraFen
 
 		private void UpdateViewInfo()
 		{
-			this.toolStripStatusLabelX.Text = 
-				string.Format( "X: {0}", this.fractalDisplay1.Fractal.View.Xpos );
+			this.toolStripStatusLabelX.Text = string.Format( "X: {0}", this.fractalDisplay1.Fractal.View.Xpos );
 
-			this.toolStripStatusLabelY.Text = 
-				string.Format( "Y: {0}", this.fractalDisplay1.Fractal.View.Ypos );
+			this.toolStripStatusLabelY.Text = string.Format( "Y: {0}", this.fractalDisplay1.Fractal.View.Ypos );
 
-			this.toolStripStatusLabelAngle.Text = 
-				string.Format( "Angle: {0}", this.fractalDisplay1.Fractal.View.CurrentAngle );
+			this.toolStripStatusLabelAngle.Text = string.Format( "Angle: {0}", this.fractalDisplay1.Fractal.View.CurrentAngle );
 
-			this.toolStripStatusLabelZoomX.Text = 
-				string.Format( "zoomX: {0}", this.fractalDisplay1.Fractal.View.Xzoom );
+			this.toolStripStatusLabelZoomX.Text = string.Format( "zoomX: {0}", this.fractalDisplay1.Fractal.View.Xzoom );
 
-			this.toolStripStatusLabelZoomY.Text = 
-				string.Format( "zoomY: {0}", this.fractalDisplay1.Fractal.View.Yzoom );
+			this.toolStripStatusLabelZoomY.Text = string.Format( "zoomY: {0}", this.fractalDisplay1.Fractal.View.Yzoom );
 		}
 
 		private void Form1_Load( object sender, EventArgs e )
