@@ -69,7 +69,7 @@ namespace PriraFen
 					if(inf[i].FilenameExtension.ToLower().IndexOf("jpg") != -1)
 					{
 						EncoderParameters eps = new EncoderParameters();
-						eps.Param = new EncoderParameter[]{new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)pnlIterations.q)};
+						eps.Param = new EncoderParameter[]{new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)pnlIterations.quality)};
 						System.IO.FileStream fs = null;
 						try
 						{

@@ -15,7 +15,7 @@ namespace PriraFen
 	}
 
 	/// <summary>
-	/// Panel with a 0..100 slider for the JPEG quality; q follows the slider value, starts at 75
+	/// Panel with a 0..100 slider for the JPEG quality; quality follows the slider value, starts at 75
 	/// and is shared, so each new panel shows it and ImageEncoder saves with it.
 	/// </summary>
 	public class pnlIterations: pnlEff
@@ -25,7 +25,7 @@ namespace PriraFen
 			get{ return "JPG Qualität"; }
 		}
 
-		public static int q = 75;
+		public static int quality = 75;
 		
 		public pnlIterations()
 		{
@@ -34,7 +34,7 @@ namespace PriraFen
 
 			this.scr = new ICScrollbar();
 			this.scr.Maximum = 100;
-			this.scr.Value = q;
+			this.scr.Value = quality;
 			this.scr.Location = new Point(8, 8);
 			this.scr.Size = new Size(210, 16);
 			this.scr.Scroll += new VoidEH(scr_Scroll);
@@ -45,7 +45,7 @@ namespace PriraFen
 
 		private void scr_Scroll()
 		{
-			q = this.scr.Value;
+			quality = this.scr.Value;
 		}
 
 		private ICScrollbar scr;
