@@ -102,11 +102,9 @@ namespace PriraFen
 			InitializeComponent();
 			_license = LicenseManager.Validate( typeof(PriraFenMain), this );
 
-			Activated += 
-				new EventHandler( Form1_Activated );
+			Activated += new EventHandler( Form1_Activated );
 
-			Deactivate += 
-				new EventHandler( Form1_Deactivate );
+			Deactivate += new EventHandler( Form1_Deactivate );
 
 			this.fractalCollection1.FractalList.Add( new Fractals.MandelbrotSet() );
 			this.fractalCollection1.FractalList.Add( new Fractals.JuliaSet() );
@@ -628,7 +626,7 @@ namespace PriraFen
 			fml.NeuV( new VariFormel.Variable( "x", 0 ) );
 			fml.NeuV( new VariFormel.Variable( "y", 0 ) );
 
-			od.Filter = "PriraFen Fractalset (*.ncx)|*.ncx|All Files (*.*)|*.*";
+			od.Filter = Utility.VariComplexFilter;
 			gradientSelect.Inner.Items.SetArray( VariComplexIO.GradientFromFile( Store.ProgramDirectory + "Gradient.grd" ) );
 
 			if( file != "" )
@@ -752,14 +750,7 @@ namespace PriraFen
 					{
 						Application.DoEvents();
 
-						Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat fileFormat = frm.FileFormat;
-						Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageType imageType        = frm.ImageType;
-
-						ConvertThumbnailImage(
-							bitmap,
-							imageType,
-							fileFormat,
-							frm.Path );
+						ConvertThumbnailImage( bitmap, frm.ImageType, frm.FileFormat, frm.Path );
 					}
 				}
 			}
@@ -784,14 +775,7 @@ namespace PriraFen
 							{
 								Application.DoEvents();
 
-								Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat fileFormat = frm.FileFormat;
-								Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageType imageType        = frm.ImageType;
-
-								ConvertThumbnailImage(
-									hiResFrm.Bitmap,
-									imageType,
-									fileFormat,
-									frm.Path );
+								ConvertThumbnailImage( hiResFrm.Bitmap, frm.ImageType, frm.FileFormat, frm.Path );
 							}
 						}
 					}
@@ -806,26 +790,17 @@ namespace PriraFen
 		{
 			if( ( imageType & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageType.Color ) != 0 )
 			{
-				ExportToFileFormat( bitmap,
-                    fileFormat,
-					path,
-					fractalDisplay1.Fractal.Name + "_Color_" );
+				ExportToFileFormat( bitmap, fileFormat, path, fractalDisplay1.Fractal.Name + "_Color_" );
 			}
 			if( ( imageType & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageType.Grayscale ) != 0 )
 			{
 				using( Bitmap gray = Valdavan.Shared.Drawing.IxtaTiaControlPaint.GetGrayscaleBitmap( bitmap ) )
-				ExportToFileFormat( gray,
-									fileFormat,
-									path,
-                    fractalDisplay1.Fractal.Name + "_Grayscale_" );
+				ExportToFileFormat( gray, fileFormat, path, fractalDisplay1.Fractal.Name + "_Grayscale_" );
 			}
 			if( ( imageType & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageType.Monochrome ) != 0 )
 			{
 				using( Bitmap mono = Valdavan.Shared.Drawing.IxtaTiaControlPaint.GetMonochromeBitmap( bitmap ) )
-				ExportToFileFormat( mono,
-									fileFormat,
-					path,
-					fractalDisplay1.Fractal.Name + "_Monochrome_" );
+				ExportToFileFormat( mono, fileFormat, path, fractalDisplay1.Fractal.Name + "_Monochrome_" );
 			}
 		}
 
@@ -838,60 +813,28 @@ namespace PriraFen
 				Directory.CreateDirectory( path );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Bmp ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"bmp",
-					0 ),
-					ImageFormat.Bmp );
+				bmp.Save( GetUniqueFileName( path, filename, "bmp", 0 ), ImageFormat.Bmp );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Emf ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"emf",
-					0 ),
-					ImageFormat.Emf );
+				bmp.Save( GetUniqueFileName( path, filename, "emf", 0 ), ImageFormat.Emf );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Exif ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"exif",
-					0 ),
-					ImageFormat.Exif );
+				bmp.Save( GetUniqueFileName( path, filename, "exif", 0 ), ImageFormat.Exif );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Gif ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"gif",
-					0 ),
-					ImageFormat.Gif );
+				bmp.Save( GetUniqueFileName( path, filename, "gif", 0 ), ImageFormat.Gif );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Jpeg ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"jpg",
-					0 ),
-					ImageFormat.Jpeg );
+				bmp.Save( GetUniqueFileName( path, filename, "jpg", 0 ), ImageFormat.Jpeg );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Png ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"png",
-					0 ),
-					ImageFormat.Png );
+				bmp.Save( GetUniqueFileName( path, filename, "png", 0 ), ImageFormat.Png );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Tiff ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"tiff",
-					0 ),
-					ImageFormat.Tiff );
+				bmp.Save( GetUniqueFileName( path, filename, "tiff", 0 ), ImageFormat.Tiff );
 
 			if( ( fileFormat & Valdavan.UI.IxtaTiaCanvas.IxtaTiaImageFileFormat.Wmf ) != 0 )
-				bmp.Save( GetUniqueFileName( path,
-					filename,
-					"wmf",
-					0 ),
-					ImageFormat.Wmf );
+				bmp.Save( GetUniqueFileName( path, filename, "wmf", 0 ), ImageFormat.Wmf );
 		}
 
 		private string GetCurrentFileName( string path,
@@ -899,11 +842,7 @@ namespace PriraFen
 										   string extension,
 										   int postfix )
 		{
-			return Path.Combine( path,
-				filename +
-				( postfix > 0 ? "_" + postfix.ToString() : "" ) +
-				"." +
-				extension );
+			return Path.Combine( path, filename + ( postfix > 0 ? "_" + postfix.ToString() : "" ) + "." + extension );
 		}
 
 		private string GetUniqueFileName( string path,
@@ -911,18 +850,10 @@ namespace PriraFen
 										  string extension,
 										  int defaultCount )
 		{
-			string currFileName =
-				GetCurrentFileName( path,
-					filename,
-					extension,
-					defaultCount );
+			string currFileName = GetCurrentFileName( path, filename, extension, defaultCount );
 
 			if( File.Exists( currFileName ) )
-				currFileName =
-					GetUniqueFileName( path,
-						filename,
-						extension,
-						++defaultCount );
+				currFileName = GetUniqueFileName( path, filename, extension, ++defaultCount );
 
 			return currFileName;
 		}
@@ -940,11 +871,11 @@ namespace PriraFen
 				{
 					BinaryFormatter bf = new BinaryFormatter();
 					bf.Binder = new FractalBinder();
-					AbstractFractal fractal1 = bf.Deserialize( fs ) as AbstractFractal;
+					AbstractFractal fractal = bf.Deserialize( fs ) as AbstractFractal;
 
-					if( fractal1 != null )
+					if( fractal != null )
 					{
-						this.fractalCollection1.AddFractal( fractal1 );
+						this.fractalCollection1.AddFractal( fractal );
 					}
 					else
 					{
@@ -988,14 +919,13 @@ namespace PriraFen
 
 		private void Save()
 		{
-			this.sd.Filter = "PriraFen Fractalset (*.ncx)|*.ncx|All Files (*.*)|*.*";
+			this.sd.Filter = Utility.VariComplexFilter;
 			if( ( this.fractalDisplay1.Fractal != null ) && ( sd.ShowDialog() == DialogResult.OK ) )
 			{
 				BinaryFormatter bf = new BinaryFormatter();
 				using( FileStream fs = new FileStream( sd.FileName, FileMode.Create ) )
 				{
-					object o = fractalDisplay1.Fractal;
-					bf.Serialize( fs, o );
+					bf.Serialize( fs, fractalDisplay1.Fractal );
 				}
 			}
 		}
@@ -1016,8 +946,7 @@ namespace PriraFen
 		{
 			if( fractalDisplay1.Fractal != null )
 			{
-				fractalDisplay1.Fractal.ColorMap =
-					sender.CreateTable( 1000 );
+				fractalDisplay1.Fractal.ColorMap = sender.CreateTable( 1000 );
 				this.fractalDisplay1.Refresh();
 			}
 		}
@@ -1029,13 +958,13 @@ namespace PriraFen
 				if( this.gradientSelect.Inner.SelectedIndex == -1 )
 					return;
 
-				Controls.ColorPosition posList = gradientSelect.Inner.Selected;
-				cd.Color = posList._color;
+				Controls.ColorPosition position = gradientSelect.Inner.Selected;
+				cd.Color = position._color;
 
 				if( cd.ShowDialog() == DialogResult.OK )
 				{
-					this._btnColor.Glyph = Utility.ColorMap( this._btnColor.Glyph, posList._color = cd.Color );
-					this.gradientSelect.Inner.Selected = posList;
+					this._btnColor.Glyph = Utility.ColorMap( this._btnColor.Glyph, position._color = cd.Color );
+					this.gradientSelect.Inner.Selected = position;
 				}
 			}
 		}
@@ -1048,13 +977,12 @@ namespace PriraFen
 		{
 			if( this.fractalDisplay1.Fractal != null )
 			{
-				this.fractalDisplay1.Fractal.View.ViewChanged -=
-					new EventHandler( View_ViewChanged );
+				this.fractalDisplay1.Fractal.View.ViewChanged -= new EventHandler( View_ViewChanged );
 			}
 
-			AbstractFractal fractal1 = fractalCollection1.GetFractal();
-			fractal1.ColorMap = gradientSelect.Inner.CreateTable( 1000 );
-			fractalDisplay1.Fractal = fractal1;
+			AbstractFractal fractal = fractalCollection1.GetFractal();
+			fractal.ColorMap = gradientSelect.Inner.CreateTable( 1000 );
+			fractalDisplay1.Fractal = fractal;
 
 			this._btnExportHiRes.Enabled = true;
 			this._btnExport.Enabled = true;
@@ -1062,8 +990,7 @@ namespace PriraFen
 			this._btnCenter.Enabled = true;
 			this.gradientSelect.Inner.Enabled = true;
 
-			this.fractalDisplay1.Fractal.View.ViewChanged +=
-				new EventHandler( View_ViewChanged );
+			this.fractalDisplay1.Fractal.View.ViewChanged += new EventHandler( View_ViewChanged );
 
 			this.UpdateViewInfo();
 		}
@@ -1075,20 +1002,15 @@ namespace PriraFen
 
 		private void UpdateViewInfo()
 		{
-			this.toolStripStatusLabelX.Text = 
-				string.Format( "X: {0}", this.fractalDisplay1.Fractal.View.Xpos );
+			this.toolStripStatusLabelX.Text = string.Format( "X: {0}", this.fractalDisplay1.Fractal.View.Xpos );
 
-			this.toolStripStatusLabelY.Text = 
-				string.Format( "Y: {0}", this.fractalDisplay1.Fractal.View.Ypos );
+			this.toolStripStatusLabelY.Text = string.Format( "Y: {0}", this.fractalDisplay1.Fractal.View.Ypos );
 
-			this.toolStripStatusLabelAngle.Text = 
-				string.Format( "Angle: {0}", this.fractalDisplay1.Fractal.View.CurrentAngle );
+			this.toolStripStatusLabelAngle.Text = string.Format( "Angle: {0}", this.fractalDisplay1.Fractal.View.CurrentAngle );
 
-			this.toolStripStatusLabelZoomX.Text = 
-				string.Format( "zoomX: {0}", this.fractalDisplay1.Fractal.View.Xzoom );
+			this.toolStripStatusLabelZoomX.Text = string.Format( "zoomX: {0}", this.fractalDisplay1.Fractal.View.Xzoom );
 
-			this.toolStripStatusLabelZoomY.Text = 
-				string.Format( "zoomY: {0}", this.fractalDisplay1.Fractal.View.Yzoom );
+			this.toolStripStatusLabelZoomY.Text = string.Format( "zoomY: {0}", this.fractalDisplay1.Fractal.View.Yzoom );
 		}
 
 		private void Form1_Load( object sender, EventArgs e )
