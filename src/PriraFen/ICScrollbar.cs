@@ -45,10 +45,10 @@ namespace PriraFen
 				// While the HDC is held, drawing through e.Graphics fails, so it is released
 				// before the value text is drawn.
 				IntPtr dc = e.Graphics.GetHdc();
-				UxTheme.DrawThemeBackground2(ptr, dc, 1, 10, ref bounds[0], ref bounds[0]);
-				UxTheme.DrawThemeBackground2(ptr, dc, 1, 14, ref bounds[1], ref bounds[1]);
-				UxTheme.DrawThemeBackground2(ptr, dc, 4, 3, ref bounds[2], ref bounds[2]);
-				UxTheme.DrawThemeBackground2(ptr, dc, 2, 2, ref bounds[3], ref bounds[3]);
+				UxTheme.DrawThemeBackground2(ptr, dc, (int)UxTheme.SBPARTS.SBP_ARROWBTN, (int)UxTheme.SCROLLBARSTATES.ABS_LEFTHOT, ref bounds[0], ref bounds[0]);
+				UxTheme.DrawThemeBackground2(ptr, dc, (int)UxTheme.SBPARTS.SBP_ARROWBTN, (int)UxTheme.SCROLLBARSTATES.ABS_RIGHTHOT, ref bounds[1], ref bounds[1]);
+				UxTheme.DrawThemeBackground2(ptr, dc, (int)UxTheme.SBPARTS.SBP_LOWERTRACKHORZ, (int)UxTheme.SCROLLBARSTATES.SCRBS_PRESSED, ref bounds[2], ref bounds[2]);
+				UxTheme.DrawThemeBackground2(ptr, dc, (int)UxTheme.SBPARTS.SBP_THUMBBTNHORZ, (int)UxTheme.SCROLLBARSTATES.SCRBS_HOT, ref bounds[3], ref bounds[3]);
 				e.Graphics.ReleaseHdc(dc);
 				UxTheme.CloseThemeData2(ptr);
 			}
