@@ -226,7 +226,7 @@ namespace PelraRo
                    _minPerturbationComplex.Im*_minPerturbationComplex.Im > delta.Im*delta.Im;
         }
 
-        protected static FractalComplexFunction GetFuncton(FractalFunctionType type)
+        protected static FractalComplexFunction GetFunction(FractalFunctionType type)
         {
             switch (type)
             {
@@ -255,7 +255,7 @@ namespace PelraRo
         /// <summary>
         /// Real counterparts exist only for Sin, Cos and Sqr.
         /// </summary>
-        protected static FractalRealFunction GetRealFuncton(FractalFunctionType type)
+        protected static FractalRealFunction GetRealFunction(FractalFunctionType type)
         {
             switch (type)
             {

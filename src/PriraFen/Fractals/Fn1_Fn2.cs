@@ -52,7 +52,7 @@ value
 
                 _fn1
 =
-GetFuncton
+GetFunction
 (
 _fn1Type
 );
@@ -74,7 +74,7 @@ value
 
                 _fn2
 =
-GetFuncton
+GetFunction
 (
 _fn2Type
 );

@@ -75,7 +75,7 @@ value
 
                 _fn1
 =
-GetFuncton
+GetFunction
 (
 _fn1Type
 );

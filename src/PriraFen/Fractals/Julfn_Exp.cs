@@ -26,7 +26,7 @@ namespace PriraFen.Fractals
             {
                 _fn1Type = value;
                 // Rebuilds the delegate whenever the type changes, keeping the two in step.
-                _fn1 = GetFuncton(_fn1Type);
+                _fn1 = GetFunction(_fn1Type);
             }
         }
 

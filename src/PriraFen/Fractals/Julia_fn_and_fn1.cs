@@ -56,7 +56,7 @@ namespace PriraFen.Fractals
       {
         _fn1Type = value;
         // Setting the type also refreshes the cached function that the loop calls.
-        _fn1 = GetFuncton(_fn1Type);
+        _fn1 = GetFunction(_fn1Type);
       }
     }
     
@@ -73,7 +73,7 @@ namespace PriraFen.Fractals
       set
       {
         _fn2Type = value;
-        _fn2 = GetFuncton(_fn2Type);
+        _fn2 = GetFunction(_fn2Type);
       }
     }
 

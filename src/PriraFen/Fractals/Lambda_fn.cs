@@ -29,7 +29,7 @@ namespace PriraFen.Fractals
             set
             {
                 _fn1Type = value;
-                _fn1 = GetFuncton(_fn1Type);
+                _fn1 = GetFunction(_fn1Type);
             }
         }
 

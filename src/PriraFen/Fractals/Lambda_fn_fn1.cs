@@ -29,7 +29,7 @@ namespace PriraFen.Fractals
             set
             {
                 _fn1Type = value;
-                _fn1 = GetFuncton(_fn1Type);
+                _fn1 = GetFunction(_fn1Type);
             }
         }
 
@@ -39,7 +39,7 @@ namespace PriraFen.Fractals
             set
             {
                 _fn2Type = value;
-                _fn2 = GetFuncton(_fn2Type);
+                _fn2 = GetFunction(_fn2Type);
             }
         }
 

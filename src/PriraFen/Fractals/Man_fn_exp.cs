@@ -58,7 +58,7 @@ value
 
                 _fn1
 =
-GetFuncton
+GetFunction
 (
 _fn1Type
 );

@@ -20,7 +20,7 @@ namespace PriraFen.Fractals
             set
             {
                 _fn1Type = value;
-                _fn1 = GetFuncton(_fn1Type);
+                _fn1 = GetFunction(_fn1Type);
             }
         }
 

@@ -27,7 +27,7 @@ namespace PriraFen.Fractals
             set
             {
                 _fn1Type = value;
-                _fn1 = GetFuncton(_fn1Type);
+                _fn1 = GetFunction(_fn1Type);
             }
         }
         public FractalFunctionType Fn2Type
@@ -36,7 +36,7 @@ namespace PriraFen.Fractals
             set
             {
                 _fn2Type = value;
-                _fn2 = GetFuncton(_fn2Type);
+                _fn2 = GetFunction(_fn2Type);
             }
         }
         public Complex Z

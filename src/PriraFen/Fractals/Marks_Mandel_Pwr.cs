@@ -28,7 +28,7 @@ namespace PriraFen.Fractals
                 _fn1Type = value;
                 // Kept in step with Fn1Type so that _fn1 is never out of date with the chosen
                 // function type.
-                _fn1 = GetFuncton(_fn1Type);
+                _fn1 = GetFunction(_fn1Type);
             }
         }
 

@@ -37,7 +37,7 @@ namespace PriraFen.Fractals
             set
             {
                 this._fn1Type = value;
-                this._fn1 = AbstractFractal.GetFuncton(this._fn1Type);
+                this._fn1 = AbstractFractal.GetFunction(this._fn1Type);
             }
         }
         public override string Name

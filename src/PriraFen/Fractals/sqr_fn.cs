@@ -20,7 +20,7 @@ namespace PriraFen.Fractals
             {
                 _fn1Type = value;
                 // Setting the type also rebuilds the delegate, so _fn1 always matches _fn1Type.
-                _fn1 = GetFuncton(_fn1Type);
+                _fn1 = GetFunction(_fn1Type);
             }
         }
 
