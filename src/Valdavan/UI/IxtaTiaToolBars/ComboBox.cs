@@ -122,8 +122,8 @@ namespace Valdavan.UI.IxtaTiaToolBars {
     /// own height.
     /// </summary>
     [ToolboxItem(false)]
-    internal class IxtaTiaIxtaTiaFontComboBox : IxtaTiaComboBox {
-        public IxtaTiaIxtaTiaFontComboBox(IxtaTiaToolBarIxtaTiaFontComboBox owner)
+    internal class IxtaTiaFontComboBox : IxtaTiaComboBox {
+        public IxtaTiaFontComboBox(IxtaTiaToolBarIxtaTiaFontComboBox owner)
             : base(owner) {
             base.DrawMode = DrawMode.OwnerDrawVariable;
         }

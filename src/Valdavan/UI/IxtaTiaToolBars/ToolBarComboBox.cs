@@ -211,10 +211,10 @@ namespace Valdavan.UI.IxtaTiaToolBars {
     /// </summary>
     class IxtaTiaToolBarIxtaTiaFontComboBox : IxtaTiaToolBarComboBox {
         protected override IxtaTiaComboBox CreateComboBox() {
-            return new IxtaTiaIxtaTiaFontComboBox(this);
+            return new IxtaTiaFontComboBox(this);
         }
         public void AddInstalledFonts() {
-            ((IxtaTiaIxtaTiaFontComboBox)ctl).Items.AddRange(FontComboItem.getInstalledFonts());
+            ((IxtaTiaFontComboBox)ctl).Items.AddRange(FontComboItem.getInstalledFonts());
         }
     }
 }
