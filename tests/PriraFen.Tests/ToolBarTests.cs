@@ -172,7 +172,7 @@ namespace PriraFen.Tests
         public void AFontComboBoxListsTheFontsReportsTheChoiceAndStaysDisabledWithItsItem()
         {
             var bar = new IxtaTiaToolBar();
-            var fonts = new IxtaTiaToolBarIxtaTiaFontComboBox();
+            var fonts = new IxtaTiaToolBarFontComboBox();
             fonts.Enabled = false;
             bar.Buttons.Add(fonts);
             var chosen = new List<object>();

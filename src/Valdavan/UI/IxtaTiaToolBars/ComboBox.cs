@@ -123,7 +123,7 @@ namespace Valdavan.UI.IxtaTiaToolBars {
     /// </summary>
     [ToolboxItem(false)]
     internal class IxtaTiaFontComboBox : IxtaTiaComboBox {
-        public IxtaTiaFontComboBox(IxtaTiaToolBarIxtaTiaFontComboBox owner)
+        public IxtaTiaFontComboBox(IxtaTiaToolBarFontComboBox owner)
             : base(owner) {
             base.DrawMode = DrawMode.OwnerDrawVariable;
         }

@@ -111,7 +111,7 @@ namespace Valdavan.UI.IxtaTiaToolBars {
 		
 		private void AddIxtaTiaFontComboBox (object sender, EventArgs e)
 		{
-			AddItem (typeof (IxtaTiaToolBarIxtaTiaFontComboBox));
+			AddItem (typeof (IxtaTiaToolBarFontComboBox));
 		}
 		
 		private void RemoveAll (object sender, EventArgs e)

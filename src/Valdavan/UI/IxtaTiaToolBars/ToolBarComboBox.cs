@@ -209,7 +209,7 @@ namespace Valdavan.UI.IxtaTiaToolBars {
     /// <summary>
     /// The same item with a font combo box as its inner combo box.
     /// </summary>
-    class IxtaTiaToolBarIxtaTiaFontComboBox : IxtaTiaToolBarComboBox {
+    class IxtaTiaToolBarFontComboBox : IxtaTiaToolBarComboBox {
         protected override IxtaTiaComboBox CreateComboBox() {
             return new IxtaTiaFontComboBox(this);
         }
