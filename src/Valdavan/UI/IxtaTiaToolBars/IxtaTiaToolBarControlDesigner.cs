@@ -54,7 +54,7 @@ namespace Valdavan.UI.IxtaTiaToolBars {
 			
 			using (dt)
 			{
-				cansv.OnComponentChanging ((object) _owner, null);
+				cansv.OnComponentChanging (_owner, null);
 		
 				switch (ac)
 				{
@@ -72,7 +72,7 @@ namespace Valdavan.UI.IxtaTiaToolBars {
 					case Actions.updateparent:
 						break;
 				}
-				cansv.OnComponentChanged ((object) _owner, null, null, null);
+				cansv.OnComponentChanged (_owner, null, null, null);
 				dt.Commit ();
 			}
 			_owner.Refresh ();

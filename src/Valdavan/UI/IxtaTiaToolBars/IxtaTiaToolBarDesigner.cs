@@ -145,7 +145,7 @@ namespace Valdavan.UI.IxtaTiaToolBars {
 			
 			using (dt)
 			{
-				cansv.OnComponentChanging ((object) _owner, null);
+				cansv.OnComponentChanging (_owner, null);
 				// The host creates the item so it gets a site and a name and is serialized; adding
 				// it to Buttons sets its Owner.
 				IComponent comp = host.CreateComponent (ty);
