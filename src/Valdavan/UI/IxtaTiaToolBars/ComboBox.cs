@@ -100,11 +100,10 @@ namespace Valdavan.UI.IxtaTiaToolBars {
             // inside the client area.
             r.Width -= 1;
             r.Height -= 1;
-            Point off = this.Location;
             // The graphics are shifted up by the control's Y position less 2, and by 19 more when
             // the toolbar uses WindowAppearance, so the renderer draws in toolbar coordinates. For
             // example, Y = 5 gives yoff = 3, or -16 with WindowAppearance.
-            int yoff = off.Y - 2;
+            int yoff = this.Location.Y - 2;
             if (_owner.Owner.WindowAppearance) {
                 yoff -= 19;
             }

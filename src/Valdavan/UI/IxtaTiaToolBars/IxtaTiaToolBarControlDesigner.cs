@@ -82,12 +82,11 @@ namespace Valdavan.UI.IxtaTiaToolBars {
 		{
 			get 
 			{
-				DesignerVerbCollection dvc = new DesignerVerbCollection (new DesignerVerb[]{
+				return new DesignerVerbCollection (new DesignerVerb[]{
 					new DesignerVerb ("Move Up", new EventHandler (MoveUp)),
 					new DesignerVerb ("Move Down", new EventHandler (MoveDown)),
 					new DesignerVerb ("Delete", new EventHandler (Delete))
 				});
-				return dvc;
 			}
 			
 		}

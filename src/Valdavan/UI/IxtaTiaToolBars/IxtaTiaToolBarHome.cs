@@ -38,8 +38,7 @@ namespace Valdavan.UI.IxtaTiaToolBars
 		/// </summary>
 		public void RenderBackground(Control ctl, Graphics gr)
 		{
-			Point ofs = this.PointToScreen(Point.Empty);
-			int delta = ofs.X;
+			int delta = this.PointToScreen(Point.Empty).X;
 			delta -= ctl.PointToScreen(Point.Empty).X;
 
 			_brs1.TranslateTransform(delta, 0, MatrixOrder.Append);
