@@ -273,7 +273,7 @@ namespace Valdavan.UI.IxtaTiaToolBars {
 					PrimarySelection = _owner.Buttons[ind];
 				else
 					PrimarySelection = _owner;
-				m.Result = (IntPtr) 0;
+				m.Result = IntPtr.Zero;
 			}
 			base.WndProc (ref m);
 		}
