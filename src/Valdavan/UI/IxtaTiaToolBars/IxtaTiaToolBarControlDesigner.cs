@@ -54,7 +54,7 @@ namespace Valdavan.UI.IxtaTiaToolBars {
 			
 			using (dt)
 			{
-				cansv.OnComponentChanging ((object) _owner, null);
+				cansv.OnComponentChanging (_owner, null);
 		
 				switch (ac)
 				{
@@ -72,7 +72,7 @@ namespace Valdavan.UI.IxtaTiaToolBars {
 					case Actions.updateparent:
 						break;
 				}
-				cansv.OnComponentChanged ((object) _owner, null, null, null);
+				cansv.OnComponentChanged (_owner, null, null, null);
 				dt.Commit ();
 			}
 			_owner.Refresh ();
@@ -82,12 +82,11 @@ namespace Valdavan.UI.IxtaTiaToolBars {
 		{
 			get 
 			{
-				DesignerVerbCollection dvc = new DesignerVerbCollection (new DesignerVerb[]{
+				return new DesignerVerbCollection (new DesignerVerb[]{
 					new DesignerVerb ("Move Up", new EventHandler (MoveUp)),
 					new DesignerVerb ("Move Down", new EventHandler (MoveDown)),
 					new DesignerVerb ("Delete", new EventHandler (Delete))
 				});
-				return dvc;
 			}
 			
 		}

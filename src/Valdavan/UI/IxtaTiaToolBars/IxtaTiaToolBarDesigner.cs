@@ -111,7 +111,7 @@ namespace Valdavan.UI.IxtaTiaToolBars {
 		
 		private void AddIxtaTiaFontComboBox (object sender, EventArgs e)
 		{
-			AddItem (typeof (IxtaTiaToolBarIxtaTiaFontComboBox));
+			AddItem (typeof (IxtaTiaToolBarFontComboBox));
 		}
 		
 		private void RemoveAll (object sender, EventArgs e)
@@ -145,7 +145,7 @@ namespace Valdavan.UI.IxtaTiaToolBars {
 			
 			using (dt)
 			{
-				cansv.OnComponentChanging ((object) _owner, null);
+				cansv.OnComponentChanging (_owner, null);
 				// The host creates the item so it gets a site and a name and is serialized; adding
 				// it to Buttons sets its Owner.
 				IComponent comp = host.CreateComponent (ty);
@@ -273,7 +273,7 @@ namespace Valdavan.UI.IxtaTiaToolBars {
 					PrimarySelection = _owner.Buttons[ind];
 				else
 					PrimarySelection = _owner;
-				m.Result = (IntPtr) 0;
+				m.Result = IntPtr.Zero;
 			}
 			base.WndProc (ref m);
 		}

@@ -209,12 +209,12 @@ namespace Valdavan.UI.IxtaTiaToolBars {
     /// <summary>
     /// The same item with a font combo box as its inner combo box.
     /// </summary>
-    class IxtaTiaToolBarIxtaTiaFontComboBox : IxtaTiaToolBarComboBox {
+    class IxtaTiaToolBarFontComboBox : IxtaTiaToolBarComboBox {
         protected override IxtaTiaComboBox CreateComboBox() {
-            return new IxtaTiaIxtaTiaFontComboBox(this);
+            return new IxtaTiaFontComboBox(this);
         }
         public void AddInstalledFonts() {
-            ((IxtaTiaIxtaTiaFontComboBox)ctl).Items.AddRange(FontComboItem.getInstalledFonts());
+            ((IxtaTiaFontComboBox)ctl).Items.AddRange(FontComboItem.getInstalledFonts());
         }
     }
 }
