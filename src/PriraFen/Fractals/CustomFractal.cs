@@ -20,15 +20,9 @@ namespace PriraFen.Fractals
 
         public CustomFractal()
         {
-            X
-=
-"x*x-y*y+x0"
-;
+            X = "x*x-y*y+x0";
 
-            Y
-=
-"2*x*y+y0"
-;
+            Y = "2*x*y+y0";
         }
 
         public string X
@@ -39,25 +33,9 @@ namespace PriraFen.Fractals
             }
             set
             {
-                _xFunction
-=
-CodeDomHelper
-.
-CreateDelegate
-(
-String
-.
-Format
-(
-"return {0};"
-,
-value
-));
+                _xFunction = CodeDomHelper.CreateDelegate(String.Format("return {0};", value));
 
-                _xCode
-=
-value
-;
+                _xCode = value;
             }
         }
 
@@ -69,25 +47,9 @@ value
             }
             set
             {
-                _yFunction
-=
-CodeDomHelper
-.
-CreateDelegate
-(
-String
-.
-Format
-(
-"return {0};"
-,
-value
-));
+                _yFunction = CodeDomHelper.CreateDelegate(String.Format("return {0};", value));
 
-                _yCode
-=
-value
-;
+                _yCode = value;
             }
         }
 
@@ -95,17 +57,9 @@ value
         {
             get
             {
-                if
-(
-_xFunction
-==
-null
-)
+                if (_xFunction == null)
                 {
-                    X
-=
-X
-;
+                    X = X;
                 }
 
                 return _xFunction;
@@ -116,17 +70,9 @@ X
         {
             get
             {
-                if
-(
-_yFunction
-==
-null
-)
+                if (_yFunction == null)
                 {
-                    Y
-=
-Y
-;
+                    Y = Y;
                 }
 
                 return _yFunction;
@@ -135,143 +81,27 @@ Y
 
         protected override void FractalFunction(double re, double im, out uint iteration, out Complex z)
         {
-            z
-=
-new
-Complex
-(
-re
-,
-im
-);
+            z = new Complex(re, im);
 
-            Complex
-dz
-=
-new
-Complex
-(
-XFunction
-.
-Invoke
-(
-z
-.
-Re
-,
-z
-.
-Im
-,
-re
-,
-im
-),
-YFunction
-.
-Invoke
-(
-z
-.
-Re
-,
-z
-.
-Im
-,
-re
-,
-im
-))
--
-z
-;
+            Complex dz = new Complex(XFunction.Invoke(z.Re, z.Im, re, im), YFunction.Invoke(z.Re, z.Im, re, im)) - z;
 
-            iteration
-=
-0
-;
+            iteration = 0;
 
-            for
-(;
-iteration
-<=
-_maxIterations
-;
-iteration
-++
-)
+            for (; iteration <= _maxIterations; iteration++)
             {
-                if
-(
-CheckBailout
-(
-z
-)
-||
-CheckPerturbation
-(
-dz
-))
+                if (CheckBailout(z) || CheckPerturbation(dz))
                 {
-                    return
-;
+                    return;
                 }
 
-                dz
-=
-z
-;
+                dz = z;
 
-                z
-=
-new
-Complex
-(
-XFunction
-.
-Invoke
-(
-z
-.
-Re
-,
-z
-.
-Im
-,
-re
-,
-im
-),
-YFunction
-.
-Invoke
-(
-z
-.
-Re
-,
-z
-.
-Im
-,
-re
-,
-im
-));
+                z = new Complex(XFunction.Invoke(z.Re, z.Im, re, im), YFunction.Invoke(z.Re, z.Im, re, im));
 
-                dz
-=
-z
--
-dz
-;
+                dz = z - dz;
             }
 
-            iteration
---
-;
+            iteration--;
         }
 
         public override string Name

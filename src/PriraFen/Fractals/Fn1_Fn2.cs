@@ -17,24 +17,11 @@ namespace PriraFen.Fractals
 
         public Fn1_Fn2()
         {
-            _bailoutValue
-=
-4
-;
+            _bailoutValue = 4;
 
-            Fn1Type
-=
-FractalFunctionType
-.
-Sin
-;
+            Fn1Type = FractalFunctionType.Sin;
 
-            Fn2Type
-=
-FractalFunctionType
-.
-Sqr
-;
+            Fn2Type = FractalFunctionType.Sqr;
         }
 
         public FractalFunctionType Fn1Type
@@ -45,17 +32,9 @@ Sqr
             }
             set
             {
-                _fn1Type
-=
-value
-;
+                _fn1Type = value;
 
-                _fn1
-=
-GetFunction
-(
-_fn1Type
-);
+                _fn1 = GetFunction(_fn1Type);
             }
         }
 
@@ -67,17 +46,9 @@ _fn1Type
             }
             set
             {
-                _fn2Type
-=
-value
-;
+                _fn2Type = value;
 
-                _fn2
-=
-GetFunction
-(
-_fn2Type
-);
+                _fn2 = GetFunction(_fn2Type);
             }
         }
 
@@ -91,62 +62,21 @@ _fn2Type
 
         protected override void FractalFunction(double re, double im, out uint iteration, out Complex z)
         {
-            z
-=
-new
-Complex
-(
-re
-,
-im
-);
+            z = new Complex(re, im);
 
-            iteration
-=
-0
-;
+            iteration = 0;
 
-            for
-(;
-iteration
-<=
-_maxIterations
-;
-iteration
-++
-)
+            for (; iteration <= _maxIterations; iteration++)
             {
-                if
-(
-CheckBailout
-(
-z
-))
+                if (CheckBailout(z))
                 {
-                    return
-;
+                    return;
                 }
 
-                z
-=
-_fn1
-.
-Invoke
-(
-z
-)
-*
-_fn2
-.
-Invoke
-(
-z
-);
+                z = _fn1.Invoke(z) * _fn2.Invoke(z);
             }
 
-            iteration
---
-;
+            iteration--;
         }
     }
 }

@@ -17,17 +17,9 @@ namespace PriraFen.Fractals
 
         public FnZ_Z()
         {
-            _bailoutValue
-=
-64
-;
+            _bailoutValue = 64;
 
-            Fn1Type
-=
-FractalFunctionType
-.
-Sin
-;
+            Fn1Type = FractalFunctionType.Sin;
         }
 
         public Complex P1
@@ -38,10 +30,7 @@ Sin
             }
             set
             {
-                _p1
-=
-value
-;
+                _p1 = value;
             }
         }
 
@@ -53,10 +42,7 @@ value
             }
             set
             {
-                _p2
-=
-value
-;
+                _p2 = value;
             }
         }
 
@@ -68,17 +54,9 @@ value
             }
             set
             {
-                _fn1Type
-=
-value
-;
+                _fn1Type = value;
 
-                _fn1
-=
-GetFunction
-(
-_fn1Type
-);
+                _fn1 = GetFunction(_fn1Type);
             }
         }
 
@@ -92,64 +70,21 @@ _fn1Type
 
         protected override void FractalFunction(double re, double im, out uint iteration, out Complex z)
         {
-            z
-=
-new
-Complex
-(
-re
-,
-im
-);
+            z = new Complex(re, im);
 
-            iteration
-=
-0
-;
+            iteration = 0;
 
-            for
-(;
-iteration
-<=
-_maxIterations
-;
-iteration
-++
-)
+            for (; iteration <= _maxIterations; iteration++)
             {
-                if
-(
-CheckBailout
-(
-z
-))
+                if (CheckBailout(z))
                 {
-                    return
-;
+                    return;
                 }
 
-                z
-=
-_p1
-*
-_fn1
-.
-Invoke
-(
-z
-)
-*
-z
-+
-_p2
-*
-z
-;
+                z = _p1 * _fn1.Invoke(z) * z + _p2 * z;
             }
 
-            iteration
---
-;
+            iteration--;
         }
     }
 }

@@ -15,10 +15,7 @@ namespace PriraFen.Fractals
             }
             set
             {
-                _z
-=
-value
-;
+                _z = value;
             }
         }
 
@@ -30,17 +27,9 @@ value
 
         public Man_fn_exp()
         {
-            _bailoutValue
-=
-4
-;
+            _bailoutValue = 4;
 
-            Fn1Type
-=
-FractalFunctionType
-.
-Sin
-;
+            Fn1Type = FractalFunctionType.Sin;
         }
 
         public FractalFunctionType Fn1Type
@@ -51,17 +40,9 @@ Sin
             }
             set
             {
-                _fn1Type
-=
-value
-;
+                _fn1Type = value;
 
-                _fn1
-=
-GetFunction
-(
-_fn1Type
-);
+                _fn1 = GetFunction(_fn1Type);
             }
         }
 
@@ -75,122 +56,29 @@ _fn1Type
 
         protected override void FractalFunction(double re, double im, out uint iteration, out Complex z)
         {
-            z
-=
-new
-Complex
-(
-re
-,
-im
-)
-+
-_z
-;
+            z = new Complex(re, im) + _z;
 
-            Complex
-c
-=
-new
-Complex
-(
-re
-,
-im
-);
+            Complex c = new Complex(re, im);
 
-            Complex
-dz
-=
-_fn1
-.
-Invoke
-(
-z
-)
-+
-Math
-.
-Exp
-(
-z
-.
-Re
-)
-+
-c
--
-z
-;
+            Complex dz = _fn1.Invoke(z) + Math.Exp(z.Re) + c - z;
 
-            iteration
-=
-0
-;
+            iteration = 0;
 
-            for
-(;
-iteration
-<=
-_maxIterations
-;
-iteration
-++
-)
+            for (; iteration <= _maxIterations; iteration++)
             {
-                if
-(
-CheckBailout
-(
-z
-)
-||
-CheckPerturbation
-(
-dz
-))
+                if (CheckBailout(z) || CheckPerturbation(dz))
                 {
-                    return
-;
+                    return;
                 }
 
-                dz
-=
-z
-;
+                dz = z;
 
-                z
-=
-_fn1
-.
-Invoke
-(
-z
-)
-+
-Math
-.
-Exp
-(
-z
-.
-Re
-)
-+
-c
-;
+                z = _fn1.Invoke(z) + Math.Exp(z.Re) + c;
 
-                dz
-=
-z
--
-dz
-;
+                dz = z - dz;
             }
 
-            iteration
---
-;
+            iteration--;
         }
     }
 }

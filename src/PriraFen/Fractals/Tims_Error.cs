@@ -15,10 +15,7 @@ namespace PriraFen.Fractals
             }
             set
             {
-                _z
-=
-value
-;
+                _z = value;
             }
         }
 
@@ -30,17 +27,9 @@ value
 
         public Tims_Error()
         {
-            _bailoutValue
-=
-4
-;
+            _bailoutValue = 4;
 
-            Fn1Type
-=
-FractalFunctionType
-.
-Sin
-;
+            Fn1Type = FractalFunctionType.Sin;
         }
 
         public FractalFunctionType Fn1Type
@@ -51,17 +40,9 @@ Sin
             }
             set
             {
-                _fn1Type
-=
-value
-;
+                _fn1Type = value;
 
-                _fn1
-=
-GetFunction
-(
-_fn1Type
-);
+                _fn1 = GetFunction(_fn1Type);
             }
         }
 
@@ -75,207 +56,41 @@ _fn1Type
 
         protected override void FractalFunction(double re, double im, out uint iteration, out Complex z)
         {
-            z
-=
-new
-Complex
-(
-re
-,
-im
-)
-+
-_z
-;
+            z = new Complex(re, im) + _z;
 
-            Complex
-z0
-=
-ComplexMath
-.
-Pow
-(
-z
-, z - 1.0);
+            Complex z0 = ComplexMath.Pow(z, z - 1.0);
 
-            Complex
-fz
-=
-_fn1
-.
-Invoke
-(
-z
-);
+            Complex fz = _fn1.Invoke(z);
 
-            fz
-.
-Re
-=
-fz
-.
-Re
-*
-z0
-.
-Re
--
-fz
-.
-Im
-*
-z0
-.
-Im
-;
+            fz.Re = fz.Re * z0.Re - fz.Im * z0.Im;
 
-            fz
-.
-Im
-=
-fz
-.
-Re
-*
-z0
-.
-Im
--
-fz
-.
-Im
-*
-z0
-.
-Re
-;
+            fz.Im = fz.Re * z0.Im - fz.Im * z0.Re;
 
-            Complex
-dz
-=
-fz
-+
-new
-Complex
-(
-re
-,
-im
-)
--
-z
-;
+            Complex dz = fz + new Complex(re, im) - z;
 
-            iteration
-=
-0
-;
+            iteration = 0;
 
-            for
-(;
-iteration
-<=
-_maxIterations
-;
-iteration
-++
-)
+            for (; iteration <= _maxIterations; iteration++)
             {
-                if
-(
-CheckBailout
-(
-z
-)
-||
-CheckPerturbation
-(
-dz
-))
+                if (CheckBailout(z) || CheckPerturbation(dz))
                 {
-                    return
-;
+                    return;
                 }
 
-                dz
-=
-z
-;
+                dz = z;
 
-                fz
-=
-_fn1
-.
-Invoke
-(
-z
-);
+                fz = _fn1.Invoke(z);
 
-                fz
-.
-Re
-=
-fz
-.
-Re
-*
-z0
-.
-Re
--
-fz
-.
-Im
-*
-z0
-.
-Im
-;
+                fz.Re = fz.Re * z0.Re - fz.Im * z0.Im;
 
-                fz
-.
-Im
-=
-fz
-.
-Re
-*
-z0
-.
-Im
--
-fz
-.
-Im
-*
-z0
-.
-Re
-;
+                fz.Im = fz.Re * z0.Im - fz.Im * z0.Re;
 
-                z
-=
-fz
-+
-new
-Complex
-(
-re
-,
-im
-);
+                z = fz + new Complex(re, im);
 
-                dz
-=
-z
--
-dz
-;
+                dz = z - dz;
             }
 
-            iteration
---
-;
+            iteration--;
         }
     }
 }
