@@ -33,8 +33,8 @@ namespace PriraFen
         /// Op is matched as a substring, so a multi-letter Op contained in vars would also match.
         /// Zuteilung only calls this with one character.
         /// </summary>
-        private static bool TryVariable(string Op, out int ind)
-        {
+        private static bool TryVariable(string Op, out int ind) //start
+        { //start
             int i = vars.IndexOf(Op);
             if (i != -1)
             {
@@ -43,7 +43,7 @@ namespace PriraFen
             }
             ind = -1;
             return false; 
-        }
+        } // method slutt
 
 
 
@@ -51,8 +51,8 @@ namespace PriraFen
         /// Returns the index of the bracket that closes the one at start, counting on the shared
         /// klammer field, which must be 0 on entry. If the brackets never balance it returns start.
         /// </summary>
-        private static int GetKlammer( string Op, int start )
-        {
+        private static int GetKlammer( string Op, int start ) //start
+        { //start
             int end = start;
             for (int i = start; i < Op.Length; i++)
             {
@@ -72,11 +72,11 @@ namespace PriraFen
                 }
             }
             return end;
-        }
+        } // method slutt
 
 
 
-        private static VFFormelElement Zuteilung(string Op)
+        private static VFFormelElement Zuteilung(string Op) //start
         { // sortiert eine Teilformel zu einem neuen PriraFen.VFFormelElement-Element zu
             if (Op.Length == 0)
             {
@@ -224,7 +224,7 @@ namespace PriraFen
             // error
             _fehler = true;
             return new VFNumberElement( 0.0 );
-        }
+        } // method slutt
 
 
 
@@ -233,7 +233,7 @@ namespace PriraFen
         /// Builds an element tree from the formula; check Error afterwards. An empty string gives 0
         /// with the error flag set.
         /// </summary>
-        public static VFFormelElement DoFormula(string formel)
+        public static VFFormelElement DoFormula(string formel) //start
         {
             if (formel == "")
             {
@@ -246,35 +246,35 @@ namespace PriraFen
             _fehler = false;
             klammer = 0;
             return Zuteilung(formel);
-        }
+        } // method slutt
 
 
         public static bool Error
-        {
+        { //start
             get { return _fehler; }
-        }
+        } // property slutt
 
 
         /// <summary>
         /// An index out of range returns 0 instead of throwing.
         /// </summary>
         public static double GetVariable( int index)
-        {
+        { //start
             if (index > -1 && index < values.Length)
                 return values[index];
             else return 0.0;
-        }
+        } // method slutt
 
         /// <summary>
         /// Writes outside 0 to 11 are silently ignored.
         /// </summary>
         public static void SetVariable(int index, double val)
-        {
+        { //start
             if (index > -1 && index < values.Length)
                 values[index] = val;
-        }
+        } // method slutt
         #endregion
-    }
+    } // class slutt
 
 
 
@@ -287,7 +287,7 @@ namespace PriraFen
         {
             get;
         }
-    }
+    } // class slutt
 
 
 

@@ -15,7 +15,7 @@ namespace PriraFen.Klassen
         /// Returns null on any failure, including a missing file, a short file or a count below 2;
         /// the caller gets no exception.
         /// </summary>
-        public static PriraFen.Controls.ColorPosition[] GradientFromFile(string file)
+        public static PriraFen.Controls.ColorPosition[] GradientFromFile(string file) //start
         {
             FileStream fileStream = null;
             BinaryReader binaryReader = null;
@@ -53,14 +53,14 @@ namespace PriraFen.Klassen
                 if (fileStream != null) fileStream.Close();
                 return null;
             }
-        }
+        } // method slutt
 
 
 
         /// <summary>
         /// Returns false instead of throwing. FileMode.Create overwrites an existing file.
         /// </summary>
-        public static bool GradientToFile(string file, PriraFen.Controls.ColorPosition[] values)
+        public static bool GradientToFile(string file, PriraFen.Controls.ColorPosition[] values) //start
         {
             if (values == null || values.Length < 2) return false;
 
@@ -93,7 +93,7 @@ namespace PriraFen.Klassen
                 if (fileStream != null) fileStream.Close();
                 return false;
             }
-        }
+        } // method slutt
 
-    }
-}
+    } // class slutt
+} // namespace slutt
